@@ -1,0 +1,7 @@
+/// <summary>
+/// Recent-opponents document; RecentArray may be null.
+/// </summary>
+public class ListaRecenti {
+    public string Username;
+    public string[] RecentArray;
+}

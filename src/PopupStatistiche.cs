@@ -1,0 +1,13 @@
+using UnityEngine;
+using Holoville.HOTween.Core;
+using Holoville.HOTween;
+
+/// <summary>
+/// Holds the buy, cancel and video buttons of the purchase popup.
+/// </summary>
+public class PopupStatistiche : MonoBehaviour {
+
+	public ButtonBehaviour compra;
+	public ButtonBehaviour annulla;
+	public ButtonBehaviour video;
+}

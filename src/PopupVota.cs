@@ -1,0 +1,13 @@
+using UnityEngine;
+using Holoville.HOTween.Core;
+using Holoville.HOTween;
+
+/// <summary>
+/// Holds the three buttons of the rating popup.
+/// </summary>
+public class PopupVota : MonoBehaviour{
+
+	public ButtonBehaviour ok;
+	public ButtonBehaviour dopo;
+	public ButtonBehaviour mai;
+}

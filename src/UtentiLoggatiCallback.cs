@@ -1,0 +1,30 @@
+using System;
+using Newtonsoft.Json;
+using UnityEngine;
+using IxdeVik;
+using com.shephertz.app42.paas.sdk.csharp;
+using com.shephertz.app42.paas.sdk.csharp.lob;
+using com.shephertz.app42.paas.sdk.csharp.storage;
+
+public class SimpleLoginTracker {
+    public string Username;
+}
+public class UtentiLoggatiCallback : App42CallBack 
+{
+
+	public void OnSuccess(object response)
+	{
+	}
+	
+	public void OnException(Exception ex)
+	{
+        SimpleLoginTracker newTenant = new SimpleLoginTracker();
+        newTenant.Username = GlobalManager.instance.username;
+		
+        MMLib.instance.storageService.InsertJSONDocument(
+            "TestDb",
+            "Utenti_Loggati",
+            JsonConvert.SerializeObject(newTenant), new GenericCallBack());
+	}
+
+}

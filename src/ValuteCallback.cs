@@ -1,0 +1,42 @@
+using System;
+using Newtonsoft.Json;
+using UnityEngine;
+using IxdeVik;
+using com.shephertz.app42.paas.sdk.csharp;
+using com.shephertz.app42.paas.sdk.csharp.lob;
+using com.shephertz.app42.paas.sdk.csharp.storage;
+
+public class ValuteCallback : App42CallBack {
+
+    public static event Action<int> MessaggiUpdated;
+	public void OnSuccess(object response)
+	{
+        Debug.Log(response);
+		Storage s = (Storage)response;
+		
+		GlobalManager.instance.userValute = JsonConvert.DeserializeObject<UserValute>(s.GetJsonDocList()[0].jsonDoc);
+	    if (MessaggiUpdated != null) MessaggiUpdated(GlobalManager.instance.userValute.messaggi);
+    }
+	
+	public void OnException(Exception ex)
+	{
+        Debug.Log(ex);
+        ChatSectionFSM.App42ErrorJSON j = JsonConvert.DeserializeObject<ChatSectionFSM.App42ErrorJSON>(ex.Message);
+		if(j.httpErrorCode == "404"){
+            UserValute userValute = new UserValute(GlobalManager.instance.username);
+			
+            MMLib.instance.storageService.InsertJSONDocument(
+                "TestDb",
+                "Valute_Collection",
+              JsonConvert.SerializeObject(userValute), new ValuteCallback());
+		}else{
+		IxdeVik.MMLib.instance.storageService.FindDocumentByKeyValue(
+			"TestDb",
+			"Valute_Collection",
+			"Username",
+			GlobalManager.instance.username,
+			new ValuteCallback());
+		}
+	}
+
+}

@@ -10,7 +10,7 @@ public class AccountSettingsFSM : LazySection {
     LazySection accountSettings;
 
     public override void InitializeSection(params GameObject[] initializationData) {
-        if (GlobalManager.instance.loginModality == GlobalManager.LoginModality.Facebook) {
+        if (GlobalManager.instance.loginModality == LoginModality.Facebook) {
             accountSettings = Instantiate(facebookAccountSettingsRef) as LazySection;
         } else {
             accountSettings = Instantiate(calnezaAccountSettingsRef) as LazySection;

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.storage;
-using MiniJSON;
 
 /// <summary>
 /// ChatSectionFSM.usernameSelezionato must be set before Start runs. OnDestroy clears it along with

@@ -4,14 +4,9 @@ using System.Linq;
 using UnityEngine;
 using System.Collections;
 using IxdeVik;
-using IxdeVik.DataStructure.Room;
-using IxdeVik.DataStructure.Socket;
-using IxdeVik.DataStructure.Rest;
-using P31RestKit;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
-using ICSharpCode.SharpZipLib.GZip;
 
 public static class PlayerPrefsManager
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using com.shephertz.app42.paas.sdk.csharp.queue;
 using Newtonsoft.Json;
 using UnityEngine;
 using IxdeVik;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using IxdeVik;
-using IxdeVik.Messaggi;
 
 
 public class LeaderboardInfoContainer{

@@ -1,4 +1,3 @@
-using ModestTree.Util;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Holoville.HOTween.Core;
-using Holoville.HOTween;
 
 /// <summary>
 /// Holds the buy, cancel and video buttons of the purchase popup.

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Holoville.HOTween.Core;
-using Holoville.HOTween;
 
 /// <summary>
 /// Holds the three buttons of the rating popup.

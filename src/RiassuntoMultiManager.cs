@@ -361,7 +361,7 @@ public class RiassuntoMultiManager : MonoBehaviour
 		var enums = new List<IEnumerator>();
 		enums.Add(avatar1parent.transform.MoveToLocalPosition(new Vector3(-140, 526, -240), .75f, new Interpolation(Interpolate.Linear)));
 		enums.Add(avatar2parent.transform.MoveToLocalPosition(new Vector3(140, 526, -240), .75f, new Interpolation(Interpolate.Linear)));
-		yield return StartCoroutine(enums.RunParallel(this));
+		yield return StartCoroutine(this.RunParallel(enums));
 		
 		buttons[0].ClickButtonEvent += ChiudiRiassunto;
 	}
@@ -388,7 +388,7 @@ public class RiassuntoMultiManager : MonoBehaviour
 		// Both pages move 1000 units left together. TornaDaStatistiche moves them 1000 back right.
 		enums.Add(pagina1.transform.MoveToLocalPosition(pagina1.transform.localPosition+Vector3.left*1000, .35f, new Interpolation(Interpolate.Linear)));
 		enums.Add(pagina2.transform.MoveToLocalPosition(pagina2.transform.localPosition+Vector3.left*1000, .35f, new Interpolation(Interpolate.Linear)));
-		yield return StartCoroutine(enums.RunParallel(this));
+		yield return StartCoroutine(this.RunParallel(enums));
 
 		buttons[0].ClickButtonEvent += TornaDaStatistiche;
 		
@@ -407,7 +407,7 @@ public class RiassuntoMultiManager : MonoBehaviour
 		var enums = new List<IEnumerator>();
 		enums.Add(pagina1.transform.MoveToLocalPosition(pagina1.transform.localPosition+Vector3.right*1000, .35f, new Interpolation(Interpolate.Linear)));
 		enums.Add(pagina2.transform.MoveToLocalPosition(pagina2.transform.localPosition+Vector3.right*1000, .35f, new Interpolation(Interpolate.Linear)));
-		yield return StartCoroutine(enums.RunParallel(this));
+		yield return StartCoroutine(this.RunParallel(enums));
 		
 		buttons[0].ClickButtonEvent += ChiudiRiassunto;
 		

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System;
 using IxdeVik;
-using Unibill;
 using Newtonsoft.Json.Linq;
 
 public class SpaceBoob :MonoSingleton<SpaceBoob>
@@ -126,7 +125,7 @@ public class SpaceBoob :MonoSingleton<SpaceBoob>
 	/// <param name="item">Item.</param>
 	/// <param name="successCallback">Success callback.</param>
 	/// <param name="failureCallback">Failure callback.</param>
-	public void PurchaseItem(PurchasableItem item, System.Action<PurchasableItem,string> successCallback, System.Action<PurchasableItem> failureCallback,
+	public void PurchaseItem(PurchasableItem item, System.Action<PurchasableItem,string> successCallback = null, System.Action<PurchasableItem> failureCallback = null,
 	                         	System.Action<PurchasableItem> validationSuccessCallback = null, System.Action<PurchasableItem, int, string> validationErrorCallback = null){
 		this.successCallback = successCallback;
 		this.failureCallback = failureCallback;

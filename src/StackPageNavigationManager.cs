@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Holoville.HOTween.Core;
-using Holoville.HOTween;
 
 /// <summary>
 /// Keeps a stack of sections with the root at the bottom; the top is the visible page. The working

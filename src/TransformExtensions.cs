@@ -57,7 +57,7 @@ public static class TransformExtensions
 	/// <param name="duration">How long you want the movement to occur</param>
 	/// <param name="interpolation">The interpolation type</param>
 	/// <param name="delay">How long to delay the movement</param>
-	public static IEnumerator MoveToLocalPosition( this Transform transform, Vector3 newPosition, float duration, Interpolation interpolation, float delay = 0)
+	public static IEnumerator MoveToLocalPosition( this Transform transform, Vector3 newPosition, float duration, Interpolation interpolation = null, float delay = 0)
 	{
 		float elapsedTime = 0;
 		Vector3 startingPos = transform.localPosition;
@@ -191,7 +191,7 @@ public static class TransformExtensions
 	/// <param name="duration">Duration.</param>
 	/// <param name="interpolation">The interpolation type</param>
 	/// <param name="delay">Delay.</param>
-	public static IEnumerator LocalScaleTo( this Transform transform, Vector3 newScale, float duration, Interpolation interpolation, float delay = 0)
+	public static IEnumerator LocalScaleTo( this Transform transform, Vector3 newScale, float duration, Interpolation interpolation = null, float delay = 0)
 	{
 		float elapsedTime = 0;
 		Vector3 startingScale = transform.localScale;
@@ -203,7 +203,7 @@ public static class TransformExtensions
 		while (elapsedTime < duration) {
 			// Vector3.Lerp clamps its weight, so curves that overshoot past 1 are flattened at the
 			// target scale.
-			transform.localScale = Vector3.Lerp(startingScale, newScale, interpolation(0f, 1f, (elapsedTime / duration)));
+			transform.localScale = Vector3.Lerp(startingScale, newScale, (interpolation ?? Interpolate.Linear)(0f, 1f, (elapsedTime / duration)));
 			elapsedTime += Time.deltaTime;
 			if (elapsedTime >= duration)
 				break;

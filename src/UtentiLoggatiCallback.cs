@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 using UnityEngine;
 using IxdeVik;
 using com.shephertz.app42.paas.sdk.csharp;
-using com.shephertz.app42.paas.sdk.csharp.lob;
 using com.shephertz.app42.paas.sdk.csharp.storage;
 
 public class SimpleLoginTracker {

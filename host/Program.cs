@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+
+/// <summary>
+/// The example host: builds scene 0, runs frames in real time, prints the screen and reads
+/// commands (tap, drag, type, back, wait, show, quit) from standard input, typed or piped.
+/// </summary>
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		var commands = new BlockingCollection<string>();
+		new Thread(() => { string l; while ((l = Console.ReadLine()) != null) commands.Add(l); commands.CompleteAdding(); }) { IsBackground = true }.Start();
+		Player.Start();
+		Player.Wait(1);
+		string last = null;
+		while (true)
+		{
+			var screen = Player.Screen();
+			if (screen != last)
+				Console.Write(last = screen);
+			string line;
+			if (!commands.TryTake(out line, 0))
+			{
+				if (commands.IsCompleted)
+					return;
+				Player.Step();
+				continue;
+			}
+			var words = line.Trim().Split(' ', 2);
+			var arg = words.Length > 1 ? words[1] : "";
+			Console.WriteLine("> " + line.Trim());
+			try
+			{
+				switch (words[0])
+				{
+					case "tap": Player.Tap(arg); break;
+					case "drag": Player.Drag(arg.Split(' ', StringSplitOptions.RemoveEmptyEntries)); break;
+					case "type": Player.Type(arg); break;
+					case "back": Player.Back(); break;
+					case "wait": Player.Wait(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); break;
+					case "show": Console.Write(last = Player.Screen()); break;
+					case "quit": return;
+					case "": break;
+					default: Console.WriteLine("commands: tap NAME, drag NAME NAME..., type TEXT, back, wait SECONDS, show, quit"); break;
+				}
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("! " + e.Message);
+			}
+		}
+	}
+}

@@ -1,0 +1,6 @@
+public enum LoginModality {
+	Offline,
+	Calneza,
+	Facebook,
+	NonCalneza
+}

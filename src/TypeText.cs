@@ -1,0 +1,8 @@
+/// <summary>
+/// Keyboard input filter used by OpenKeyboard.
+/// </summary>
+public enum TypeText {
+	EVERYTHING,
+	ALPHANUMERIC,
+	NUMERIC
+}

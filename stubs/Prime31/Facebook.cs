@@ -83,4 +83,3 @@ namespace Prime31
     }
 }
 
-// GlobalManager imports this Prime31 namespace and uses nothing from it.

@@ -14,11 +14,11 @@ public static class Player
 	public static bool Fast;
 	const float Frame = 1f / 30f;
 
-	/// <summary>Builds scene 0 with the game's views registered, as the app's start does.</summary>
-	public static void Start()
+	/// <summary>Builds scene 0 (or the scene given) with the game's views registered, as the app's start does.</summary>
+	public static void Start(Action scene = null)
 	{
 		Views.ViewKit.RegisterAll();
-		Engine.SceneLoader = Scene0.Build;
+		Engine.SceneLoader = scene ?? Scene0.Build;
 		Engine.LoadScene();
 		Step();
 	}
@@ -27,9 +27,13 @@ public static class Player
 	{
 		if (Fast)
 		{
-			Engine.Step(0.1f);
+			// The game's own fast-forward: its clock advances 0.1 s a frame instead of by the stopwatch.
 			if (global::Time.instance != null)
+			{
+				global::Time.instance.enabled = false;
 				global::Time.instance.TurboUpdate();
+			}
+			Engine.Step(0.1f);
 		}
 		else
 		{

@@ -5,8 +5,9 @@ using System.Threading;
 using UnityEngine;
 
 /// <summary>
-/// The example host: builds scene 0, runs frames in real time, prints the screen and reads
-/// commands (tap, drag, type, back, wait, show, quit) from standard input, typed or piped.
+/// The example host: builds scene 0 (or the developer tool's scene an argument names, ToolScenes),
+/// runs frames in real time, prints the screen and reads commands (tap, drag, type, back, wait,
+/// gui, field, show, quit) from standard input, typed or piped.
 /// </summary>
 public static class Program
 {
@@ -14,7 +15,7 @@ public static class Program
 	{
 		var commands = new BlockingCollection<string>();
 		new Thread(() => { string l; while ((l = Console.ReadLine()) != null) commands.Add(l); commands.CompleteAdding(); }) { IsBackground = true }.Start();
-		Player.Start();
+		Player.Start(args.Length > 0 ? ToolScenes.All[args[0]] : null);
 		Player.Wait(1);
 		string last = null;
 		while (true)
@@ -42,10 +43,12 @@ public static class Program
 					case "type": Player.Type(arg); break;
 					case "back": Player.Back(); break;
 					case "wait": Player.Wait(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); break;
+					case "gui": Engine.PressGuiButton(arg); Player.Step(); break;
+					case "field": Engine.SetGuiField(int.Parse(arg.Split(' ', 2)[0]), arg.Split(' ', 2).ElementAtOrDefault(1) ?? ""); Player.Step(); break;
 					case "show": Console.Write(last = Player.Screen()); break;
 					case "quit": return;
 					case "": break;
-					default: Console.WriteLine("commands: tap NAME, drag NAME NAME..., type TEXT, back, wait SECONDS, show, quit"); break;
+					default: Console.WriteLine("commands: tap NAME, drag NAME NAME..., type TEXT, back, wait SECONDS, gui LABEL, field INDEX TEXT, show, quit"); break;
 				}
 			}
 			catch (Exception e)

@@ -431,6 +431,7 @@ public class LoginManager : MonoBehaviour
 		{
 			PopupConferma.initAcknowledgeAlert(base.transform, true, "GENERIC_ERROR".t(), -50f);
 			FullScreenWaitPopupFactory.HideFullScreenWaitPopup();
+			GlobalManager.instance.fmp.enabled = true;
 		});
 	}
 
@@ -944,6 +945,9 @@ public class LoginManager : MonoBehaviour
 			GlobalManager.instance.myAvatarUrl = data.Success.Avatar;
 			GlobalManager.instance.crediti = data.Success.Credits;
 			GlobalManager.instance.facebookId = data.Success.FacebookId;
+			PlayerPrefsManager.accessToken = data.Success.AccessToken;
+			PlayerPrefsManager.autoLogin = true;
+			PlayerPrefsManager.loginFacebook = true;
 			PushSample.instance.Initialize();
 			UpdateListaAmiciDiFacebook();
 		}

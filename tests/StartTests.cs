@@ -9,6 +9,7 @@ public static class Game
 {
 	public static void Start(string dataDir = null, SystemLanguage language = SystemLanguage.English)
 	{
+		Idle();
 		Engine.Reset();
 		Engine.DataPath = dataDir ?? Directory.CreateTempSubdirectory("game").FullName;
 		Engine.Language = language;
@@ -16,6 +17,13 @@ public static class Game
 		Player.Fast = true;
 		Player.Start();
 		Player.Wait(1);
+	}
+
+	/// <summary>An answer still owed to the previous game would keep MMLib busy, and it drops calls meanwhile.</summary>
+	public static void Idle()
+	{
+		for (int i = 0; i < 50 && IxdeVik.MMLib.inizialized && IxdeVik.MMLib.instance.IsWorking; i++)
+			Player.Step();
 	}
 
 	public static bool Shows(string text)
@@ -37,5 +45,33 @@ public class StartTests
 		Game.Start(language: SystemLanguage.English);
 		Assert.Equal("Play", "GIOCA".t());
 		Assert.True(Game.Shows("WELCOME TO FUNB3RS!"));
+	}
+
+	[Fact]
+	public void TheNoticeShowsOnlyAtTheFirstStart()
+	{
+		Game.Start();
+		Assert.Contains("DuePuntoZeroAvanti", Player.Buttons());
+		Assert.DoesNotContain("ProcediOffline", Player.Buttons());
+		Player.Tap("DuePuntoZeroAvanti");
+		Assert.Contains("ProcediOffline", Player.Buttons());
+
+		Game.Start(UnityEngine.Application.persistentDataPath);
+		Assert.DoesNotContain("DuePuntoZeroAvanti", Player.Buttons());
+		Assert.Contains("ProcediOffline", Player.Buttons());
+	}
+
+	[Fact(Skip = "the menu comes with its issue")]
+	public void PlayingOfflineOpensTheMenu()
+	{
+		Game.Start();
+		Player.Tap("DuePuntoZeroAvanti");
+		Player.Tap("ProcediOffline");
+		Player.Wait(2);
+		Assert.NotNull(MenuPrincipaleManager.instance);
+		Assert.Equal("OFFLINE", GlobalManager.instance.username);
+		Assert.Equal(LoginModality.Offline, GlobalManager.instance.loginModality);
+		Assert.True(GlobalManager.instance.fmp.enabled);
+		Assert.Contains(MenuPrincipaleManager.instance.textCrediti.text, Player.Texts());
 	}
 }

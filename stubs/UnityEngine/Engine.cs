@@ -34,7 +34,7 @@ namespace UnityEngine
 
         // ------------------------------------------------------------------ frame
 
-        /// <summary>One frame: clock, Later actions, input, Start+Update, coroutines, LateUpdate, OnGUI, Destroys, LoadLevel.</summary>
+        /// <summary>One frame: clock, input, Start, Later actions, Update, coroutines, LateUpdate, OnGUI, Destroys, LoadLevel.</summary>
         public static void Step(float seconds)
         {
             frame++;
@@ -42,10 +42,6 @@ namespace UnityEngine
             clock += seconds;
             var actions = later;
             later = new List<Action>();
-            foreach (var a in actions)
-            {
-                try { a(); } catch (Exception e) { Debug.LogException(e); }
-            }
             InputFrame();
 
             behaviours.RemoveAll(b => b.destroyed);
@@ -57,6 +53,11 @@ namespace UnityEngine
                     var e = Call(b, "Start") as IEnumerator;
                     if (e != null && b.live && !b.destroyed) StartCoroutine(b, e, null);
                 }
+            // Answers from outside (network, plugins) come after the Start of what was created before.
+            foreach (var a in actions)
+            {
+                try { a(); } catch (Exception e) { Debug.LogException(e); }
+            }
             foreach (var b in bs) if (b.live && b.started && !b.destroyed) Call(b, "Update");
 
             foreach (var co in coroutines.ToArray())
@@ -673,7 +674,7 @@ namespace UnityEngine
         static readonly Dictionary<int, string> guiFields = new Dictionary<int, string>();
         static int guiFieldIndex;
 
-        /// <summary>Makes the button with this label return true in the next OnGUI pass.</summary>
+        /// <summary>Makes the button with this label ("label#n": the n-th of that label) return true in the next OnGUI pass.</summary>
         public static void PressGuiButton(string label) { guiPress = label; }
         /// <summary>Makes the index-th text field (0-based, in drawing order) return this text in the next OnGUI pass.</summary>
         public static void SetGuiField(int index, string text) { guiFields[index] = text; }
@@ -694,7 +695,7 @@ namespace UnityEngine
         internal static bool GuiButton(string label)
         {
             GuiLines.Add("button: " + label);
-            if (guiPress == null || guiPress != label || !GUI.enabled) return false;
+            if (guiPress == null || (guiPress != label && guiPress != label + "#" + GuiLines.Count(l => l == "button: " + label)) || !GUI.enabled) return false;
             guiPress = null;
             return true;
         }

@@ -530,9 +530,9 @@ public class AllenamentoManager : MonoBehaviour {
 			selezionati.Clear();
 			sommaParziale = 0;
 			gm.Reset();
-			if (duePerLoopAudio != null) {
-				Destroy(duePerLoopAudio);
-			}
+		}
+		if (duePerLoopAudio != null) {
+			Destroy(duePerLoopAudio);
 		}
 		gm.StopAllCoroutines();
 		gm.SetPercentage(0f);

@@ -25,9 +25,29 @@ public class DevToolTests
 		Player.Wait(1);
 	}
 
-	static string Gui(string start)
+	[Fact]
+	public void MatrixGeneratorCreatesBoardsOnTheServer()
 	{
-		return Engine.GuiLines.FirstOrDefault(l => l.StartsWith(start + ": ")) ?? "";
+		StartTool("MatrixGenerator");
+		for (int i = 0; i < 300 && !Player.Texts().Contains("30 Matrices Created"); i++)
+			Player.Step();
+		Assert.Equal(new[] { "30 Matrices Created" }, Player.Texts());
+		Assert.Equal(new[] { 10, 10, 10 }, Server.GameServer.State.Matrices.Values.Select(m => m.Count));
+
+		// It would go on to 500: stopped here, with no request left unanswered for the next test.
+		Object.Destroy(GameObject.Find("MatrixGenerator"));
+		while (MMLib.instance.IsWorking)
+			Player.Step();
+	}
+
+	[Fact]
+	public void PollMMLIBCountsItsPolls()
+	{
+		StartTool("PollMMLIB");
+		Assert.Equal(new[] { "button: 0 OK ", "button: 0 400 " }, Engine.GuiLines);
+		Player.Wait(61);
+		// Its session id is a placeholder: the server refuses every poll (1401 Invalid session).
+		Assert.Equal(new[] { "button: 0 OK ", "button: 2 400 " }, Engine.GuiLines);
 	}
 
 	[Fact]

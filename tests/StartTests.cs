@@ -61,17 +61,20 @@ public class StartTests
 		Assert.Contains("ProcediOffline", Player.Buttons());
 	}
 
-	[Fact(Skip = "the menu comes with its issue")]
+	[Fact]
 	public void PlayingOfflineOpensTheMenu()
 	{
 		Game.Start();
 		Player.Tap("DuePuntoZeroAvanti");
 		Player.Tap("ProcediOffline");
-		Player.Wait(2);
+		Player.Wait(3);
 		Assert.NotNull(MenuPrincipaleManager.instance);
 		Assert.Equal("OFFLINE", GlobalManager.instance.username);
 		Assert.Equal(LoginModality.Offline, GlobalManager.instance.loginModality);
 		Assert.True(GlobalManager.instance.fmp.enabled);
 		Assert.Contains(MenuPrincipaleManager.instance.textCrediti.text, Player.Texts());
+		Player.Tap("NuovaPartita");
+		Player.Wait(2);
+		Assert.Contains("GiocaConCasuale", Player.Buttons());
 	}
 }

@@ -1,0 +1,220 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs 8, 9 and 17: the main menu's challenge list, a new challenge, the leaderboard.</summary>
+[Collection("game")]
+public class MenuTests
+{
+	/// <summary>Seconds a page slide takes at 0.1 s a frame, and a server answer with what follows it.</summary>
+	const float Slide = 3.5f, Answer = 5f;
+
+	/// <summary>A first start in a fresh folder, past the one-time notice, on the login screen.</summary>
+	static void Begin()
+	{
+		// An answer still owed to the previous game would keep MMLib busy, and it drops calls meanwhile.
+		for (int i = 0; i < 50 && IxdeVik.MMLib.instance != null && IxdeVik.MMLib.instance.IsWorking; i++)
+			Player.Step();
+		Engine.DataPath = Directory.CreateTempSubdirectory("menu").FullName;
+		Engine.Reset();
+		Engine.Language = SystemLanguage.English;
+		UnityEngine.Debug.Quiet = true;
+		Player.Fast = true;
+		Player.Start();
+		// The game's clock then counts the 0.1 s of each frame (Time.TurboUpdate), not real time.
+		global::Time.instance.enabled = false;
+		Player.Wait(1);
+		Player.Tap("DuePuntoZeroAvanti");
+	}
+
+	/// <summary>A request of another player's device to the same server; its answer's Success.</summary>
+	static JToken Other(string service, JObject request)
+	{
+		return JObject.Parse(Server.GameServer.Handle(service, request.ToString()))["Success"];
+	}
+
+	/// <summary>Registers the players (on their own devices); the session of each.</summary>
+	static string[] Players(params string[] names)
+	{
+		return names.Select(n =>
+		{
+			Other("LoginService", new JObject { ["Action"] = "Login", ["AccessMethod"] = "Plain", ["Username"] = n, ["Password"] = "segreto1", ["Email"] = n + "@example.com", ["versionNumber"] = "1.3" });
+			return (string)Other("LoginService", new JObject { ["Action"] = "Login", ["AccessMethod"] = "Plain", ["Username"] = n, ["Password"] = "segreto1", ["versionNumber"] = "1.3" })["SessionId"];
+		}).ToArray();
+	}
+
+	static void Challenge(string session, string who)
+	{
+		Other("NumbersService", new JObject { ["Action"] = "SendChallenge", ["SessionId"] = session, ["ChallengedUsername"] = who });
+	}
+
+	static void LogIn(string name)
+	{
+		Player.Tap("LoginCalneza");
+		Player.Wait(Slide);
+		Player.Tap("Username");
+		Player.Type(name);
+		Player.Tap("Password");
+		Player.Type("segreto1");
+		Player.Tap("Accedi");
+		Player.Wait(Answer);
+	}
+
+	static bool Shows(string text) { return Player.Texts().Contains(text); }
+
+	[Fact]
+	public void Job8_TheListBySectionWithAcceptRefuseAndPullToRefresh()
+	{
+		Begin();
+		string[] s = Players("alice", "bobby", "carla");
+		Challenge(s[1], "alice");
+		LogIn("alice");
+		Assert.True(GlobalManager.instance.fmp.enabled);
+		Assert.True(Shows("200"));
+		Assert.True(Shows("TO ACCEPT"));
+
+		Challenge(s[2], "alice");
+		Assert.DoesNotContain("Rifiuta_carla", Player.Buttons());
+		Player.Drag("ListaSfide", "NuovaPartita");
+		Player.Wait(Answer);
+		Assert.Contains("Rifiuta_carla", Player.Buttons());
+
+		Player.Tap("Accetta_bobby");
+		Player.Wait(Answer);
+		Assert.True(Shows("IN PROGRESS") && Shows("Your turn!"));
+		Player.Tap("Rifiuta_carla");
+		Assert.True(Shows("Turn down match with carla?"));
+		Player.Tap("Si");
+		Player.Wait(Answer);
+		Assert.DoesNotContain("Sfida_carla", Player.Buttons());
+		Assert.False(Shows("TO ACCEPT"));
+		Assert.Equal(new[] { "bobby" }, MenuPrincipaleManager.instance.idUtentiInSfida);
+	}
+
+	[Fact]
+	public void Job9_ChallengeASearchedPlayerAndARandomOne()
+	{
+		Begin();
+		Players("alice", "bobby", "carla");
+		LogIn("alice");
+		Player.Tap("NuovaPartita");
+		Player.Wait(Slide);
+		Player.Tap("CercaUtente");
+		Player.Wait(Slide);
+		Player.Tap("CampoRicerca");
+		Player.Type("bobb");
+		Player.Tap("Cerca");
+		Player.Wait(Answer);
+		Assert.True(Shows("USERS FOUND"));
+		Player.Tap("Gioca_bobby");
+		Player.Tap("Si");
+		Player.Wait(Answer + Slide);
+		Assert.True(Shows("WAITING"));
+		Assert.Contains("Elimina_bobby", Player.Buttons());
+
+		Player.Tap("NuovaPartita");
+		Player.Wait(Slide);
+		Player.Tap("GiocaConCasuale");
+		Player.Wait(Answer);
+		Assert.Contains("Elimina_carla", Player.Buttons());
+		Assert.Equal(new[] { "bobby", "carla" }, MenuPrincipaleManager.instance.idUtentiInSfida.OrderBy(n => n));
+	}
+
+	[Fact]
+	public void Job17_TheLeaderboard()
+	{
+		Begin();
+		Players("alice", "bobby");
+		LogIn("alice");
+		Player.Tap("Classifica");
+		Player.Wait(Answer);
+		Assert.True(Shows("YOUR POSITION") && Shows("1° (1500)"));
+		var texts = Player.Texts();
+		Assert.True(texts.IndexOf("alice") < texts.IndexOf("bobby"));
+		Player.Tap("AmiciClassifica");
+		Assert.DoesNotContain("bobby", Player.Texts());
+		Assert.True(Shows("You have no friend!\nUse a Facebook account to view your friends here!"));
+		Player.Tap("Indietro");
+		Player.Wait(Slide);
+		Assert.Contains("NuovaPartita", Player.Buttons());
+	}
+
+	/// <summary>Sections, withdrawing and hiding, the ignore list and blocked players, the other lists, offline.</summary>
+	[Fact]
+	public void TheRulesOfTheLists()
+	{
+		Begin();
+		string[] s = Players("alice", "bobby", "carla", "dario");
+		Challenge(s[1], "alice");
+		Challenge(s[2], "alice");
+		Other("NumbersService", new JObject { ["Action"] = "AcceptChallenge", ["SessionId"] = s[0], ["ChallengeId"] = Server.GameServer.State.Challenges.Values.First(c => c.P0 == "carla").Id });
+		// The end of a challenge is EndRound's (another job): the server's record says so here.
+		Server.GameServer.State.Challenges.Values.First(c => c.P0 == "carla").Status = Server.Challenge.Completed;
+		Server.GameServer.State.Challenges.Values.First(c => c.P0 == "carla").Winner = "alice";
+		Challenge(s[0], "dario");
+		LogIn("alice");
+		var texts = Player.Texts();
+		Assert.Equal(new[] { "TO ACCEPT", "bobby", "WAITING", "dario", "Waiting", "OVER", "carla", "Victory!" },
+			texts.Where(t => new[] { "TO ACCEPT", "WAITING", "IN PROGRESS", "OVER", "bobby", "carla", "dario", "Waiting", "Victory!" }.Contains(t)));
+
+		// Withdrawn and hidden challenges leave the list, on the server too.
+		Player.Tap("Elimina_dario");
+		Player.Tap("Si");
+		Player.Wait(Answer);
+		Player.Tap("Rimuovi_carla");
+		Player.Tap("Si");
+		Player.Wait(Answer);
+		Assert.Equal(new[] { "Sfida_bobby" }, Player.Buttons().Where(b => b.StartsWith("Sfida_")));
+		Assert.DoesNotContain(Server.GameServer.State.Challenges.Values, c => c.P1 == "dario");
+		Assert.Contains("alice", Server.GameServer.State.Challenges.Values.First(c => c.P0 == "carla").HiddenBy);
+
+		// The ignore list (an abandoned challenge) and blocked players are left out, still counted as in a challenge.
+		Challenge(s[3], "alice");
+		PlayerPrefs.SetString("aliceIGNORE_LIST", new JArray(Server.GameServer.State.Challenges.Values.First(c => c.P0 == "dario").Id).ToString());
+		PlayerPrefsManager.utentiBloccati = new JArray("bobby").ToString();
+		MenuPrincipaleManager.instance.CaricaListaSfide(true);
+		Player.Wait(Answer);
+		Assert.DoesNotContain(Player.Buttons(), b => b.StartsWith("Sfida_"));
+		Assert.Equal(new[] { "bobby", "dario" }, MenuPrincipaleManager.instance.idUtentiInSfida.OrderBy(n => n));
+
+		// Recent opponents: the ones in a challenge can't be challenged again.
+		Player.Tap("NuovaPartita");
+		Player.Wait(Slide);
+		Player.Tap("GiocaConRecenti");
+		Player.Wait(Answer);
+		Assert.Contains("GiaSfidato_dario", Player.Buttons());
+		Assert.Contains("Gioca_carla", Player.Buttons());
+	}
+
+	[Fact]
+	public void OfflineTheMenuHasTrainingAndAsksToLogInForTheRest()
+	{
+		Begin();
+		Player.Tap("ProcediOffline");
+		Player.Wait(Answer);
+		Assert.True(GlobalManager.instance.fmp.enabled);
+		Assert.True(Shows("0"));
+		// A saved training set, as training saves it.
+		MenuPrincipaleManager.instance.allenamenti["set1"] = new[] { new AllenamentoData(new List<int>()), new AllenamentoData(new List<int>()), new AllenamentoData(new List<int>()) };
+		MenuPrincipaleManager.instance.SalvaDizionarioAllenamenti();
+		MenuPrincipaleManager.instance.CaricaListaSfide(true);
+		Player.Step();
+		Assert.True(Shows("TRAINING") && Shows("0/3 - 0 Score"));
+
+		Player.Tap("EliminaAllenamento_0");
+		Player.Tap("Si");
+		Player.Step();
+		Assert.False(Shows("TRAINING"));
+		Assert.Equal("{}", PlayerPrefs.GetString("OFFLINEDIZIONARIO_ALLENAMENTI"));
+
+		Player.Tap("Classifica");
+		Assert.True(Shows("You have to log in for this feature!"));
+		Player.Tap("Si");
+		Player.Wait(1);
+		Assert.Null(MenuPrincipaleManager.instance);
+		Assert.Contains("LoginCalneza", Player.Buttons());
+	}
+}

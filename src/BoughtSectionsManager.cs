@@ -43,10 +43,10 @@ public static class BoughtSectionsManager {
 
 	};
 	public static string[] availableAvatarPackListBundle = new string[]{
-		"com.mixelweb.funb3rs.base",
-		"com.mixelweb.funb3rs.avatar0",
-		"com.mixelweb.funb3rs.avatar1",
-		"com.mixelweb.funb3rs.avatar2",
+		"com.welvotia.funb3rs.base",
+		"com.welvotia.funb3rs.avatar0",
+		"com.welvotia.funb3rs.avatar1",
+		"com.welvotia.funb3rs.avatar2",
 	};
 	public static int[] availableAvatarPackCostList = new int[]{
 		10000,
@@ -97,14 +97,16 @@ public static class BoughtSectionsManager {
         lastJson = json;
 		 b = JsonConvert.DeserializeObject<BoughtJSONContainer>(json.ToString());
 
-        passAndPlay = b.Success.Sections.Contains(PASS_AND_PLAY_KEY) || PlayerPrefsManager.IsItemBought("com.mixelweb.funb3rs.passandplay");
-        statistics = b.Success.Sections.Contains(STATISTIC_KEY) || PlayerPrefsManager.IsItemBought("com.mixelweb.funb3rs.statistiche");
+        // Cleared first: IsItemBought answers from these flags too, which may still be another account's.
+        passAndPlay = statistics = false;
+        passAndPlay = b.Success.Sections.Contains(PASS_AND_PLAY_KEY) || PlayerPrefsManager.IsItemBought("com.welvotia.funb3rs.passandplay");
+        statistics = b.Success.Sections.Contains(STATISTIC_KEY) || PlayerPrefsManager.IsItemBought("com.welvotia.funb3rs.statistiche");
 		avatarPack = b.Success.AvatarPack;
 
         var avPackList = avatarPack.ToList();
-        if (PlayerPrefsManager.IsItemBought("com.mixelweb.funb3rs.avatar0")) avPackList.Add("animal_RGBA32");
-        if (PlayerPrefsManager.IsItemBought("com.mixelweb.funb3rs.avatar1")) avPackList.Add("famous_RGBA32");
-        if (PlayerPrefsManager.IsItemBought("com.mixelweb.funb3rs.avatar2")) avPackList.Add("flag_RGBA32");
+        if (PlayerPrefsManager.IsItemBought("com.welvotia.funb3rs.avatar0")) avPackList.Add("animal_RGBA32");
+        if (PlayerPrefsManager.IsItemBought("com.welvotia.funb3rs.avatar1")) avPackList.Add("famous_RGBA32");
+        if (PlayerPrefsManager.IsItemBought("com.welvotia.funb3rs.avatar2")) avPackList.Add("flag_RGBA32");
 
         avatarPack = avPackList.ToArray();
 

@@ -232,6 +232,7 @@ public class CalnezaAccountSettingsFSM : LazySection
 
 	private void savePasswordCallback(JObject jsonResponse) {
 		SpaceBoob.LogEvent("Password Modificata");
+		PlayerPrefsManager.password = newPasswordRepeatText;
 		// If an avatar change is pending, saveAvatar starts it and its callback shows the
 		// confirmation. The alert here appears only when the password was the only change.
 		if(!saveAvatar()) {

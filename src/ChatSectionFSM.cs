@@ -455,6 +455,8 @@ public class ChatSectionFSM : MonoBehaviour {
 		public void OnException(Exception e)
 		{
 			Debug.Log(e.ToString());
+			// No recent opponents yet (404): the empty list with its notice.
+			ChatSectionFSM.instance.InitializeList(true);
 		}
 	}
 	

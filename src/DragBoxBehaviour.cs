@@ -387,10 +387,11 @@ public class DragBoxBehaviour : MonoBehaviour
             positionList.Add(pos);
             timeList.Add(Time.time);
         }
-        // Move the item minus the first distance
-        if(Mathf.Abs(startPosition.x - newPosition.x) > minimumDistanceToMove.x || !mayMoveOnX)
+        // Move the item minus the first distance (measured in the space startPosition is kept in)
+        Vector3 moved = useLocalPosition && transform.parent ? transform.parent.InverseTransformPoint(newPosition) : newPosition;
+        if(Mathf.Abs(startPosition.x - moved.x) > minimumDistanceToMove.x || !mayMoveOnX)
         {
-            if (Mathf.Abs(startPosition.y - newPosition.y) > minimumDistanceToMove.y || !mayMoveOnY)
+            if (Mathf.Abs(startPosition.y - moved.y) > minimumDistanceToMove.y || !mayMoveOnY)
             {
                 transform.position = newPosition;
                 
@@ -398,11 +399,11 @@ public class DragBoxBehaviour : MonoBehaviour
                 SendAction(MoveDragEvent, touch);
 
                 // distance breakpoint event
-                if ( Mathf.Abs(startPosition.x - newPosition.x) > distanceToTrigger.x || !mayMoveOnX)
+                if ( Mathf.Abs(startPosition.x - moved.x) > distanceToTrigger.x || !mayMoveOnX)
                 {
                     // Fires only past distanceToTrigger on each movable axis, and no more than
                     // once per second of Time.time.
-                    if (Mathf.Abs(startPosition.y - newPosition.y) > distanceToTrigger.y || !mayMoveOnY)
+                    if (Mathf.Abs(startPosition.y - moved.y) > distanceToTrigger.y || !mayMoveOnY)
                     {
                         // at most once per second
                         if (Time.time - lastDistanceBreakpointEvent > 1f)

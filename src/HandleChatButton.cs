@@ -57,7 +57,7 @@ public class HandleChatButton : MonoBehaviour {
         infoMessaggi.ClickButtonEvent += InfoMessaggi;
         
 
-        if (PlayerPrefsManager.IsItemBought("com.mixelweb.funb3rs.chat"))
+        if (PlayerPrefsManager.IsItemBought("com.welvotia.funb3rs.chat"))
         {
             infoMessaggi.transform.localScale = Vector3.zero;
 
@@ -137,7 +137,7 @@ public class HandleChatButton : MonoBehaviour {
 		
 		GlobalManager.instance.userValute.messaggi--;
 
-		if (GlobalManager.instance.userValute.messaggi <= 0 && !PlayerPrefsManager.IsItemBought("com.mixelweb.funb3rs.chat"))
+		if (GlobalManager.instance.userValute.messaggi <= 0 && !PlayerPrefsManager.IsItemBought("com.welvotia.funb3rs.chat"))
 		{
 			ChatManager.instance.Dimmami();
 		}

@@ -30,6 +30,11 @@ public class MenuPrincipaleManager : MonoBehaviour {
 
 	public GameObject rigaSfidaPrefab, rigaAllenamentoPrefab, intestazionePrefab, rigaClassificaPrefab;
 	public ButtonBehaviour indietro, nuovaPartita, classifica, classificaMondo, classificaAmici;
+	public ButtonBehaviour allenamento;
+	public ButtonBehaviour chat;
+	public ButtonBehaviour statistiche, achievements;
+	public ButtonBehaviour impostazioni;
+	public ButtonBehaviour passAndPlay;
 	public ButtonBehaviour giocaConFacebook, giocaConAmici, giocaConRecenti, giocaConCasuale, cercaUtente, campoRicerca, cerca;
 	public tk2dTextMesh testoRicerca, istruzioniRicerca, miaPosizione, testoNessunAmico;
 	public OpenKeyboard tastiera;
@@ -98,7 +103,20 @@ public class MenuPrincipaleManager : MonoBehaviour {
 		classifica.ClickButtonEvent += ApriClassifica;
 		classificaMondo.ClickButtonEvent += (b, t) => MostraClassifica(true);
 		classificaAmici.ClickButtonEvent += (b, t) => MostraClassifica(false);
+		allenamento.ClickButtonEvent += NuovoAllenamento;
+		chat.ClickButtonEvent += ApriChat;
+		statistiche.ClickButtonEvent += ApriStatistiche;
+		achievements.ClickButtonEvent += ApriAchievements;
 
+		impostazioni.ClickButtonEvent += ApriImpostazioni;
+		passAndPlay.ClickButtonEvent += PassAndPlay;
+		// The menu's extras: the welcome banner, the tutorial overlay until seen, the rating popup.
+		Instantiate(Resources.Load("Prefab/Benvenuto"));
+		if (!PlayerPrefsManager.vistoTutorial) {
+			PlayerPrefsManager.vistoTutorial = true;
+			(Instantiate(Resources.Load("Prefab/TutorialStandalone")) as GameObject).transform.parent = transform;
+		}
+		PopupVota.ContaApertura();
 		CaricaListaSfide(true);
 	}
 
@@ -116,6 +134,9 @@ public class MenuPrincipaleManager : MonoBehaviour {
 			scroll.LockAll(true);
 			AggiornamentoLista.instance.ResetThings();
 			AggiornamentoLista.instance.GoToRightPosition();
+			// The message credits and trials (GlobalManager.userValute), which the chat and the rounds read:
+			// again at each load, as the end of a challenge adds message credits on the server.
+			MMLib.instance.storageService.FindDocumentByKeyValue("TestDb", "Valute_Collection", "Username", GlobalManager.instance.username, new ValuteCallback());
 			// RunRemoteCode drops a call made while another one runs.
 			while (MMLib.instance.IsWorking)
 				yield return null;
@@ -128,6 +149,7 @@ public class MenuPrincipaleManager : MonoBehaviour {
 				yield return null;
 		}
 		lastSfide = data;
+		dizionarioAllenamenti = null;	// the list shows the sets as saved: a round left unfinished is not kept
 		float altezza = CostruisciLista(Decomprimi(data));
 		AggiornamentoLista.instance.ReStart();
 		UnLockAllDragBoxes();
@@ -224,6 +246,7 @@ public class MenuPrincipaleManager : MonoBehaviour {
 			ab.ad = kv.Value;
 			ab.name = "AllenamentoSalvato_" + n;
 			ab.x.name = "EliminaAllenamento_" + n++;
+			ab.GetComponent<ButtonBehaviour>().ClickButtonEvent += (b, t) => ApriAllenamento(key);
 			Testo(ab.text, "ALLENAMENTO".t());
 			Testo(ab.text1, kv.Value.Count(a => a.played) + "/" + kv.Value.Length + " - " + kv.Value.Sum(a => a.punteggio) + " " + "PUNTI".t());
 			ab.x.ClickButtonEvent += (b, t) => Conferma("DOMANDA_ELIMINA_ALLENAMENTO".t(), () => {
@@ -302,6 +325,70 @@ public class MenuPrincipaleManager : MonoBehaviour {
 	public void UnLockAllDragBoxes () {
 		foreach (DragBoxBehaviour d in GetComponentsInChildren<DragBoxBehaviour>(true))
 			d.UnlockAll();
+	}
+
+	/// <summary>The chat section in place of the menu, which its back button shows again.</summary>
+	void ApriChat (ButtonBehaviour b, TouchSample t) {
+		if (Offline())
+			return;
+		SoundEffectManager.instance.Play(Audio.Button, 1f);
+		ChatSectionFSM chatSection = (Instantiate(Resources.Load("Prefab/Chat")) as GameObject).GetComponent<ChatSectionFSM>();
+		transform.localPosition += Vector3.up * 100000;
+		chatSection.backButton.ClickButtonEvent += (bb, tt) => {
+			SoundEffectManager.instance.Play(Audio.ButtonBack, 1f);
+			Destroy(chatSection.gameObject);
+			transform.localPosition = Vector3.zero;
+		};
+	}
+
+	/// <summary>My statistics, once bought (else the popup that sells them), in place of the menu.</summary>
+	void ApriStatistiche (ButtonBehaviour b, TouchSample t) {
+		if (Offline())
+			return;
+		SoundEffectManager.instance.Play(Audio.Button, 1f);
+		if (!PlayerPrefsManager.IsItemBought("com.welvotia.funb3rs.statistiche")) {
+			Instantiate(Resources.Load("Prefab/PopupStatistiche"));
+			return;
+		}
+		GlobalManager.instance.fmp.enabled = false;
+		StatisticsSectionFSM sezione = (Instantiate(Resources.Load("Prefab/Statistiche")) as GameObject).GetComponent<StatisticsSectionFSM>();
+		Sezione(sezione.gameObject, sezione.backButton);
+		sezione.InitializeStatisticsList();
+	}
+
+	void ApriAchievements (ButtonBehaviour b, TouchSample t) {
+		if (Offline())
+			return;
+		SoundEffectManager.instance.Play(Audio.Button, 1f);
+		AchievementSectionFSM sezione = (Instantiate(Resources.Load("Prefab/Achievements")) as GameObject).GetComponent<AchievementSectionFSM>();
+		Sezione(sezione.gameObject, sezione.backButton);
+		sezione.InitializeAchievementsList();
+	}
+
+	/// <summary>A section in place of the menu; its back button shows the menu again.</summary>
+	void Sezione (GameObject sezione, ButtonBehaviour indietro) {
+		transform.localPosition += Vector3.up * 100000;
+		indietro.ClickButtonEvent += (bb, tt) => {
+			SoundEffectManager.instance.Play(Audio.ButtonBack, 1f);
+			Destroy(sezione);
+			transform.localPosition = Vector3.zero;
+			GlobalManager.instance.fmp.enabled = true;
+		};
+	}
+
+	/// <summary>The settings, on their own camera, in place of the menu; their root back button closes them.</summary>
+	void ApriImpostazioni (ButtonBehaviour b, TouchSample t) {
+		SoundEffectManager.instance.Play(Audio.Button, 1f);
+		GlobalManager.instance.fmp.enabled = false;
+		SettingsSectionFSM impostazioniSection = (Instantiate(Resources.Load("Prefab/Impostazioni")) as GameObject).GetComponent<SettingsSectionFSM>();
+		impostazioniSection.Init();
+		transform.localPosition += Vector3.up * 100000;
+		impostazioniSection.back.ClickButtonEvent += (bb, tt) => {
+			SoundEffectManager.instance.Play(Audio.ButtonBack, 1f);
+			Destroy(impostazioniSection.gameObject);
+			transform.localPosition = Vector3.zero;
+			GlobalManager.instance.fmp.enabled = true;
+		};
 	}
 
 	// ---- row actions
@@ -483,6 +570,63 @@ public class MenuPrincipaleManager : MonoBehaviour {
 		FindPlainUserSuccess g = JsonConvert.DeserializeObject<FindPlainUserSuccessAnswer>(json.ToString()).Success;
 		return (g.ChalleangeableUserFound ?? new PlainUser[0]).Select(u => new FacebookFriendUser(u.Username, string.Empty, TipoAmicoFacebook.DaSfidare))
 			.Concat((g.NotChalleangeableUserFound ?? new PlainUser[0]).Select(u => new FacebookFriendUser(u.Username, string.Empty, TipoAmicoFacebook.GiaSfidato))).ToArray();
+	}
+
+	// ---- training
+
+	/// <summary>A new set of three boards under a new key; it is saved at the end of its first round.</summary>
+	void NuovoAllenamento (ButtonBehaviour b, TouchSample t) {
+		SoundEffectManager.instance.Play(Audio.Button, 1f);
+		string key = DateTime.Now.Ticks + string.Empty;
+		allenamenti[key] = new AllenamentoData[] { new AllenamentoData(new List<int>()), new AllenamentoData(new List<int>()), new AllenamentoData(new List<int>()) };
+		GiocaAllenamento(key);
+	}
+
+	/// <summary>The set's first round not played yet; the menu leaves the screen until the board sends it back.</summary>
+	void GiocaAllenamento (string key) {
+		GlobalManager.instance.fmp.enabled = false;
+		transform.localPosition = Vector3.up * 10000f;
+		AllenamentoManager am = (Instantiate(Resources.Load("Prefab/Allenamento")) as GameObject).GetComponent<AllenamentoManager>();
+		am.Initialize(allenamenti[key], Array.FindIndex(allenamenti[key], a => !a.played), key);
+	}
+
+	/// <summary>A saved set's preview (its own input; the menu's is off meanwhile): continue it, or close.</summary>
+	void ApriAllenamento (string key) {
+		SoundEffectManager.instance.Play(Audio.Button, 1f);
+		GlobalManager.instance.fmp.enabled = false;
+		AnteprimaAllenamento ap = (Instantiate(Resources.Load("Prefab/AnteprimaAllenamento")) as GameObject).GetComponent<AnteprimaAllenamento>();
+		ap.key = key;
+		ap.ads = allenamenti[key];
+		ap.Initialize(ap.ads);
+		Testo(ap.totale, ap.ads.Sum(a => a.punteggio) + string.Empty);
+		if (ap.ads.All(a => a.played)) {
+			ap.bbs[0].transform.localScale = Vector3.zero;
+			ap.avantiDimmed.transform.localScale = Vector3.one;
+		}
+		ap.bbs[0].ClickButtonEvent += (bb, t) => {
+			Destroy(ap.gameObject);
+			GiocaAllenamento(key);
+		};
+		ap.bbs[1].ClickButtonEvent += (bb, t) => {
+			SoundEffectManager.instance.Play(Audio.ButtonBack, 1f);
+			Destroy(ap.gameObject);
+			GlobalManager.instance.fmp.enabled = true;
+		};
+	}
+
+	// ---- pass-and-play
+
+	/// <summary>
+	/// Bought (its item, or the server's section): the players' names in the menu's place, then the
+	/// match. Not bought: the notice that the shop unlocks it.
+	/// </summary>
+	void PassAndPlay (ButtonBehaviour b, TouchSample t) {
+		SoundEffectManager.instance.Play(Audio.Button, 1f);
+		if (!PlayerPrefsManager.IsItemBought("com.welvotia.funb3rs.passandplay")) {
+			PopupConferma.initAcknowledgeAlert(transform, true, "AVVISO_SBLOCCO_PAP".t());
+			return;
+		}
+		Instantiate(Resources.Load("Prefab/ImpostazioniPaP"));
 	}
 
 	// ---- the leaderboard

@@ -25,7 +25,7 @@ public class PaPManager : MonoBehaviour
 	// Use this for initialization
     IEnumerator Start()
     {
-		// The challenge list is removed here and reloaded only when the match is abandoned.
+		// The challenge list is removed here and reloaded when the menu shows again.
 		MenuPrincipaleManager.instance.RimuoviListaSfide();
         AllenamentoData ad1 = new AllenamentoData(new List<int>());
         AllenamentoData ad2 = new AllenamentoData(new List<int>());
@@ -134,7 +134,7 @@ public class PaPManager : MonoBehaviour
         Destroy(riassuntoRound);
 
         GameObject.FindGameObjectWithTag("MenuPrincipale").transform.localPosition = Vector3.zero;
-        GlobalManager.instance.fmp.enabled = true;
+        MenuPrincipaleManager.instance.CaricaListaSfide(true);
 
         Destroy(gameObject);
     }

@@ -172,7 +172,7 @@ public class PaPMatchManager : MonoBehaviour
         }
         // The first target and the timer start only after the cover is tapped.
         CambiaValoreDaTrovare();
-        Camera.main.GetComponent<FingerManagerEvolution>().ActiveGroups = new List<string>() { "Default", "Default2", "Default3" };
+        Camera.main.GetComponent<FingerManagerEvolution>().ActiveGroups = new List<string>() { "Default", "Default2", "Default3", MenuPrincipaleManager.GruppoLista };
         Destroy(velina.gameObject);
         StartCoroutine(TimerIterator());
     }

@@ -34,6 +34,7 @@ public class PageUnoAltriLink : MonoBehaviour {
     //altri utenti
     public ButtonBehaviour bloccaButton;
     public ButtonBehaviour sfidaButton;
+    public ButtonBehaviour amiciButton;
     public float zForward;
 
     public tk2dTextMesh username;
@@ -194,8 +195,21 @@ public class PageUnoAltriLink : MonoBehaviour {
             sfidaButton.transform.localScale = Vector3.zero;
         }
         
-        bloccaButton.ClickButtonEvent += BloccaUtente;
+        // A player already blocked gets the unblock button, as ProfileManager does.
+        if(Newtonsoft.Json.JsonConvert.DeserializeObject<string[]>(PlayerPrefsManager.utentiBloccati).Contains(StatisticAltriUtentiList.selectedUsername)){
+            bloccaButton.GetComponentInChildren<tk2dTextMesh>().text = "SBLOCCA_UTENTE_CAPS".t();
+            bloccaButton.GetComponentInChildren<tk2dTextMesh>().Commit();
+            bloccaButton.ClickButtonEvent += SbloccaUtente;
+        }else
+            bloccaButton.ClickButtonEvent += BloccaUtente;
         sfidaButton.ClickButtonEvent += SfidaUtente;
+
+        // No friend request to myself or to a player who has me among his friends already.
+        if(amiciButton != null){
+            if(StatisticAltriUtentiList.selectedUsername == GlobalManager.instance.username || pContainer.Success.CalnezaFriends.Any(f => f.Username == GlobalManager.instance.username))
+                amiciButton.transform.localScale = Vector3.zero;
+            amiciButton.ClickButtonEvent += RichiediAmicizia;
+        }
 
         // disabilitiamo pulsante se l'utente è già stato sfidato
         if(MenuPrincipaleManager.instance.idUtentiInSfida.Contains(StatisticAltriUtentiList.selectedUsername)){
@@ -258,6 +272,17 @@ public class PageUnoAltriLink : MonoBehaviour {
     }
 
     /// <summary>
+    /// Sends the displayed player a friend request; the button goes once it is sent.
+    /// </summary>
+    private void RichiediAmicizia(ButtonBehaviour arg1, TouchSample arg2) {
+        SoundEffectManager.instance.Play(Audio.Button);
+        amiciButton.ClickButtonEvent -= RichiediAmicizia;
+        IxdeVik.MMLib.instance.friendsService.SendFriendRequest(GlobalManager.instance.sessionId, StatisticAltriUtentiList.selectedUsername, "FRIEND_REQUEST".t(),
+            (json) => amiciButton.transform.localScale = Vector3.zero,
+            (errorCode, errorDesc) => amiciButton.ClickButtonEvent += RichiediAmicizia);
+    }
+
+    /// <summary>
     /// BloccaUtente and SbloccaUtente replace each other as the button's handler, so each tap
     /// toggles the state. The blocked list is kept as a JSON string array in
     /// PlayerPrefsManager.utentiBloccati.
@@ -273,6 +298,8 @@ public class PageUnoAltriLink : MonoBehaviour {
         bloccaButton.GetComponentInChildren<tk2dTextMesh>().Commit();
 
         bloccaButton.ClickButtonEvent += BloccaUtente;
+        // The challenge list is rebuilt from the last fetched data, so the change shows at once.
+        StartCoroutine(MenuPrincipaleManager.instance.CaricaListaSfideIterator(MenuPrincipaleManager.instance.lastSfide, GlobalManager.instance.fmp.enabled));
     }
 
     private void BloccaUtente(ButtonBehaviour arg1, TouchSample arg2) {
@@ -286,6 +313,8 @@ public class PageUnoAltriLink : MonoBehaviour {
         bloccaButton.GetComponentInChildren<tk2dTextMesh>().Commit();
 
         bloccaButton.ClickButtonEvent += SbloccaUtente;
+        // The challenge list is rebuilt from the last fetched data, so the change shows at once.
+        StartCoroutine(MenuPrincipaleManager.instance.CaricaListaSfideIterator(MenuPrincipaleManager.instance.lastSfide, GlobalManager.instance.fmp.enabled));
     }
 
     /// <summary>

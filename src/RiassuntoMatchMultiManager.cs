@@ -315,6 +315,7 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
                 pc.no.DeleteClickEvents();
                 SoundEffectManager.instance.Play(Audio.Button);
                 Destroy(popup);
+                GlobalManager.instance.fmp.enabled = true;
             }
         );
 
@@ -569,6 +570,7 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
                 Destroy(popup);
                 GetComponentInChildren<Camera>().enabled = false;
                 MenuPrincipaleManager.instance.RimuoviListaSfide();
+                MenuPrincipaleManager.instance.transform.localPosition = Vector3.zero;
                 SoundEffectManager.instance.Play(Audio.Button);
                 // The challenge id is added to a per-user ignore list in PlayerPrefs, stored as
                 // JSON, before the server call. It therefore stays recorded even if quitting

@@ -143,7 +143,7 @@ public class RiassuntoMultiManager : MonoBehaviour
 	/// player's own. Otherwise an alert names that player.
 	/// </summary>
 	void HandleApriProfilo0(ButtonBehaviour arg1, TouchSample arg2) {
-		if (!PlayerPrefsManager.IsItemBought("com.mixelweb.funb3rs.statistiche") && sfida.P0 != GlobalManager.instance.username) {
+		if (!PlayerPrefsManager.IsItemBought("com.welvotia.funb3rs.statistiche") && sfida.P0 != GlobalManager.instance.username) {
 			PopupConferma.initAcknowledgeAlert(this.transform, true, string.Format("POPUP_STATISTICHE".t(), sfida.P0), -20);
 		}
 		else {
@@ -157,7 +157,7 @@ public class RiassuntoMultiManager : MonoBehaviour
 	}
 
 	void HandleApriProfilo1(ButtonBehaviour arg1, TouchSample arg2) {
-		if (!PlayerPrefsManager.IsItemBought("com.mixelweb.funb3rs.statistiche") && sfida.P1 != GlobalManager.instance.username) {
+		if (!PlayerPrefsManager.IsItemBought("com.welvotia.funb3rs.statistiche") && sfida.P1 != GlobalManager.instance.username) {
 			PopupConferma.initAcknowledgeAlert(this.transform, true, string.Format("POPUP_STATISTICHE".t(), sfida.P1), -20);
 		}
 		else {

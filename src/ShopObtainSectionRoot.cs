@@ -49,7 +49,8 @@ public class ShopObtainSectionRoot : LazySection
 		if(BoughtSectionsManager.shopAvailable){
 			int[] payloads = BoughtSectionsManager.availableCoinPackagePayload;
 			System.Collections.Generic.List<OneColumnScrollRowCell> rowCells = new System.Collections.Generic.List<OneColumnScrollRowCell>();
-			for(int i = 0; i < purchasableItems.Length; i++){
+			// The coin packages are the first items of the inventory, one for each payload.
+			for(int i = 0; i < payloads.Length && i < purchasableItems.Length; i++){
 				OneColumnScrollRowCell someRowCell = Instantiate(cellRef) as OneColumnScrollRowCell;
 				GenericRowCellGraphic grcg = someRowCell.GetComponent<GenericRowCellGraphic>();
 				Destroy (someRowCell.GetComponentInChildren<tk2dTextMeshFunbers>());

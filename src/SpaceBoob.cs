@@ -147,6 +147,15 @@ public class SpaceBoob :MonoSingleton<SpaceBoob>
 		if (BoughtSectionsManager.lastJson != null) {
 			BoughtSectionsManager.UpdateSections (BoughtSectionsManager.lastJson);
 		}
+
+		// Only a coin package is bought with callbacks: its receipt is kept until the server credits it.
+		if (successCallback != null) {
+			currentValidationItem = obj.PurchasedItem;
+			PlayerPrefsManager.AddPendingReceipt (obj.PurchasedItem.Id, obj.Receipt);
+			successCallback (obj.PurchasedItem, obj.Receipt);
+			successCallback = null;
+			MMLib.instance.numbersService.BuyMoney (GlobalManager.instance.sessionId, obj.PurchasedItem.Id, obj.Receipt, packageBought, genericErrorCallback);
+		}
 	}
 
 	/// <summary>

@@ -61,6 +61,7 @@ public class MenuTests
 		Player.Type("segreto1");
 		Player.Tap("Accedi");
 		Player.Wait(Answer);
+		Game.CloseTutorial();
 	}
 
 	static bool Shows(string text) { return Player.Texts().Contains(text); }
@@ -195,6 +196,7 @@ public class MenuTests
 		Begin();
 		Player.Tap("ProcediOffline");
 		Player.Wait(Answer);
+		Game.CloseTutorial();
 		Assert.True(GlobalManager.instance.fmp.enabled);
 		Assert.True(Shows("0"));
 		// A saved training set, as training saves it.

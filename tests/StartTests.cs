@@ -26,6 +26,16 @@ public static class Game
 			Player.Step();
 	}
 
+	/// <summary>Closes the tutorial overlay that the first visit to the menu shows.</summary>
+	public static void CloseTutorial()
+	{
+		if (Player.Buttons().Contains("PagineTutorial"))
+		{
+			Player.Tap("Indietro");
+			Player.Wait(1);
+		}
+	}
+
 	public static bool Shows(string text)
 	{
 		return Player.Texts().Any(t => t.Contains(text));

@@ -102,13 +102,14 @@ namespace Views
 			al.miniLoading.SetActive(false);
 			m.nuovaPartita = ViewKit.Button("NuovaPartita", p.transform, -320, -460, 120, 80, R.NUOVA_PARTITA);
 			m.classifica = ViewKit.Button("Classifica", p.transform, -192, -460, 120, 80, R.CLASSIFICA_MONDIALE_CAPS);
-			ViewKit.Button("Statistiche", p.transform, -64, -460, 120, 80, R.STATISTICHE_CAPS);
-			ViewKit.Text("AchievementsTesto", ViewKit.Button("Achievements", p.transform, 64, -460, 120, 80).transform, 0, 0, "Achievements");
-			var chat = ViewKit.Button("Chat", p.transform, 192, -460, 120, 80);
+			m.statistiche = ViewKit.Button("Statistiche", p.transform, -64, -460, 120, 80, R.STATISTICHE_CAPS);
+			ViewKit.Text("AchievementsTesto", (m.achievements = ViewKit.Button("Achievements", p.transform, 64, -460, 120, 80)).transform, 0, 0, "Achievements");
+			var chat = m.chat = ViewKit.Button("Chat", p.transform, 192, -460, 120, 80);
 			ViewKit.Text("ChatTesto", chat.transform, 0, 0, "Chat");
 			m.bollinoRosso = ViewKit.Add<tk2dSprite>("BollinoRosso", chat.transform, 45, 30).gameObject;
+			ViewKit.Text("BollinoTesto", m.bollinoRosso.transform, 0, 0, "(!)");
 			m.bollinoRosso.transform.localScale = Vector3.zero;
-			ViewKit.Button("Impostazioni", p.transform, 320, -460, 120, 80, R.SETTINGS_CAPS);
+			m.impostazioni = ViewKit.Button("Impostazioni", p.transform, 320, -460, 120, 80, R.SETTINGS_CAPS);
 
 			// 2: a new game
 			p = m.paginaDue = Pagina("Pagina2", root, R.HEADER_MENU_NUOVA_PARTITA);
@@ -117,8 +118,8 @@ namespace Views
 			m.giocaConRecenti = ViewKit.Button("GiocaConRecenti", p.transform, 0, 80, 500, 80, R.GIOCA_CON_RECENTI);
 			m.giocaConCasuale = ViewKit.Button("GiocaConCasuale", p.transform, 0, -20, 500, 80, R.GIOCA_CON_RANDOM);
 			m.cercaUtente = ViewKit.Button("CercaUtente", p.transform, 0, -120, 500, 80, R.CERCA_UTENTE);
-			ViewKit.Button("Allenamento", p.transform, 0, -260, 500, 80, R.ALLENAMENTO);
-			ViewKit.Button("PassAndPlay", p.transform, 0, -360, 500, 80, R.PASS_AND_PLAY);
+			m.allenamento = ViewKit.Button("Allenamento", p.transform, 0, -260, 500, 80, R.ALLENAMENTO);
+			m.passAndPlay = ViewKit.Button("PassAndPlay", p.transform, 0, -360, 500, 80, R.PASS_AND_PLAY);
 
 			// 3: the search
 			p = m.paginaTre = Pagina("Pagina3", root, R.RICERCA_UTENTE_CAPS);

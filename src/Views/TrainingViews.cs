@@ -45,7 +45,7 @@ namespace Views
 		}
 
 		/// <summary>4x4 tiles, row-major (Casella0 top left); the neighbours are the tiles above, below, left and right.</summary>
-		static List<Casella> Griglia(string name, Transform parent, float y, float step, bool touchable)
+		internal static List<Casella> Griglia(string name, Transform parent, float y, float step, bool touchable)
 		{
 			var caselle = new List<Casella>();
 			for (int i = 0; i < 16; i++)
@@ -87,10 +87,19 @@ namespace Views
 			var root = ViewKit.Node("Allenamento", null, 0, 0, 500);
 			var am = root.AddComponent<AllenamentoManager>();
 			am.riassuntoMatchPath = Summary;
-			var t = root.transform;
-
-			am.back = ViewKit.Button("Indietro", t, -320, 460, 100, 70);
+			am.back = ViewKit.Button("Indietro", root.transform, -320, 460, 100, 70);
 			am.back.GetComponent<TouchableBehavior>().isEscapeKey = true;
+			Tavola(am);
+			return root;
+		}
+
+		/// <summary>
+		/// The board of a round under am's object, into am's fields: AllenamentoManager (training)
+		/// and MultiplayerManager (a challenge) name them alike.
+		/// </summary>
+		internal static void Tavola(dynamic am)
+		{
+			Transform t = am.transform;
 			ViewKit.Testo("PuntiEtichetta", t, -250, 410, R.PUNTI);
 			am.puntiText = ViewKit.Text("Punti", t, -250, 370, "0");
 			ViewKit.Testo("TempoEtichetta", t, 250, 410, R.TEMPO);
@@ -126,7 +135,9 @@ namespace Views
 			am.copriPartita = ViewKit.Touchable("CopriPartita", t, 0, 0, 768, 1024).gameObject;
 			am.copriPartita.transform.localPosition += Vector3.back * 5;
 			am.testoCountdown = ViewKit.Text("Countdown", am.copriPartita.transform, 0, 0, "3");
-			return root;
+			// The path hint tints its tiles from green to yellow.
+			am.startAiuto = new Color(0.3f, 0.8f, 0.3f, 1);
+			am.endAiuto = new Color(1, 0.85f, 0.2f, 1);
 		}
 
 		/// <summary>
@@ -191,7 +202,7 @@ namespace Views
 		}
 
 		/// <summary>The five helps in AiutiInRiassunto's slot order; slots 2 and 3 carry their counters as first text.</summary>
-		static AiutiInRiassunto Aiuti(Transform parent, float y)
+		internal static AiutiInRiassunto Aiuti(Transform parent, float y)
 		{
 			var air = ViewKit.Add<AiutiInRiassunto>("AiutiInRiassunto", parent, 0, y);
 			ViewKit.Testo("AiutiTitolo", air.transform, 0, 60, R.AIUTI_NEXT_ROUND);

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using com.shephertz.app42.paas.sdk.csharp;
 using Newtonsoft.Json.Linq;
 
 namespace Server
@@ -16,8 +17,8 @@ namespace Server
         { ["base_RGBA32"] = 10000, ["animal_RGBA32"] = 10000, ["famous_RGBA32"] = 10000, ["flag_RGBA32"] = 10000 };
         /// <summary>The coin packages for money (BoughtSectionsManager.availableCoinPackagePayload).</summary>
         public static readonly int[] CoinPackageAmounts = { 5000, 12500, 27000, 55000, 110000, 250000, 500000 };
-        /// <summary>Store product id -> coins, for BuyMoney Values that are product ids (filled by whoever knows the ids).</summary>
-        public static readonly Dictionary<string, int> CoinPackages = new Dictionary<string, int>();
+        /// <summary>Store product id -> coins, for BuyMoney Values that are product ids (the inventory's com.welvotia.funb3rs.coins&lt;amount&gt;).</summary>
+        public static readonly Dictionary<string, int> CoinPackages = CoinPackageAmounts.ToDictionary(n => "com.welvotia.funb3rs.coins" + n);
         public const int VideoReward = 100, LeaderboardTop = 10, LeaderboardNear = 5;
 
         static void AddNumbersActions(Dictionary<string, Func<JObject, JToken>> a)
@@ -28,6 +29,9 @@ namespace Server
                 var u = State.Me(req);
                 if (string.IsNullOrEmpty(Str(req, "NewAvatar"))) throw new ServerException(0, "Avatar not valid");
                 u.Avatar = Str(req, "NewAvatar");
+                // What AvatarHandler reads for everyone else: App42 storage TestDb/UserData {Username, AvatarUrl}.
+                string doc = new JObject { ["Username"] = u.Username, ["AvatarUrl"] = u.Avatar }.ToString(Newtonsoft.Json.Formatting.None);
+                if (App42Store.UpdateByKeyValue("TestDb", "UserData", "Username", u.Username, doc) == 0) App42Store.Insert("TestDb", "UserData", doc);
                 return new JObject { ["Avatar"] = u.Avatar };
             };
             a["NumbersService/BuySection"] = req => Buy(State.Me(req), Str(req, "Section"), SectionPrices, u => u.Sections);

@@ -1,7 +1,7 @@
 // Stand-in for the Unibill in-app billing plugin. Items come from the game's inventory data file
 // (src/Resources/unibillInventory.json). Every purchase answers unpaid (onPurchaseFailed); only a
-// test's own call (TestCompletePurchase) completes one; restoreTransactions replays only
-// TestOwnedItems. All events are raised on a later frame.
+// test's own call (TestCompletePurchase) makes the next purchase of an item complete; restoreTransactions
+// replays only TestOwnedItems. All events are raised on a later frame.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -50,6 +50,9 @@ public static class Unibiller
     /// <summary>FOR TESTS ONLY: ids that restoreTransactions replays as owned.</summary>
     public static readonly List<string> TestOwnedItems = new List<string>();
 
+    /// <summary>Item id -> receipt of the next purchase of that item, which completes (see TestCompletePurchase).</summary>
+    static readonly Dictionary<string, string> testPaid = new Dictionary<string, string>();
+
     public static PurchasableItem[] AllPurchasableItems { get; private set; } = new PurchasableItem[0];
     public static string[] Errors { get; private set; } = new string[0];
 
@@ -88,9 +91,17 @@ public static class Unibiller
 
     public static void clearTransactions() { TestOwnedItems.Clear(); }
 
-    /// <summary>No payment is ever made: answers onPurchaseFailed on a later frame.</summary>
+    /// <summary>No payment is ever made: answers onPurchaseFailed on a later frame (unless a test paid for it).</summary>
     public static void initiatePurchase(PurchasableItem item, string developerPayload = "")
     {
+        string receipt;
+        if (testPaid.TryGetValue(item.Id, out receipt))
+        {
+            testPaid.Remove(item.Id);
+            UnityEngine.Debug.Log("[Unibill] purchase of " + item.Id + ": paid by the test");
+            UnityEngine.Engine.Later(() => { if (onPurchaseCompleteEvent != null) onPurchaseCompleteEvent(new PurchaseEvent(item, receipt)); });
+            return;
+        }
         UnityEngine.Debug.Log("[Unibill] purchase of " + item.Id + " " + item.localizedPriceString + ": not paid");
         UnityEngine.Engine.Later(() => { if (onPurchaseFailed != null) onPurchaseFailed(item); });
     }
@@ -100,10 +111,11 @@ public static class Unibiller
         initiatePurchase(Item(purchasableId), developerPayload);
     }
 
-    /// <summary>FOR TESTS ONLY: raises onPurchaseCompleteEvent for that item on a later frame, as if it were paid.</summary>
+    /// <summary>FOR TESTS ONLY: the next purchase of that item the game starts completes (onPurchaseCompleteEvent
+    /// with this receipt, on a later frame) instead of failing, as if the player paid.</summary>
     public static void TestCompletePurchase(string id, string receipt = "test-receipt")
     {
-        UnityEngine.Engine.Later(() => { if (onPurchaseCompleteEvent != null) onPurchaseCompleteEvent(new PurchaseEvent(Item(id), receipt)); });
+        testPaid[id] = receipt;
     }
 
     static PurchasableItem Item(string id)

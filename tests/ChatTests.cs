@@ -1,0 +1,274 @@
+using System.IO;
+using System.Linq;
+using com.shephertz.app42.paas.sdk.csharp;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs 18, 19 and 23: chat, friend requests, push registration.</summary>
+[Collection("game")]
+public class ChatTests
+{
+	/// <summary>Seconds a page slide takes at 0.1 s a frame, a server answer with what follows it, a round of the notification polling.</summary>
+	const float Slide = 3.5f, Answer = 5f, Poll = 12f;
+
+	/// <summary>A request of another player's device to the same server; its answer's Success.</summary>
+	static JToken Other(string service, JObject request)
+	{
+		return JObject.Parse(Server.GameServer.Handle(service, request.ToString()))["Success"];
+	}
+
+	/// <summary>Registers the player (on another device); the session.</summary>
+	static string Account(string name)
+	{
+		var login = new JObject { ["Action"] = "Login", ["AccessMethod"] = "Plain", ["Username"] = name, ["Password"] = "segreto1", ["versionNumber"] = "1.3" };
+		Other("LoginService", new JObject(login) { ["Email"] = name + "@example.com" });
+		return (string)Other("LoginService", login)["SessionId"];
+	}
+
+	/// <summary>From the login screen into the menu (past the tutorial overlay of a first visit).</summary>
+	static void LogIn(string name)
+	{
+		Player.Tap("LoginCalneza");
+		Player.Wait(Slide);
+		Player.Tap("Username");
+		Player.Type(name);
+		Player.Tap("Password");
+		Player.Type("segreto1");
+		Player.Tap("Accedi");
+		Player.Wait(Answer);
+		if (Player.Buttons().Contains("PagineTutorial"))
+			Player.Tap("Indietro");
+		Player.Wait(Slide);
+	}
+
+	static void LogOut()
+	{
+		Player.Tap("Impostazioni");
+		Player.Wait(Slide);
+		Player.Tap("Account");
+		Player.Wait(Slide);
+		Player.Tap("Disconnetti");
+		Player.Tap("Si");
+		Player.Wait(Answer);
+	}
+
+	static void Start(params string[] accounts)
+	{
+		Game.Start();
+		Player.Tap("DuePuntoZeroAvanti");
+		foreach (string name in accounts)
+			Account(name);
+	}
+
+	static void Send(string text)
+	{
+		Player.Tap("Scrivi");
+		Player.Type(text);
+	}
+
+	static void OpenChatWith(string name)
+	{
+		Player.Tap("Chat");
+		Player.Wait(Answer);
+		Player.Tap("Chat_" + name);
+		Player.Wait(Slide);
+	}
+
+	static void CloseChat()
+	{
+		Player.Tap("IndietroChat");
+		Player.Wait(Slide);
+		Player.Tap("ChiudiChat");
+	}
+
+	static bool Badge { get { return MenuPrincipaleManager.instance.bollinoRosso.transform.localScale == Vector3.one; } }
+
+	/// <summary>The user's currencies document (UserValute) in App42 storage.</summary>
+	static JObject Valute(string name)
+	{
+		return JObject.Parse(App42Store.FindByKeyValue("TestDb", "Valute_Collection", "Username", name).Single());
+	}
+
+	[Fact]
+	public void Job18_AWritesToBWhoReadsAndAnswers()
+	{
+		Start("bobby");
+		Other("NumbersService", new JObject { ["Action"] = "SendChallenge", ["SessionId"] = Account("alice"), ["ChallengedUsername"] = "bobby" });
+		LogIn("alice");
+		OpenChatWith("bobby");
+		Assert.True(Game.Shows("write now to bobby!"));
+		Send("ciao bobby");
+		Send("");
+		Player.Wait(Answer);
+		Assert.True(Game.Shows("ciao bobby") && Game.Shows("99"));
+		Assert.Single(App42Store.FindByKeyValue("TestDb", "alice_bobby_CHAT", "username", "alice"));
+		CloseChat();
+		LogOut();
+
+		LogIn("bobby");
+		Player.Wait(Poll);
+		Assert.True(Badge && Game.Shows("(!)"));
+		Player.Tap("Chat");
+		Player.Wait(Answer);
+		Assert.True(Game.Shows("(!)"));
+		Player.Tap("Chat_alice");
+		Player.Wait(Slide);
+		Assert.True(Game.Shows("ciao bobby"));
+		Send("ciao alice");
+		Assert.Single(App42Store.FindByKeyValue("TestDb", "alice_bobby_CHAT", "message", "ciao alice"));
+
+		// The credits run out: the write button is dimmed.
+		for (int i = 0; i < 99; i++)
+		{
+			Player.Tap("Scrivi");
+			Engine.TypeIntoKeyboard("messaggio " + i);
+			Player.Step();
+			Player.Step();
+		}
+		Player.Wait(Poll);
+		Assert.DoesNotContain("Scrivi", Player.Buttons());
+		Assert.Contains("0", Player.Texts());
+		Player.Tap("IndietroChat");
+		Player.Wait(Slide);
+		Assert.False(Game.Shows("(!)"));
+		Player.Tap("ChiudiChat");
+		Assert.False(Badge);
+	}
+
+	[Fact]
+	public void Job19_BAcceptsOneRequestAndRejectsAnother()
+	{
+		// The requests come from the players' profiles (job 15) on their devices.
+		Start("bobby");
+		foreach (string name in new[] { "alice", "carla" })
+			Other("FriendsService", new JObject { ["Action"] = "SendFriendRequest", ["SessionId"] = Account(name), ["FriendUsername"] = "bobby", ["Message"] = "" });
+		LogIn("bobby");
+		Player.Tap("Impostazioni");
+		Player.Wait(Slide);
+		Player.Tap("Notifiche");
+		Player.Wait(Answer);
+		Assert.Contains("Richiesta_alice", Player.Buttons());
+		Player.Tap("Accetta_alice");
+		Assert.True(Game.Shows("Accept the friend request?"));
+		Player.Tap("Si");
+		Player.Wait(Answer);
+		Player.Drag("Richiesta_carla", "Accetta_carla");
+		Assert.True(Game.Shows("Reject the friend request?"));
+		Player.Tap("Si");
+		Player.Wait(Answer);
+		Assert.True(Game.Shows("You have no friend requests!"));
+		Player.Tap("Indietro");
+		Player.Wait(Slide);
+		Player.Tap("Indietro");
+		Player.Tap("NuovaPartita");
+		Player.Wait(Slide);
+		Player.Tap("GiocaConAmici");
+		Player.Wait(Answer);
+		Assert.Contains("Gioca_alice", Player.Buttons());
+		Assert.DoesNotContain("Gioca_carla", Player.Buttons());
+	}
+
+	[Fact]
+	public void Job23_ALoginStoresTheDeviceTokenALogoutDeletesIt()
+	{
+		Start("bobby");
+		LogIn("bobby");
+		string file = Path.Combine(Application.persistentDataPath, App42Store.FileName);
+		Assert.Equal(AndroidJavaObject.DeviceToken, (string)JObject.Parse(File.ReadAllText(file))["DeviceTokens"]["bobby"][0]);
+		LogOut();
+		Assert.Null(JObject.Parse(File.ReadAllText(file))["DeviceTokens"]["bobby"]);
+		Assert.Contains("LoginCalneza", Player.Buttons());
+	}
+
+	/// <summary>Another player's device writes to bobby: the message and the notification on his queue.</summary>
+	static void Writes(string from, string to, string text)
+	{
+		new com.shephertz.app42.paas.sdk.csharp.storage.StorageService("", "").InsertJSONDocument("TestDb", from + "_" + to + "_CHAT",
+			new JObject { ["username"] = from, ["message"] = text }.ToString(), null);
+		var queue = new com.shephertz.app42.paas.sdk.csharp.message.QueueService("", "");
+		queue.CreatePullQueue(to + "_GENERAL_NOTIFY", "", null);
+		queue.SendMessage(to + "_GENERAL_NOTIFY", new JObject { ["username"] = from, ["dateTime"] = System.DateTime.Now.ToString() }.ToString(), long.MaxValue, null);
+		Player.Wait(1);
+	}
+
+	/// <summary>The list with no recent opponent, by notification date and filtered by name; opening a conversation consumes only its sender's notifications.</summary>
+	[Fact]
+	public void TheListAndTheConsumptionOfTheNotifications()
+	{
+		Start("bobby");
+		LogIn("bobby");
+		Player.Tap("Chat");
+		Player.Wait(Answer);
+		Assert.Equal(1f, ChatSectionFSM.instance.messaggioNoUtenti.color.a);
+		Player.Tap("ChiudiChat");
+
+		foreach (string name in new[] { "alice", "carla" })
+		{
+			Other("NumbersService", new JObject { ["Action"] = "SendChallenge", ["SessionId"] = Account(name), ["ChallengedUsername"] = "bobby" });
+			Writes(name, "bobby", "ciao da " + name);
+		}
+		Player.Wait(Poll);
+		Assert.True(Badge);
+		Player.Tap("Chat");
+		Player.Wait(Answer);
+		var texts = Player.Texts();
+		Assert.True(texts.IndexOf("carla") < texts.IndexOf("alice"));
+		Assert.Equal(2, texts.Count(t => t == "(!)"));
+		Player.Tap("FiltroChat");
+		Player.Type("car");
+		Assert.Equal(new[] { "Chat_carla" }, Player.Buttons().Where(b => b.StartsWith("Chat_")));
+		Player.Tap("FiltroChat");
+		Player.Type("");
+
+		Player.Tap("Chat_alice");
+		Player.Wait(Poll);
+		var pending = JObject.Parse(File.ReadAllText(Path.Combine(Application.persistentDataPath, App42Store.FileName)))["Queues"]["bobby_GENERAL_NOTIFY"];
+		Assert.Equal("carla", (string)JObject.Parse((string)pending.Single()["PayLoad"])["username"]);
+		Player.Tap("IndietroChat");
+		Player.Wait(Slide);
+		Assert.Single(Player.Texts(), t => t == "(!)");
+		Player.Tap("ChiudiChat");
+		Assert.True(Badge);
+	}
+
+	[Fact]
+	public void AMessageSpendsACreditUnlessTheChatIsBought()
+	{
+		Start("bobby");
+		Other("NumbersService", new JObject { ["Action"] = "SendChallenge", ["SessionId"] = Account("alice"), ["ChallengedUsername"] = "bobby" });
+		// alice spent all her message credits but one on another device: her record in the cloud says so.
+		App42Store.Insert("TestDb", "Valute_Collection", Newtonsoft.Json.JsonConvert.SerializeObject(new UserValute("alice") { messaggi = 1 }));
+		LogIn("alice");
+		OpenChatWith("bobby");
+		Assert.Contains("1", Player.Texts());
+		Send("l'ultimo");
+		Player.Wait(1);
+		Assert.DoesNotContain("Scrivi", Player.Buttons());
+		Assert.Contains("0", Player.Texts());
+		Assert.Equal(0, (int)Valute("alice")["messaggi"]);
+		CloseChat();
+		OpenChatWith("bobby");
+		Assert.DoesNotContain("Scrivi", Player.Buttons());
+		CloseChat();
+
+		// The unlimited chat, bought in the shop (the test pays), hides the counter and keeps the button.
+		Unibiller.TestCompletePurchase("com.welvotia.funb3rs.chat");
+		Player.Tap("Impostazioni");
+		Player.Wait(Slide);
+		Player.Tap("Negozio");
+		Player.Wait(Slide);
+		Player.Tap("CambiaScheda");
+		Player.Tap("Compra_chat");
+		Player.Wait(Answer);
+		Player.Tap("Indietro");
+		Player.Wait(Slide);
+		Player.Tap("Indietro");
+		OpenChatWith("bobby");
+		Assert.DoesNotContain("InfoMessaggi", Player.Buttons());
+		Send("e ancora");
+		Player.Wait(1);
+		Assert.Contains("Scrivi", Player.Buttons());
+		Assert.True(Game.Shows("e ancora"));		CloseChat();
+	}
+}

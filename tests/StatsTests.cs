@@ -1,0 +1,289 @@
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs 14-16: statistics (bought), profiles, achievements.</summary>
+[Collection("game")]
+public class StatsTests
+{
+	/// <summary>Seconds a page slide takes at 0.1 s a frame, and a server answer with what follows it.</summary>
+	const float Slide = 3.5f, Answer = 5f;
+
+	/// <summary>A request of another device to the same server; its answer's Success.</summary>
+	static JToken Other(string service, JObject request)
+	{
+		return JObject.Parse(Server.GameServer.Handle(service, request.ToString()))["Success"];
+	}
+
+	static JToken Numbers(string session, string action, JObject request = null)
+	{
+		request = request ?? new JObject();
+		request["Action"] = action;
+		request["SessionId"] = session;
+		return Other("NumbersService", request);
+	}
+
+	/// <summary>A first start past the notice; the players registered (on their own devices), the session of each.</summary>
+	static string[] Begin(params string[] names)
+	{
+		Game.Start();
+		Player.Tap("DuePuntoZeroAvanti");
+		return names.Select(n =>
+		{
+			var login = new JObject { ["Action"] = "Login", ["AccessMethod"] = "Plain", ["Username"] = n, ["Password"] = "segreto1", ["versionNumber"] = "1.3" };
+			Other("LoginService", new JObject(login) { ["Email"] = n + "@example.com" });
+			return (string)Other("LoginService", login)["SessionId"];
+		}).ToArray();
+	}
+
+	/// <summary>A challenge from p0 to p1 played to its end on their devices, with these points in each round.</summary>
+	static void Played(string p0, string p1, string to, int points0, int points1)
+	{
+		string id = (string)Numbers(p0, "SendChallenge", new JObject { ["ChallengedUsername"] = to })["Id"];
+		Numbers(p1, "AcceptChallenge", new JObject { ["ChallengeId"] = id });
+		for (int r = 0; r < 3; r++)
+			foreach (var (s, points) in new[] { (p0, points0), (p1, points1) })
+				Numbers(s, "EndRound", new JObject { ["ChallengeId"] = id, ["RoundData"] = new JObject
+				{ ["Status"] = "Played", ["idSfida"] = id, ["punteggio"] = points, ["giuste"] = points / 4, ["check"] = points * (points / 4), ["maxLunghezza"] = 3 + r }.ToString() });
+	}
+
+	/// <summary>Statistics bought as the shop does: coins for a store receipt, then the section for coins.</summary>
+	static void BuyStatistics(string session)
+	{
+		Numbers(session, "BuyMoney", new JObject { ["Value"] = "27000", ["Receipt"] = "receipt-" + session });
+		Numbers(session, "BuySection", new JObject { ["Section"] = "Statistics" });
+	}
+
+	static void LogIn(string name)
+	{
+		Player.Tap("LoginCalneza");
+		Player.Wait(Slide);
+		Player.Tap("Username");
+		Player.Type(name);
+		Player.Tap("Password");
+		Player.Type("segreto1");
+		Player.Tap("Accedi");
+		Player.Wait(Answer);
+		// The tutorial overlay of a first login.
+		Player.Tap("Indietro");
+		Player.Wait(Slide);
+	}
+
+	static bool Shows(string text) { return Player.Texts().Contains(text); }
+
+	static MultiplayerManager Board { get { return Object.FindObjectsOfType(typeof(MultiplayerManager)).Cast<MultiplayerManager>().Single(); } }
+
+	/// <summary>The value shown beside a statistic's title.</summary>
+	static string Value(string title)
+	{
+		var texts = Player.Texts();
+		return texts[texts.IndexOf(title) + 1];
+	}
+
+	[Fact]
+	public void Job14_MyStatisticsAndMyOpponentsBehindTheirPurchase()
+	{
+		string[] s = Begin("alice", "bobby");
+		Played(s[1], s[0], "alice", 40, 60);
+		Numbers(s[0], "BuyMoney", new JObject { ["Value"] = "27000", ["Receipt"] = "receipt-1" });
+		LogIn("alice");
+		Player.Tap("Statistiche");
+		Assert.True(Shows("Unlock your Statistics! Find out your skills, rate your trend and brag with your friends about your improvements!"));
+		Player.Tap("CompraStatistiche");
+		Assert.True(Shows("Want to unlock statistics for 20000 coins?"));
+		Player.Tap("Si");
+		Player.Wait(Answer);
+		Assert.True(Shows("Compliments! You can now view your statistics!"));
+		Player.Tap("Ok");
+		Player.Tap("Statistiche");
+		Player.Wait(Answer);
+		Assert.Equal(new[] { "180", "45", "1", "1", "5", "1", "0", "1516" }, new[] { "Maximum score", "Numbers found in a match", "Wins in a row (Maximum)",
+			"Wins in a row (Current)", "Longest chain", "Wins", "Defeats", "Maximum Rating" }.Select(Value));
+		Assert.True(Shows("1500"));
+		Player.Tap("DettaglioPartite");
+		Player.Wait(Slide);
+		Assert.Equal("1 - 0", Value("bobby"));
+		Player.Tap("IndietroStatistiche");
+		Player.Wait(Slide);
+
+		Player.Tap("StatisticheSfidanti");
+		Player.Tap("Avversario0");
+		Player.Wait(Answer);
+		Assert.Equal(new[] { "120", "0", "1", "1500" }, new[] { "Maximum score", "Wins", "Defeats", "Maximum Rating" }.Select(Value));
+		Assert.True(Shows("1484"));
+		Player.Tap("IndietroStatistiche");
+		Player.Wait(Slide);
+		Player.Tap("ChiudiStatistiche");
+		Player.Wait(1);
+		Assert.Contains("NuovaPartita", Player.Buttons());
+	}
+
+	[Fact]
+	public void Job15_AProfileFromAListAndASummary()
+	{
+		string[] s = Begin("alice", "bobby");
+		Played(s[1], s[0], "alice", 40, 60);
+		BuyStatistics(s[0]);
+		LogIn("alice");
+		Player.Tap("Sfida_bobby");
+		Player.Wait(Answer);
+		Player.Tap("Profilo1");
+		Player.Wait(Answer);
+		Assert.True(Shows("1484"));
+		Assert.Equal("1", Value("Defeats"));
+		Player.Tap("ChiudiProfilo");
+		Player.Wait(Slide);
+		Player.Tap("ChiudiRiassunto");
+		Player.Wait(Slide);
+
+		Player.Tap("NuovaPartita");
+		Player.Wait(Slide);
+		Player.Tap("GiocaConRecenti");
+		Player.Wait(Answer);
+		Player.Tap(Object.FindObjectsOfType(typeof(AmicoFacebook)).Cast<AmicoFacebook>().First(a => a.fu.Username == "bobby").name);
+		Player.Wait(Answer);
+		Player.Tap("Amicizia");
+		Player.Wait(Answer);
+		Assert.Equal("alice", Server.GameServer.State.Get("bobby").FriendRequests.Single().Username);
+		Assert.DoesNotContain("Amicizia", Player.Buttons());
+		Player.Tap("Sfida");
+		Assert.True(Shows("Challenge bobby to a match?"));
+		Player.Tap("Si");
+		Player.Wait(Answer);
+		Assert.Contains(Server.GameServer.State.Challenges.Values, c => c.P0 == "alice" && c.Status == "Pending");
+		Player.Tap("Blocca");
+		Assert.True(Shows("UNLOCK"));
+		Player.Tap("ChiudiProfilo");
+		Player.Wait(Slide);
+		Player.Tap("Indietro");
+		Player.Wait(Slide);
+		Player.Tap("Indietro");
+		Player.Wait(Slide);
+		Assert.DoesNotContain(Player.Buttons(), b => b.EndsWith("_bobby"));
+
+		// Unblocked from the opponents' statistics, where the block shows.
+		Player.Tap("Statistiche");
+		Player.Wait(Answer);
+		Player.Tap("StatisticheSfidanti");
+		Player.Tap("Avversario0");
+		Player.Wait(Answer);
+		Player.Tap("Blocca");
+		Assert.True(Shows("LOCK"));
+		Assert.Equal("[]", PlayerPrefsManager.utentiBloccati);
+		Player.Tap("IndietroStatistiche");
+		Player.Wait(Slide);
+		Player.Tap("ChiudiStatistiche");
+		Player.Wait(1);
+		Assert.Contains("Elimina_bobby", Player.Buttons());
+	}
+
+	[Fact]
+	public void Job16_AnAchievementReachedInARoundStaysUnlocked()
+	{
+		string[] s = Begin("alice", "bobby");
+		string id = (string)Numbers(s[1], "SendChallenge", new JObject { ["ChallengedUsername"] = "alice" })["Id"];
+		Numbers(s[0], "AcceptChallenge", new JObject { ["ChallengeId"] = id });
+		LogIn("alice");
+		Player.Tap("Sfida_bobby");
+		Player.Wait(Answer);
+		Player.Tap("Gioca");
+		Player.Wait(4);
+		// 22 numbers found in the round (the solutions the server knows), the first of them all in a row.
+		for (int i = 0; i < 22; i++)
+			Player.Drag(Server.GameServer.State.GetChallenge(id).Rounds.Last().Matrix.S[Board.daTrovareText.text].Select(t => "Casella" + t).ToArray());
+		Player.Wait(125);
+		Player.Tap("Continua");
+		Player.Wait(Slide);
+		while (Player.Buttons().Contains("ContinuaAchievement"))
+		{
+			Player.Tap("ContinuaAchievement");
+			Player.Wait(Slide);
+		}
+		Player.Tap("TornaAlMenu");
+		Player.Wait(Answer);
+		Player.Tap("Achievements");
+		Player.Wait(1);
+		const string unlocked = "You found 22 numbers in a single round. You're as fast as a rabbit.";
+		Assert.True(Shows(unlocked) && Shows("Find 25 numbers in a single round."));
+		Player.Tap("Achievement0");
+		Assert.Equal(2, Player.Texts().Count(t => t == unlocked));
+		Assert.Contains("FacebookAchievement", Player.Buttons());
+		Player.Tap("ChiudiAchievement");
+		Assert.DoesNotContain("FacebookAchievement", Player.Buttons());
+		Assert.Equal(100, Server.GameServer.State.Get("alice").Achievements[0].perc);
+
+		// The next start logs in again by itself, with the achievements the server keeps.
+		string dir = Application.persistentDataPath;
+		Game.Idle();
+		Engine.Reset();
+		Engine.DataPath = dir;
+		Player.Start();
+		Player.Wait(Answer);
+		Player.Tap("Achievements");
+		Player.Wait(1);
+		Assert.True(Shows(unlocked));
+	}
+
+	/// <summary>The menu's entry sells statistics (coins, a video for coins, cancel); a summary opens only my own profile.</summary>
+	[Fact]
+	public void WithoutStatisticsTheGatesHold()
+	{
+		string[] s = Begin("alice", "bobby");
+		Played(s[1], s[0], "alice", 40, 60);
+		LogIn("alice");
+		Player.Tap("Statistiche");
+		Player.Tap("CompraStatistiche");
+		Assert.True(Shows("You don't have enough coins! Go to the Shop to get more."));
+		Player.Tap("Ok");
+		Player.Tap("GuardaVideo");
+		Player.Wait(Answer);
+		Assert.True(Shows("Compliments! You earned 100 coins!") && Shows("368"));
+		Player.Tap("Ok");
+		Player.Tap("Annulla");
+		Assert.DoesNotContain("CompraStatistiche", Player.Buttons());
+		Assert.True(GlobalManager.instance.fmp.enabled);
+		Assert.DoesNotContain("Statistics", Server.GameServer.State.Get("alice").Sections);
+
+		Player.Tap("Sfida_bobby");
+		Player.Wait(Answer);
+		Player.Tap("Profilo1");
+		Assert.True(Shows(string.Format("POPUP_STATISTICHE".t(), "bobby")));
+		Player.Tap("Ok");
+		Player.Tap("Profilo2");
+		Player.Wait(Answer);
+		Assert.Equal("1", Value("Wins"));
+		Assert.DoesNotContain(Player.Buttons(), b => b == "Sfida" || b == "Blocca" || b == "Amicizia");
+	}
+
+	/// <summary>Wins, losses, draws and an abandoned challenge, in the order they ended; another player's profile.</summary>
+	[Fact]
+	public void TheStatisticsComeFromTheFinishedChallenges()
+	{
+		string[] s = Begin("alice", "bobby", "carla");
+		Played(s[0], s[1], "bobby", 60, 40);
+		Played(s[2], s[0], "alice", 40, 60);
+		Played(s[0], s[1], "bobby", 20, 40);
+		Played(s[1], s[0], "alice", 40, 40);
+		string id = (string)Numbers(s[2], "SendChallenge", new JObject { ["ChallengedUsername"] = "alice" })["Id"];
+		Numbers(s[0], "AcceptChallenge", new JObject { ["ChallengeId"] = id });
+		Numbers(s[2], "QuitChallenge", new JObject { ["ChallengeId"] = id });
+		Numbers(s[0], "SendChallenge", new JObject { ["ChallengedUsername"] = "carla" });
+
+		var st = Numbers(s[0], "GetStatistics");
+		var ratings = st["RatingValues"].ToObject<int[]>();
+		Assert.Equal(new[] { 180, 45, 2, 1, 5, 3, 1, ratings.Max() }, st["BasicStatisticValues"].ToObject<int[]>());
+		Assert.Equal(new[] { 1500, 1516 }, ratings.Take(2));
+		Assert.Equal(6, ratings.Length);
+		Assert.Equal((int)System.Math.Round(Server.GameServer.State.Get("alice").Rating), ratings.Last());
+		Assert.Equal("[{\"U\":\"carla\",\"W\":\"2\",\"L\":\"0\"},{\"U\":\"bobby\",\"W\":\"1\",\"L\":\"1\"}]", st["WinLoss"].ToString(Newtonsoft.Json.Formatting.None));
+
+		Other("FriendsService", new JObject { ["Action"] = "SendFriendRequest", ["SessionId"] = s[1], ["FriendUsername"] = "alice" });
+		Other("FriendsService", new JObject { ["Action"] = "AcceptFriendRequest", ["SessionId"] = s[0], ["FriendUsername"] = "bobby" });
+		var profile = Numbers(s[1], "GetUsernameProfile", new JObject { ["Username"] = "alice" });
+		Assert.Equal("alice", (string)profile["Statistics"]["Username"]);
+		Assert.Equal(st["WinLoss"], profile["Statistics"]["WinLoss"]);
+		Assert.Equal("bobby", (string)profile["CalnezaFriends"].Single()["Username"]);
+		Assert.Equal(2000, Assert.Throws<Server.ServerException>(() => Numbers(s[1], "GetUsernameProfile", new JObject { ["Username"] = "nobody" })).AppErrorCode);
+	}
+}

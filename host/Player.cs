@@ -123,10 +123,10 @@ public static class Player
 			&& g.GetComponent<TouchableBehavior>().enabled && Visible(g));
 	}
 
-	/// <summary>The texts of the visible text meshes, top to bottom.</summary>
+	/// <summary>The texts of the visible (and not transparent) text meshes, top to bottom.</summary>
 	public static List<string> Texts()
 	{
-		return Engine.AllLiveObjects().Select(g => g.GetComponent<tk2dTextMesh>()).Where(t => t != null && t.text != "" && Visible(t.gameObject))
+		return Engine.AllLiveObjects().Select(g => g.GetComponent<tk2dTextMesh>()).Where(t => t != null && t.text != "" && t.color.a > 0 && Visible(t.gameObject))
 			.OrderByDescending(t => Engine.ScreenPointOf(t.gameObject).Value.y).Select(t => t.text).ToList();
 	}
 

@@ -161,7 +161,7 @@ public class ChallengeRoundTests
 			Assert.True(Shows(path.Length + "") && Shows("To play") && Shows("PLAY"));
 			Assert.DoesNotContain("ProssimoRound", Player.Buttons());
 
-			// Bobby plays round 1 on his device; rounds 2 and 3.
+			// Bobby plays round 1 on his device; alice round 2 from the list, bobby rounds 2 and 3, alice round 3 (its advert).
 			PlayOn(s[1], id, 1);
 			Player.Tap("TornaAlMenu");
 			Player.Wait(Answer);

@@ -153,6 +153,15 @@ public class ChatTests
 		Assert.True(Game.Shows("Accept the friend request?"));
 		Player.Tap("Si");
 		Player.Wait(Answer);
+		// A drag short of the break point springs back; a longer one asks to reject.
+		Vector2 p = Engine.ScreenPointOf(GameObject.Find("Richiesta_carla")).Value;
+		Engine.TouchDown(0, p);
+		Player.Step();
+		Engine.TouchMove(0, p - new Vector2(150, 0));
+		Player.Step();
+		Engine.TouchUp(0);
+		Player.Wait(1);
+		Assert.False(Game.Shows("Reject the friend request?"));
 		Player.Drag("Richiesta_carla", "Accetta_carla");
 		Assert.True(Game.Shows("Reject the friend request?"));
 		Player.Tap("Si");
@@ -181,10 +190,11 @@ public class ChatTests
 		Assert.Contains("LoginCalneza", Player.Buttons());
 	}
 
-	/// <summary>Another player's device writes to bobby: the message and the notification on his queue.</summary>
+	/// <summary>A player's device writes to another: the message in their chat and the notification on the other's queue.</summary>
 	static void Writes(string from, string to, string text)
 	{
-		new com.shephertz.app42.paas.sdk.csharp.storage.StorageService("", "").InsertJSONDocument("TestDb", from + "_" + to + "_CHAT",
+		string chat = string.Compare(from, to) < 0 ? from + "_" + to : to + "_" + from;
+		new com.shephertz.app42.paas.sdk.csharp.storage.StorageService("", "").InsertJSONDocument("TestDb", chat + "_CHAT",
 			new JObject { ["username"] = from, ["message"] = text }.ToString(), null);
 		var queue = new com.shephertz.app42.paas.sdk.csharp.message.QueueService("", "");
 		queue.CreatePullQueue(to + "_GENERAL_NOTIFY", "", null);

@@ -9,48 +9,26 @@ using Xunit;
 [Collection("game")]
 public class ChatTests
 {
-	/// <summary>Seconds a page slide takes at 0.1 s a frame, a server answer with what follows it, a round of the notification polling.</summary>
-	const float Slide = 3.5f, Answer = 5f, Poll = 12f;
-
-	/// <summary>A request of another player's device to the same server; its answer's Success.</summary>
-	static JToken Other(string service, JObject request)
-	{
-		return JObject.Parse(Server.GameServer.Handle(service, request.ToString()))["Success"];
-	}
+	/// <summary>Seconds of a round of the notification polling.</summary>
+	const float Poll = 12f;
 
 	/// <summary>Registers the player (on another device); the session.</summary>
 	static string Account(string name)
 	{
 		var login = new JObject { ["Action"] = "Login", ["AccessMethod"] = "Plain", ["Username"] = name, ["Password"] = "segreto1", ["versionNumber"] = "1.3" };
-		Other("LoginService", new JObject(login) { ["Email"] = name + "@example.com" });
-		return (string)Other("LoginService", login)["SessionId"];
-	}
-
-	/// <summary>From the login screen into the menu (past the tutorial overlay of a first visit).</summary>
-	static void LogIn(string name)
-	{
-		Player.Tap("LoginCalneza");
-		Player.Wait(Slide);
-		Player.Tap("Username");
-		Player.Type(name);
-		Player.Tap("Password");
-		Player.Type("segreto1");
-		Player.Tap("Accedi");
-		Player.Wait(Answer);
-		if (Player.Buttons().Contains("PagineTutorial"))
-			Player.Tap("Indietro");
-		Player.Wait(Slide);
+		Game.Other("LoginService", new JObject(login) { ["Email"] = name + "@example.com" });
+		return (string)Game.Other("LoginService", login)["SessionId"];
 	}
 
 	static void LogOut()
 	{
 		Player.Tap("Impostazioni");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("Account");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("Disconnetti");
 		Player.Tap("Si");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 	}
 
 	static void Start(params string[] accounts)
@@ -70,15 +48,15 @@ public class ChatTests
 	static void OpenChatWith(string name)
 	{
 		Player.Tap("Chat");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Player.Tap("Chat_" + name);
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 	}
 
 	static void CloseChat()
 	{
 		Player.Tap("IndietroChat");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("ChiudiChat");
 	}
 
@@ -94,26 +72,26 @@ public class ChatTests
 	public void Job18_AWritesToBWhoReadsAndAnswers()
 	{
 		Start("bobby");
-		Other("NumbersService", new JObject { ["Action"] = "SendChallenge", ["SessionId"] = Account("alice"), ["ChallengedUsername"] = "bobby" });
-		LogIn("alice");
+		Game.Other("NumbersService", new JObject { ["Action"] = "SendChallenge", ["SessionId"] = Account("alice"), ["ChallengedUsername"] = "bobby" });
+		Game.LogIn("alice");
 		OpenChatWith("bobby");
 		Assert.True(Game.Shows("write now to bobby!"));
 		Send("ciao bobby");
 		Send("");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.True(Game.Shows("ciao bobby") && Game.Shows("99"));
 		Assert.Single(App42Store.FindByKeyValue("TestDb", "alice_bobby_CHAT", "username", "alice"));
 		CloseChat();
 		LogOut();
 
-		LogIn("bobby");
+		Game.LogIn("bobby");
 		Player.Wait(Poll);
 		Assert.True(Badge && Game.Shows("(!)"));
 		Player.Tap("Chat");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.True(Game.Shows("(!)"));
 		Player.Tap("Chat_alice");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Assert.True(Game.Shows("ciao bobby"));
 		Send("ciao alice");
 		Assert.Single(App42Store.FindByKeyValue("TestDb", "alice_bobby_CHAT", "message", "ciao alice"));
@@ -130,7 +108,7 @@ public class ChatTests
 		Assert.DoesNotContain("Scrivi", Player.Buttons());
 		Assert.Contains("0", Player.Texts());
 		Player.Tap("IndietroChat");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Assert.False(Game.Shows("(!)"));
 		Player.Tap("ChiudiChat");
 		Assert.False(Badge);
@@ -142,17 +120,17 @@ public class ChatTests
 		// The requests come from the players' profiles (job 15) on their devices.
 		Start("bobby");
 		foreach (string name in new[] { "alice", "carla" })
-			Other("FriendsService", new JObject { ["Action"] = "SendFriendRequest", ["SessionId"] = Account(name), ["FriendUsername"] = "bobby", ["Message"] = "" });
-		LogIn("bobby");
+			Game.Other("FriendsService", new JObject { ["Action"] = "SendFriendRequest", ["SessionId"] = Account(name), ["FriendUsername"] = "bobby", ["Message"] = "" });
+		Game.LogIn("bobby");
 		Player.Tap("Impostazioni");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("Notifiche");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.Contains("Richiesta_alice", Player.Buttons());
 		Player.Tap("Accetta_alice");
 		Assert.True(Game.Shows("Accept the friend request?"));
 		Player.Tap("Si");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		// A drag short of the break point springs back; a longer one asks to reject.
 		Vector2 p = Engine.ScreenPointOf(GameObject.Find("Richiesta_carla")).Value;
 		Engine.TouchDown(0, p);
@@ -165,15 +143,15 @@ public class ChatTests
 		Player.Drag("Richiesta_carla", "Accetta_carla");
 		Assert.True(Game.Shows("Reject the friend request?"));
 		Player.Tap("Si");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.True(Game.Shows("You have no friend requests!"));
 		Player.Tap("Indietro");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("Indietro");
 		Player.Tap("NuovaPartita");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("GiocaConAmici");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.Contains("Gioca_alice", Player.Buttons());
 		Assert.DoesNotContain("Gioca_carla", Player.Buttons());
 	}
@@ -182,7 +160,7 @@ public class ChatTests
 	public void Job23_ALoginStoresTheDeviceTokenALogoutDeletesIt()
 	{
 		Start("bobby");
-		LogIn("bobby");
+		Game.LogIn("bobby");
 		string file = Path.Combine(Application.persistentDataPath, App42Store.FileName);
 		Assert.Equal(AndroidJavaObject.DeviceToken, (string)JObject.Parse(File.ReadAllText(file))["DeviceTokens"]["bobby"][0]);
 		LogOut();
@@ -207,21 +185,21 @@ public class ChatTests
 	public void TheListAndTheConsumptionOfTheNotifications()
 	{
 		Start("bobby");
-		LogIn("bobby");
+		Game.LogIn("bobby");
 		Player.Tap("Chat");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.Equal(1f, ChatSectionFSM.instance.messaggioNoUtenti.color.a);
 		Player.Tap("ChiudiChat");
 
 		foreach (string name in new[] { "alice", "carla" })
 		{
-			Other("NumbersService", new JObject { ["Action"] = "SendChallenge", ["SessionId"] = Account(name), ["ChallengedUsername"] = "bobby" });
+			Game.Other("NumbersService", new JObject { ["Action"] = "SendChallenge", ["SessionId"] = Account(name), ["ChallengedUsername"] = "bobby" });
 			Writes(name, "bobby", "ciao da " + name);
 		}
 		Player.Wait(Poll);
 		Assert.True(Badge);
 		Player.Tap("Chat");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		var texts = Player.Texts();
 		Assert.True(texts.IndexOf("carla") < texts.IndexOf("alice"));
 		Assert.Equal(2, texts.Count(t => t == "(!)"));
@@ -236,7 +214,7 @@ public class ChatTests
 		var pending = JObject.Parse(File.ReadAllText(Path.Combine(Application.persistentDataPath, App42Store.FileName)))["Queues"]["bobby_GENERAL_NOTIFY"];
 		Assert.Equal("carla", (string)JObject.Parse((string)pending.Single()["PayLoad"])["username"]);
 		Player.Tap("IndietroChat");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Assert.Single(Player.Texts(), t => t == "(!)");
 		Player.Tap("ChiudiChat");
 		Assert.True(Badge);
@@ -246,10 +224,10 @@ public class ChatTests
 	public void AMessageSpendsACreditUnlessTheChatIsBought()
 	{
 		Start("bobby");
-		Other("NumbersService", new JObject { ["Action"] = "SendChallenge", ["SessionId"] = Account("alice"), ["ChallengedUsername"] = "bobby" });
+		Game.Other("NumbersService", new JObject { ["Action"] = "SendChallenge", ["SessionId"] = Account("alice"), ["ChallengedUsername"] = "bobby" });
 		// alice spent all her message credits but one on another device: her record in the cloud says so.
 		App42Store.Insert("TestDb", "Valute_Collection", Newtonsoft.Json.JsonConvert.SerializeObject(new UserValute("alice") { messaggi = 1 }));
-		LogIn("alice");
+		Game.LogIn("alice");
 		OpenChatWith("bobby");
 		Assert.Contains("1", Player.Texts());
 		Send("l'ultimo");
@@ -265,14 +243,14 @@ public class ChatTests
 		// The unlimited chat, bought in the shop (the test pays), hides the counter and keeps the button.
 		Unibiller.TestCompletePurchase("com.welvotia.funb3rs.chat");
 		Player.Tap("Impostazioni");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("Negozio");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("CambiaScheda");
 		Player.Tap("Compra_chat");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Player.Tap("Indietro");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("Indietro");
 		OpenChatWith("bobby");
 		Assert.DoesNotContain("InfoMessaggi", Player.Buttons());

@@ -8,8 +8,6 @@ using Xunit;
 [Collection("game")]
 public class LoginTests
 {
-	/// <summary>Seconds a page slide takes at 0.1 s a frame, and a server answer with the slide after it.</summary>
-	const float Slide = 3.5f, Answer = 5f;
 
 	/// <summary>A first start in a fresh folder, past the one-time notice, on the login screen.</summary>
 	static void Begin()
@@ -38,7 +36,7 @@ public class LoginTests
 	static void Register(string name, string email)
 	{
 		Player.Tap("CreaAccount");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Fill("ScegliUsername", name);
 		Fill("ScegliPassword", "segreto1");
 		Fill("Email", email);
@@ -49,28 +47,18 @@ public class LoginTests
 		Register(name, name + "@example.com");
 		Player.Tap("AccettoInformativa");
 		Player.Tap("Registrati");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Player.Tap("Ok");
-	}
-
-	static void LogIn(string name, string password)
-	{
-		Player.Tap("LoginCalneza");
-		Player.Wait(Slide);
-		Fill("Username", name);
-		Fill("Password", password);
-		Player.Tap("Accedi");
-		Player.Wait(Answer);
 	}
 
 	static void SignUpWithFacebook(string nickname)
 	{
 		Player.Tap("LoginFacebook");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.True(Game.Shows("SCEGLI_NICK_CAPS".t()));
 		Fill("ScegliNickname", nickname);
 		Player.Tap("RegistratiConFacebook");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 	}
 
 	static JToken ServerUser(string name)
@@ -94,7 +82,7 @@ public class LoginTests
 		Player.Tap("LeggiInformativa");
 		Player.Tap("Si");
 		Player.Tap("Registrati");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.True(Game.Shows("MAIL_CONFERMA_INVIATA".t()));
 		Player.Tap("Ok");
 		Assert.Contains("LoginCalneza", Player.Buttons());
@@ -108,22 +96,22 @@ public class LoginTests
 		Begin();
 		Register("mario", "mario@example.com");
 		Player.Tap("Registrati");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.Null(ServerUser("mario"));
 		Player.Tap("AccettoInformativa");
 		Player.Tap("Registrati");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Player.Tap("Ok");
 
 		Register("mario", "other@example.com");
 		Player.Tap("Registrati");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.True(Game.Shows("USERNAME_ESISTE".t()));
 		Player.Tap("Ok");
 		Fill("ScegliUsername", "luigi");
 		Fill("Email", "not-an-email");
 		Player.Tap("Registrati");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.True(Game.Shows("MAIL_NON_VALIDA".t()));
 		Assert.Null(ServerUser("luigi"));
 	}
@@ -133,7 +121,7 @@ public class LoginTests
 	{
 		Begin();
 		Registered("mario");
-		LogIn("mario", "segreto1");
+		Game.LogIn("mario", "segreto1");
 		AssertInMenuAs("mario", LoginModality.Calneza);
 		Assert.Equal("mario", PlayerPrefs.GetString("USERNAME_AUTO_LOGIN"));
 		Assert.Equal(1, PlayerPrefs.GetInt("SETTING_AUTO_LOGIN_2"));
@@ -144,19 +132,19 @@ public class LoginTests
 	{
 		Begin();
 		Registered("mario");
-		LogIn("mario", "sbagliata");
+		Game.LogIn("mario", "sbagliata");
 		Assert.True(Game.Shows("USERNAME_PASSWORD_MISMATCH".t()));
 		Player.Tap("Ok");
 		Fill("Username", "nessuno");
 		Player.Tap("Accedi");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.True(Game.Shows("USERNAME_NOT_EXISTS".t()));
 		Player.Tap("Ok");
 		App42Service.Offline = true;
 		try
 		{
 			Player.Tap("Accedi");
-			Player.Wait(Answer);
+			Player.Wait(Game.Answer);
 		}
 		finally { App42Service.Offline = false; }
 		Assert.True(Game.Shows("NO_INTERNET_CONNECTION".t()));
@@ -169,26 +157,26 @@ public class LoginTests
 		Begin();
 		Registered("mario");
 		Player.Tap("LoginCalneza");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("RecuperaDati");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Fill("EmailRecupero", "mario@example.com");
 		Player.Tap("InviaEmail");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.True(Game.Shows("DATI_RECUPERATI".t()));
 		Player.Tap("Ok");
 
 		string provvisoria = (string)ServerUser("mario")["Password"];
 		Assert.NotEqual("segreto1", provvisoria);
-		LogIn("mario", provvisoria);
+		Game.LogIn("mario", provvisoria);
 		Assert.True(Game.Shows("PASSWORD_PROVVISORIA".t()));
 		Player.Tap("CambiaPassword");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Assert.True(Game.Shows("GENERIC_ERROR".t()));
 		Player.Tap("Ok");
 		Fill("NuovaPassword", "nuova123");
 		Player.Tap("CambiaPassword");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		AssertInMenuAs("mario", LoginModality.Calneza);
 		Assert.Equal("nuova123", (string)ServerUser("mario")["Password"]);
 	}
@@ -212,10 +200,10 @@ public class LoginTests
 	{
 		Begin();
 		Registered("mario");
-		LogIn("mario", "segreto1");
+		Game.LogIn("mario", "segreto1");
 		Restart();
 		Assert.True(Game.Shows("LOADING_LABEL".t()));
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		AssertInMenuAs("mario", LoginModality.Calneza);
 
 		FacebookCombo.Identity = "luigi.fb";
@@ -225,7 +213,7 @@ public class LoginTests
 			SignUpWithFacebook("luigi");
 			Restart();
 			Assert.True(Game.Shows("LOADING_LABEL".t()));
-			Player.Wait(Slide);
+			Player.Wait(Game.Slide);
 		}
 		finally { FacebookCombo.Identity = null; }
 		AssertInMenuAs("luigi", LoginModality.Facebook);

@@ -9,8 +9,6 @@ using Xunit;
 [Collection("game")]
 public class MenuTests
 {
-	/// <summary>Seconds a page slide takes at 0.1 s a frame, and a server answer with what follows it.</summary>
-	const float Slide = 3.5f, Answer = 5f;
 
 	/// <summary>A first start in a fresh folder, past the one-time notice, on the login screen.</summary>
 	static void Begin()
@@ -30,38 +28,19 @@ public class MenuTests
 		Player.Tap("DuePuntoZeroAvanti");
 	}
 
-	/// <summary>A request of another player's device to the same server; its answer's Success.</summary>
-	static JToken Other(string service, JObject request)
-	{
-		return JObject.Parse(Server.GameServer.Handle(service, request.ToString()))["Success"];
-	}
-
 	/// <summary>Registers the players (on their own devices); the session of each.</summary>
 	static string[] Players(params string[] names)
 	{
 		return names.Select(n =>
 		{
-			Other("LoginService", new JObject { ["Action"] = "Login", ["AccessMethod"] = "Plain", ["Username"] = n, ["Password"] = "segreto1", ["Email"] = n + "@example.com", ["versionNumber"] = "1.3" });
-			return (string)Other("LoginService", new JObject { ["Action"] = "Login", ["AccessMethod"] = "Plain", ["Username"] = n, ["Password"] = "segreto1", ["versionNumber"] = "1.3" })["SessionId"];
+			Game.Other("LoginService", new JObject { ["Action"] = "Login", ["AccessMethod"] = "Plain", ["Username"] = n, ["Password"] = "segreto1", ["Email"] = n + "@example.com", ["versionNumber"] = "1.3" });
+			return (string)Game.Other("LoginService", new JObject { ["Action"] = "Login", ["AccessMethod"] = "Plain", ["Username"] = n, ["Password"] = "segreto1", ["versionNumber"] = "1.3" })["SessionId"];
 		}).ToArray();
 	}
 
 	static void Challenge(string session, string who)
 	{
-		Other("NumbersService", new JObject { ["Action"] = "SendChallenge", ["SessionId"] = session, ["ChallengedUsername"] = who });
-	}
-
-	static void LogIn(string name)
-	{
-		Player.Tap("LoginCalneza");
-		Player.Wait(Slide);
-		Player.Tap("Username");
-		Player.Type(name);
-		Player.Tap("Password");
-		Player.Type("segreto1");
-		Player.Tap("Accedi");
-		Player.Wait(Answer);
-		Game.CloseTutorial();
+		Game.Other("NumbersService", new JObject { ["Action"] = "SendChallenge", ["SessionId"] = session, ["ChallengedUsername"] = who });
 	}
 
 	static bool Shows(string text) { return Player.Texts().Contains(text); }
@@ -72,7 +51,7 @@ public class MenuTests
 		Begin();
 		string[] s = Players("alice", "bobby", "carla");
 		Challenge(s[1], "alice");
-		LogIn("alice");
+		Game.LogIn("alice");
 		Assert.True(GlobalManager.instance.fmp.enabled);
 		Assert.True(Shows("200"));
 		Assert.True(Shows("TO ACCEPT"));
@@ -80,16 +59,16 @@ public class MenuTests
 		Challenge(s[2], "alice");
 		Assert.DoesNotContain("Rifiuta_carla", Player.Buttons());
 		Player.Drag("ListaSfide", "NuovaPartita");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.Contains("Rifiuta_carla", Player.Buttons());
 
 		Player.Tap("Accetta_bobby");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.True(Shows("IN PROGRESS") && Shows("Your turn!"));
 		Player.Tap("Rifiuta_carla");
 		Assert.True(Shows("Turn down match with carla?"));
 		Player.Tap("Si");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.DoesNotContain("Sfida_carla", Player.Buttons());
 		Assert.False(Shows("TO ACCEPT"));
 		Assert.Equal(new[] { "bobby" }, MenuPrincipaleManager.instance.idUtentiInSfida);
@@ -100,26 +79,26 @@ public class MenuTests
 	{
 		Begin();
 		Players("alice", "bobby", "carla");
-		LogIn("alice");
+		Game.LogIn("alice");
 		Player.Tap("NuovaPartita");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("CercaUtente");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("CampoRicerca");
 		Player.Type("bobb");
 		Player.Tap("Cerca");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.True(Shows("USERS FOUND"));
 		Player.Tap("Gioca_bobby");
 		Player.Tap("Si");
-		Player.Wait(Answer + Slide);
+		Player.Wait(Game.Answer + Game.Slide);
 		Assert.True(Shows("WAITING"));
 		Assert.Contains("Elimina_bobby", Player.Buttons());
 
 		Player.Tap("NuovaPartita");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("GiocaConCasuale");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.Contains("Elimina_carla", Player.Buttons());
 		Assert.Equal(new[] { "bobby", "carla" }, MenuPrincipaleManager.instance.idUtentiInSfida.OrderBy(n => n));
 	}
@@ -129,9 +108,9 @@ public class MenuTests
 	{
 		Begin();
 		Players("alice", "bobby");
-		LogIn("alice");
+		Game.LogIn("alice");
 		Player.Tap("Classifica");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.True(Shows("YOUR POSITION") && Shows("1° (1500)"));
 		var texts = Player.Texts();
 		Assert.True(texts.IndexOf("alice") < texts.IndexOf("bobby"));
@@ -139,7 +118,7 @@ public class MenuTests
 		Assert.DoesNotContain("bobby", Player.Texts());
 		Assert.True(Shows("You have no friend!\nUse a Facebook account to view your friends here!"));
 		Player.Tap("Indietro");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Assert.Contains("NuovaPartita", Player.Buttons());
 	}
 
@@ -151,12 +130,12 @@ public class MenuTests
 		string[] s = Players("alice", "bobby", "carla", "dario");
 		Challenge(s[1], "alice");
 		Challenge(s[2], "alice");
-		Other("NumbersService", new JObject { ["Action"] = "AcceptChallenge", ["SessionId"] = s[0], ["ChallengeId"] = Server.GameServer.State.Challenges.Values.First(c => c.P0 == "carla").Id });
+		Game.Other("NumbersService", new JObject { ["Action"] = "AcceptChallenge", ["SessionId"] = s[0], ["ChallengeId"] = Server.GameServer.State.Challenges.Values.First(c => c.P0 == "carla").Id });
 		// The end of a challenge is EndRound's (another job): the server's record says so here.
 		Server.GameServer.State.Challenges.Values.First(c => c.P0 == "carla").Status = Server.Challenge.Completed;
 		Server.GameServer.State.Challenges.Values.First(c => c.P0 == "carla").Winner = "alice";
 		Challenge(s[0], "dario");
-		LogIn("alice");
+		Game.LogIn("alice");
 		var texts = Player.Texts();
 		Assert.Equal(new[] { "TO ACCEPT", "bobby", "WAITING", "dario", "Waiting", "OVER", "carla", "Victory!" },
 			texts.Where(t => new[] { "TO ACCEPT", "WAITING", "IN PROGRESS", "OVER", "bobby", "carla", "dario", "Waiting", "Victory!" }.Contains(t)));
@@ -164,10 +143,10 @@ public class MenuTests
 		// Withdrawn and hidden challenges leave the list, on the server too.
 		Player.Tap("Elimina_dario");
 		Player.Tap("Si");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Player.Tap("Rimuovi_carla");
 		Player.Tap("Si");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.Equal(new[] { "Sfida_bobby" }, Player.Buttons().Where(b => b.StartsWith("Sfida_")));
 		Assert.DoesNotContain(Server.GameServer.State.Challenges.Values, c => c.P1 == "dario");
 		Assert.Contains("alice", Server.GameServer.State.Challenges.Values.First(c => c.P0 == "carla").HiddenBy);
@@ -177,15 +156,15 @@ public class MenuTests
 		PlayerPrefs.SetString("aliceIGNORE_LIST", new JArray(Server.GameServer.State.Challenges.Values.First(c => c.P0 == "dario").Id).ToString());
 		PlayerPrefsManager.utentiBloccati = new JArray("bobby").ToString();
 		MenuPrincipaleManager.instance.CaricaListaSfide(true);
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.DoesNotContain(Player.Buttons(), b => b.StartsWith("Sfida_"));
 		Assert.Equal(new[] { "bobby", "dario" }, MenuPrincipaleManager.instance.idUtentiInSfida.OrderBy(n => n));
 
 		// Recent opponents: the ones in a challenge can't be challenged again.
 		Player.Tap("NuovaPartita");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("GiocaConRecenti");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.Contains("GiaSfidato_dario", Player.Buttons());
 		Assert.Contains("Gioca_carla", Player.Buttons());
 	}
@@ -195,7 +174,7 @@ public class MenuTests
 	{
 		Begin();
 		Player.Tap("ProcediOffline");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Game.CloseTutorial();
 		Assert.True(GlobalManager.instance.fmp.enabled);
 		Assert.True(Shows("0"));

@@ -7,8 +7,6 @@ using Xunit;
 [Collection("game")]
 public class ShopTests
 {
-	/// <summary>Seconds a page slide takes at 0.1 s a frame, and a server answer with what follows it.</summary>
-	const float Slide = 3.5f, Answer = 5f;
 	const string Coins5000 = "com.welvotia.funb3rs.coins5000", Animal = "com.welvotia.funb3rs.avatar0";
 
 	/// <summary>A first start past the notice, with these players registered (on their own devices).</summary>
@@ -21,35 +19,20 @@ public class ShopTests
 				["Password"] = "segreto1", ["Email"] = n + "@example.com", ["versionNumber"] = "1.3" }.ToString());
 	}
 
-	static void LogIn(string name)
-	{
-		Player.Tap("LoginCalneza");
-		Player.Wait(Slide);
-		Player.Tap("Username");
-		Player.Type(name);
-		Player.Tap("Password");
-		Player.Type("segreto1");
-		Player.Tap("Accedi");
-		Player.Wait(Answer);
-		// The tutorial overlay of a first login.
-		Player.Tap("Indietro");
-		Player.Wait(Slide);
-	}
-
 	/// <summary>Settings, then one of its pages.</summary>
 	static void Settings(string page)
 	{
 		Player.Tap("Impostazioni");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap(page);
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 	}
 
 	/// <summary>mario in the shop, on its first tab (spend coins).</summary>
 	static void Shop()
 	{
 		Begin("mario");
-		LogIn("mario");
+		Game.LogIn("mario");
 		Settings("Negozio");
 	}
 
@@ -62,7 +45,7 @@ public class ShopTests
 	{
 		Player.Tap(row);
 		Player.Tap("Si");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 	}
 
 	[Fact]
@@ -81,13 +64,13 @@ public class ShopTests
 		Player.Tap("Ok");
 
 		Player.Tap("Info_turbo3");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Assert.True(Shows("com_welvotia_funb3rs_turbo3_NOMEINFOPAGE"));
 		Player.Tap("CompraOggetto");
 		Player.Wait(1);
 		Assert.False(PlayerPrefsManager.IsItemBought("com.welvotia.funb3rs.turbo3"));
 		Player.Back();
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 
 		Player.Tap("RipristinaAcquisti");
 		Player.Wait(1);
@@ -103,7 +86,7 @@ public class ShopTests
 		Assert.True(Shows("MONETE_NON_SUFFICIENTI"));
 		Player.Tap("Si");
 		Player.Tap("GuardaVideo");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.True(Game.Shows(string.Format("VIDEO_VISTO".t(), 100)));
 		Assert.Equal(300, ServerCredits("mario"));
 		Assert.Equal(300, GlobalManager.instance.crediti);
@@ -125,7 +108,7 @@ public class ShopTests
 		Player.Tap("CambiaScheda");
 		Player.Tap("SbloccaPassAndPlay");
 		Player.Tap("Si");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.True(Shows("SHOP_PNP_POSITIVEFEED"));
 		Assert.DoesNotContain("SbloccaPassAndPlay", Player.Buttons());
 		Assert.True(BoughtSectionsManager.passAndPlay);
@@ -137,9 +120,9 @@ public class ShopTests
 	{
 		Shop();
 		Player.Tap("SbloccaAvatar");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("1");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("SbloccaPacchetto");
 		Player.Wait(1);
 		Assert.False(Shows("PACCHETTO_SBLOCCATO"));
@@ -150,13 +133,13 @@ public class ShopTests
 		Assert.Contains("animal_RGBA32", BoughtSectionsManager.avatarPack);
 
 		Player.Back();
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("Account");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("ScegliAvatar");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("1");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Assert.Contains("animal_15", Player.Buttons());
 	}
 
@@ -164,35 +147,35 @@ public class ShopTests
 	public void AChosenAvatarIsMineAndOthersSeeIt()
 	{
 		Begin("mario", "luigi");
-		LogIn("mario");
+		Game.LogIn("mario");
 		Settings("Account");
 		Player.Tap("ScegliAvatar");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Assert.True(Shows("OTTENUTO"));
 		Player.Tap("0");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("base_7");
 		Player.Back();
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Back();
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("Salva");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.True(Shows("IMPOSTAZIONI_SALVATE"));
 		Assert.Equal("base_RGBA32$base_7", GlobalManager.instance.myAvatarUrl);
 		Player.Tap("Ok");
 		Player.Tap("ScegliAvatar");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Assert.All(Object.FindObjectsOfType(typeof(MioAvatar)).Cast<MioAvatar>(), a => Assert.Equal("base_7", a.r.material.mainTexture.name));
 
 		Player.Back();
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("Disconnetti");
 		Player.Tap("Si");
-		Player.Wait(Answer);
-		LogIn("luigi");
+		Player.Wait(Game.Answer);
+		Game.LogIn("luigi");
 		Player.Tap("Classifica");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		var row = Object.FindObjectsOfType(typeof(UtenteLeaderboard)).Cast<UtenteLeaderboard>().Single(u => u.username == "mario");
 		Assert.Equal("base_7", row.r.material.mainTexture.name);
 		Assert.Equal("base_RGBA32$base_7", PlayerPrefs.GetString("AVATAR_CACHED_URL_mario"));
@@ -209,7 +192,7 @@ public class ShopTests
 		Player.Tap("CambiaScheda");
 		Player.Tap("SbloccaStatistiche");
 		Player.Tap("Si");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.True(Shows("SHOP_STATS_POSITIVEFEED"));
 		Assert.Equal(7200, ServerCredits("mario"));
 		Player.Tap("Ok");
@@ -219,9 +202,9 @@ public class ShopTests
 		BuyCoins("2");
 		Assert.Equal(7200, ServerCredits("mario"));
 		Player.Back();
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("Negozio");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Assert.DoesNotContain("SbloccaStatistiche", Player.Buttons());
 		Assert.Contains("SbloccaPassAndPlay", Player.Buttons());
 	}
@@ -260,12 +243,12 @@ public class ShopTests
 		try
 		{
 			Begin("mario");
-			LogIn("mario");
+			Game.LogIn("mario");
 		}
 		finally { Unibiller.clearTransactions(); }
 		Settings("Account");
 		Player.Tap("ScegliAvatar");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Assert.Equal(2, Player.Texts().Count(t => t == "OTTENUTO".t()));
 		Assert.Contains("animal_RGBA32", BoughtSectionsManager.avatarPack);
 	}

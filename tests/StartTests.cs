@@ -7,6 +7,9 @@ using Xunit;
 /// <summary>Starts the game as the host does, in a fresh data folder, with frames counting 0.1 s.</summary>
 public static class Game
 {
+	/// <summary>Seconds a page slide takes at 0.1 s a frame, and a server answer with the slide after it.</summary>
+	public const float Slide = 3.5f, Answer = 5f;
+
 	public static void Start(string dataDir = null, SystemLanguage language = SystemLanguage.English)
 	{
 		Idle();
@@ -34,6 +37,26 @@ public static class Game
 			Player.Tap("Indietro");
 			Player.Wait(1);
 		}
+	}
+
+	/// <summary>From the login screen into the menu, past the tutorial overlay of a first visit.</summary>
+	public static void LogIn(string name, string password = "segreto1")
+	{
+		Player.Tap("LoginCalneza");
+		Player.Wait(Slide);
+		Player.Tap("Username");
+		Player.Type(name);
+		Player.Tap("Password");
+		Player.Type(password);
+		Player.Tap("Accedi");
+		Player.Wait(Answer);
+		CloseTutorial();
+	}
+
+	/// <summary>A request of another player's device to the server; what it answers.</summary>
+	public static Newtonsoft.Json.Linq.JToken Other(string service, Newtonsoft.Json.Linq.JObject request)
+	{
+		return Newtonsoft.Json.Linq.JObject.Parse(Server.GameServer.Handle(service, request.ToString()))["Success"];
 	}
 
 	public static bool Shows(string text)

@@ -7,21 +7,13 @@ using Xunit;
 [Collection("game")]
 public class StatsTests
 {
-	/// <summary>Seconds a page slide takes at 0.1 s a frame, and a server answer with what follows it.</summary>
-	const float Slide = 3.5f, Answer = 5f;
-
-	/// <summary>A request of another device to the same server; its answer's Success.</summary>
-	static JToken Other(string service, JObject request)
-	{
-		return JObject.Parse(Server.GameServer.Handle(service, request.ToString()))["Success"];
-	}
 
 	static JToken Numbers(string session, string action, JObject request = null)
 	{
 		request = request ?? new JObject();
 		request["Action"] = action;
 		request["SessionId"] = session;
-		return Other("NumbersService", request);
+		return Game.Other("NumbersService", request);
 	}
 
 	/// <summary>A first start past the notice; the players registered (on their own devices), the session of each.</summary>
@@ -32,8 +24,8 @@ public class StatsTests
 		return names.Select(n =>
 		{
 			var login = new JObject { ["Action"] = "Login", ["AccessMethod"] = "Plain", ["Username"] = n, ["Password"] = "segreto1", ["versionNumber"] = "1.3" };
-			Other("LoginService", new JObject(login) { ["Email"] = n + "@example.com" });
-			return (string)Other("LoginService", login)["SessionId"];
+			Game.Other("LoginService", new JObject(login) { ["Email"] = n + "@example.com" });
+			return (string)Game.Other("LoginService", login)["SessionId"];
 		}).ToArray();
 	}
 
@@ -55,21 +47,6 @@ public class StatsTests
 		Numbers(session, "BuySection", new JObject { ["Section"] = "Statistics" });
 	}
 
-	static void LogIn(string name)
-	{
-		Player.Tap("LoginCalneza");
-		Player.Wait(Slide);
-		Player.Tap("Username");
-		Player.Type(name);
-		Player.Tap("Password");
-		Player.Type("segreto1");
-		Player.Tap("Accedi");
-		Player.Wait(Answer);
-		// The tutorial overlay of a first login.
-		Player.Tap("Indietro");
-		Player.Wait(Slide);
-	}
-
 	static bool Shows(string text) { return Player.Texts().Contains(text); }
 
 	static MultiplayerManager Board { get { return Object.FindObjectsOfType(typeof(MultiplayerManager)).Cast<MultiplayerManager>().Single(); } }
@@ -87,33 +64,33 @@ public class StatsTests
 		string[] s = Begin("alice", "bobby");
 		Played(s[1], s[0], "alice", 40, 60);
 		Numbers(s[0], "BuyMoney", new JObject { ["Value"] = "27000", ["Receipt"] = "receipt-1" });
-		LogIn("alice");
+		Game.LogIn("alice");
 		Player.Tap("Statistiche");
 		Assert.True(Shows("Unlock your Statistics! Find out your skills, rate your trend and brag with your friends about your improvements!"));
 		Player.Tap("CompraStatistiche");
 		Assert.True(Shows("Want to unlock statistics for 20000 coins?"));
 		Player.Tap("Si");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.True(Shows("Compliments! You can now view your statistics!"));
 		Player.Tap("Ok");
 		Player.Tap("Statistiche");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.Equal(new[] { "180", "45", "1", "1", "5", "1", "0", "1516" }, new[] { "Maximum score", "Numbers found in a match", "Wins in a row (Maximum)",
 			"Wins in a row (Current)", "Longest chain", "Wins", "Defeats", "Maximum Rating" }.Select(Value));
 		Assert.True(Shows("1500"));
 		Player.Tap("DettaglioPartite");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Assert.Equal("1 - 0", Value("bobby"));
 		Player.Tap("IndietroStatistiche");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 
 		Player.Tap("StatisticheSfidanti");
 		Player.Tap("Avversario0");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.Equal(new[] { "120", "0", "1", "1500" }, new[] { "Maximum score", "Wins", "Defeats", "Maximum Rating" }.Select(Value));
 		Assert.True(Shows("1484"));
 		Player.Tap("IndietroStatistiche");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("ChiudiStatistiche");
 		Player.Wait(1);
 		Assert.Contains("NuovaPartita", Player.Buttons());
@@ -125,54 +102,54 @@ public class StatsTests
 		string[] s = Begin("alice", "bobby");
 		Played(s[1], s[0], "alice", 40, 60);
 		BuyStatistics(s[0]);
-		LogIn("alice");
+		Game.LogIn("alice");
 		Player.Tap("Sfida_bobby");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Player.Tap("Profilo1");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.True(Shows("1484"));
 		Assert.Equal("1", Value("Defeats"));
 		Player.Tap("ChiudiProfilo");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("ChiudiRiassunto");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 
 		Player.Tap("NuovaPartita");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("GiocaConRecenti");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Player.Tap(Object.FindObjectsOfType(typeof(AmicoFacebook)).Cast<AmicoFacebook>().First(a => a.fu.Username == "bobby").name);
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Player.Tap("Amicizia");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.Equal("alice", Server.GameServer.State.Get("bobby").FriendRequests.Single().Username);
 		Assert.DoesNotContain("Amicizia", Player.Buttons());
 		Player.Tap("Sfida");
 		Assert.True(Shows("Challenge bobby to a match?"));
 		Player.Tap("Si");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.Contains(Server.GameServer.State.Challenges.Values, c => c.P0 == "alice" && c.Status == "Pending");
 		Player.Tap("Blocca");
 		Assert.True(Shows("UNLOCK"));
 		Player.Tap("ChiudiProfilo");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("Indietro");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("Indietro");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Assert.DoesNotContain(Player.Buttons(), b => b.EndsWith("_bobby"));
 
 		// Unblocked from the opponents' statistics, where the block shows.
 		Player.Tap("Statistiche");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Player.Tap("StatisticheSfidanti");
 		Player.Tap("Avversario0");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Player.Tap("Blocca");
 		Assert.True(Shows("LOCK"));
 		Assert.Equal("[]", PlayerPrefsManager.utentiBloccati);
 		Player.Tap("IndietroStatistiche");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		Player.Tap("ChiudiStatistiche");
 		Player.Wait(1);
 		Assert.Contains("Elimina_bobby", Player.Buttons());
@@ -184,9 +161,9 @@ public class StatsTests
 		string[] s = Begin("alice", "bobby");
 		string id = (string)Numbers(s[1], "SendChallenge", new JObject { ["ChallengedUsername"] = "alice" })["Id"];
 		Numbers(s[0], "AcceptChallenge", new JObject { ["ChallengeId"] = id });
-		LogIn("alice");
+		Game.LogIn("alice");
 		Player.Tap("Sfida_bobby");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Player.Tap("Gioca");
 		Player.Wait(4);
 		// 22 numbers found in the round (the solutions the server knows), the first of them all in a row.
@@ -194,14 +171,14 @@ public class StatsTests
 			Player.Drag(Server.GameServer.State.GetChallenge(id).Rounds.Last().Matrix.S[Board.daTrovareText.text].Select(t => "Casella" + t).ToArray());
 		Player.Wait(125);
 		Player.Tap("Continua");
-		Player.Wait(Slide);
+		Player.Wait(Game.Slide);
 		while (Player.Buttons().Contains("ContinuaAchievement"))
 		{
 			Player.Tap("ContinuaAchievement");
-			Player.Wait(Slide);
+			Player.Wait(Game.Slide);
 		}
 		Player.Tap("TornaAlMenu");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Player.Tap("Achievements");
 		Player.Wait(1);
 		const string unlocked = "You found 22 numbers in a single round. You're as fast as a rabbit.";
@@ -219,7 +196,7 @@ public class StatsTests
 		Engine.Reset();
 		Engine.DataPath = dir;
 		Player.Start();
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Player.Tap("Achievements");
 		Player.Wait(1);
 		Assert.True(Shows(unlocked));
@@ -231,13 +208,13 @@ public class StatsTests
 	{
 		string[] s = Begin("alice", "bobby");
 		Played(s[1], s[0], "alice", 40, 60);
-		LogIn("alice");
+		Game.LogIn("alice");
 		Player.Tap("Statistiche");
 		Player.Tap("CompraStatistiche");
 		Assert.True(Shows("You don't have enough coins! Go to the Shop to get more."));
 		Player.Tap("Ok");
 		Player.Tap("GuardaVideo");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.True(Shows("Compliments! You earned 100 coins!") && Shows("368"));
 		Player.Tap("Ok");
 		Player.Tap("Annulla");
@@ -246,12 +223,12 @@ public class StatsTests
 		Assert.DoesNotContain("Statistics", Server.GameServer.State.Get("alice").Sections);
 
 		Player.Tap("Sfida_bobby");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Player.Tap("Profilo1");
 		Assert.True(Shows(string.Format("POPUP_STATISTICHE".t(), "bobby")));
 		Player.Tap("Ok");
 		Player.Tap("Profilo2");
-		Player.Wait(Answer);
+		Player.Wait(Game.Answer);
 		Assert.Equal("1", Value("Wins"));
 		Assert.DoesNotContain(Player.Buttons(), b => b == "Sfida" || b == "Blocca" || b == "Amicizia");
 	}
@@ -278,8 +255,8 @@ public class StatsTests
 		Assert.Equal((int)System.Math.Round(Server.GameServer.State.Get("alice").Rating), ratings.Last());
 		Assert.Equal("[{\"U\":\"carla\",\"W\":\"2\",\"L\":\"0\"},{\"U\":\"bobby\",\"W\":\"1\",\"L\":\"1\"}]", st["WinLoss"].ToString(Newtonsoft.Json.Formatting.None));
 
-		Other("FriendsService", new JObject { ["Action"] = "SendFriendRequest", ["SessionId"] = s[1], ["FriendUsername"] = "alice" });
-		Other("FriendsService", new JObject { ["Action"] = "AcceptFriendRequest", ["SessionId"] = s[0], ["FriendUsername"] = "bobby" });
+		Game.Other("FriendsService", new JObject { ["Action"] = "SendFriendRequest", ["SessionId"] = s[1], ["FriendUsername"] = "alice" });
+		Game.Other("FriendsService", new JObject { ["Action"] = "AcceptFriendRequest", ["SessionId"] = s[0], ["FriendUsername"] = "bobby" });
 		var profile = Numbers(s[1], "GetUsernameProfile", new JObject { ["Username"] = "alice" });
 		Assert.Equal("alice", (string)profile["Statistics"]["Username"]);
 		Assert.Equal(st["WinLoss"], profile["Statistics"]["WinLoss"]);

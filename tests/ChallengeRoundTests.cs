@@ -12,7 +12,7 @@ using Xunit;
 public class ChallengeRoundTests
 {
 	/// <summary>A page slide, a server answer with what follows it, the 3-2-1 countdown, a round's 120 s and its end.</summary>
-	const float Slide = 3.5f, Answer = 5f, Countdown = 4f, Round = 125f;
+	const float Slide = Game.Slide, Answer = Game.Answer, Countdown = 4f, Round = 125f;
 
 	static MultiplayerManager Board { get { return UnityEngine.Object.FindObjectsOfType(typeof(MultiplayerManager)).Cast<MultiplayerManager>().Single(); } }
 	static RiassuntoMatchMultiManager RoundSummary { get { return UnityEngine.Object.FindObjectsOfType(typeof(RiassuntoMatchMultiManager)).Cast<RiassuntoMatchMultiManager>().Single(); } }
@@ -27,19 +27,13 @@ public class ChallengeRoundTests
 		Player.Tap("DuePuntoZeroAvanti");
 	}
 
-	/// <summary>A request of a player's device to the same server; its answer's Success.</summary>
-	static JToken Other(string service, JObject request)
-	{
-		return JObject.Parse(GameServer.Handle(service, request.ToString()))["Success"];
-	}
-
 	static JToken Numbers(string session, string action, string id, JObject more = null)
 	{
 		var req = more ?? new JObject();
 		req["Action"] = action;
 		req["SessionId"] = session;
 		req["ChallengeId"] = id;
-		return Other("NumbersService", req);
+		return Game.Other("NumbersService", req);
 	}
 
 	/// <summary>Registers the players (on their own devices); the session of each.</summary>
@@ -47,15 +41,15 @@ public class ChallengeRoundTests
 	{
 		return names.Select(n =>
 		{
-			Other("LoginService", new JObject { ["Action"] = "Login", ["AccessMethod"] = "Plain", ["Username"] = n, ["Password"] = "segreto1", ["Email"] = n + "@example.com", ["versionNumber"] = "1.3" });
-			return (string)Other("LoginService", new JObject { ["Action"] = "Login", ["AccessMethod"] = "Plain", ["Username"] = n, ["Password"] = "segreto1", ["versionNumber"] = "1.3" })["SessionId"];
+			Game.Other("LoginService", new JObject { ["Action"] = "Login", ["AccessMethod"] = "Plain", ["Username"] = n, ["Password"] = "segreto1", ["Email"] = n + "@example.com", ["versionNumber"] = "1.3" });
+			return (string)Game.Other("LoginService", new JObject { ["Action"] = "Login", ["AccessMethod"] = "Plain", ["Username"] = n, ["Password"] = "segreto1", ["versionNumber"] = "1.3" })["SessionId"];
 		}).ToArray();
 	}
 
 	/// <summary>Player a challenges player b, who accepts: the challenge's id.</summary>
 	static string Running(string[] s, int a, int b)
 	{
-		string id = (string)Other("NumbersService", new JObject { ["Action"] = "SendChallenge", ["SessionId"] = s[a], ["ChallengedUsername"] = GameServer.State.UserOfSession(new JObject { ["SessionId"] = s[b] }) })["Id"];
+		string id = (string)Game.Other("NumbersService", new JObject { ["Action"] = "SendChallenge", ["SessionId"] = s[a], ["ChallengedUsername"] = GameServer.State.UserOfSession(new JObject { ["SessionId"] = s[b] }) })["Id"];
 		Numbers(s[b], "AcceptChallenge", id);
 		return id;
 	}
@@ -66,19 +60,6 @@ public class ChallengeRoundTests
 		Numbers(session, "PlayRound", id);
 		var data = new JObject { ["Status"] = "Played", ["idSfida"] = id, ["punteggio"] = punti, ["giuste"] = giuste, ["check"] = punti * giuste, ["maxCombo"] = giuste, ["maxLunghezza"] = 2, ["maxLunghezzaTeorica"] = 5 };
 		return Numbers(session, "EndRound", id, new JObject { ["RoundData"] = data.ToString() });
-	}
-
-	static void LogIn(string name)
-	{
-		Player.Tap("LoginCalneza");
-		Player.Wait(Slide);
-		Player.Tap("Username");
-		Player.Type(name);
-		Player.Tap("Password");
-		Player.Type("segreto1");
-		Player.Tap("Accedi");
-		Player.Wait(Answer);
-		Game.CloseTutorial();
 	}
 
 	/// <summary>The challenge's summary from the list, and its first round not played yet, past the countdown.</summary>
@@ -141,7 +122,7 @@ public class ChallengeRoundTests
 		Vungle.onAdEndedEvent += ad;
 		try
 		{
-			LogIn("alice");
+			Game.LogIn("alice");
 			Play("bobby");
 			// The path hint (on trial) shows a solution of the target: dragged, a point a tile.
 			int[] path = Solution(id);
@@ -214,7 +195,7 @@ public class ChallengeRoundTests
 			Player.Wait(Answer);
 			Assert.Contains("NuovaPartita", Player.Buttons());
 			Assert.DoesNotContain("Sfida_bobby", Player.Buttons());
-			var bobbys = (JArray)Other("NumbersService", new JObject { ["Action"] = "GetChallenges", ["SessionId"] = s[1] });
+			var bobbys = (JArray)Game.Other("NumbersService", new JObject { ["Action"] = "GetChallenges", ["SessionId"] = s[1] });
 			Assert.Equal("Quitted", (string)bobbys.Single(c => (string)c["Id"] == rematch)["Status"]);
 		}
 		finally { Vungle.onAdEndedEvent -= ad; }
@@ -233,7 +214,7 @@ public class ChallengeRoundTests
 		}
 		Running(s, 2, 0);
 		Numbers(s[3], "QuitChallenge", Running(s, 0, 3));
-		LogIn("alice");
+		Game.LogIn("alice");
 
 		Player.Tap("Sfida_bobby");
 		Player.Wait(Answer);
@@ -274,7 +255,7 @@ public class ChallengeRoundTests
 		string id = Running(s, 0, 1);
 		PlayOn(s[0], id, 1);
 		PlayOn(s[1], id, 1);
-		LogIn("alice");
+		Game.LogIn("alice");
 		Play("bobby");
 		Drag(0);
 		var w = Board.matrice[0].numero + Board.matrice[1].numero != Target ? new[] { 0, 1 } : new[] { 0, 4 };
@@ -324,7 +305,7 @@ public class ChallengeRoundTests
 		Begin();
 		var s = Players("alice", "bobby");
 		string id = Running(s, 0, 1);
-		LogIn("alice");
+		Game.LogIn("alice");
 		Play("bobby");
 		int[] path = Solution(id);
 		Drag(path);

@@ -195,14 +195,8 @@ namespace Views
 			var righe = new PaPRiassuntoRoundManager[4];
 			for (int i = 0; i < 4; i++)
 			{
-				var r = righe[i] = ViewKit.Add<PaPRiassuntoRoundManager>(i < 3 ? "Round" + (i + 1) : "Totale", parent, 0, y - 70 * i);
+				var r = righe[i] = PaPViews.Barra(i < 3 ? "Round" + (i + 1) : "Totale", parent, y - 70 * i);
 				ViewKit.Testo("Titolo", r.transform, 0, 25, i < 3 ? R.RIASSUNTO_ROUND_1 + i : R.TOTALE_CAPS);
-				r.grigio = ViewKit.Sliced("Grigio", r.transform, 0, 0, 700, 40);
-				r.rosa = ViewKit.Sliced("Rosa", r.transform, -175, 0, 350, 40);
-				r.blu = ViewKit.Sliced("Blu", r.transform, 175, 0, 350, 40);
-				r.grigioTxt = ViewKit.Text("GrigioTesto", r.transform, 0, 0);
-				r.rosaTxt = ViewKit.Text("PuntiRosa", r.transform, -250, 0);
-				r.bluTxt = ViewKit.Text("PuntiBlu", r.transform, 250, 0);
 			}
 			return righe;
 		}

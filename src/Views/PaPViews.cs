@@ -125,7 +125,7 @@ namespace Views
 		}
 
 		/// <summary>A round's bar: grey until played, then pink (player 1) and blue (player 2) with their points.</summary>
-		static PaPRiassuntoRoundManager Barra(string name, Transform parent, float y)
+		internal static PaPRiassuntoRoundManager Barra(string name, Transform parent, float y)
 		{
 			var b = ViewKit.Add<PaPRiassuntoRoundManager>(name, parent, 0, y);
 			b.grigio = ViewKit.Sliced("Grigio", b.transform, 0, 0, 700, 90);

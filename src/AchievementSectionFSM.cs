@@ -68,7 +68,7 @@ public class AchievementSectionFSM : MonoBehaviour
         int cont = step;
         // The loop depends on ContentLength growing each pass. The loop stops at achList.Length -
         // 5, so the last five achievements are never added.
-        while (scroll.ContentLength < achList.Length)
+        while (scroll.ContentLength < achList.Length - 5)
         {
             scrollContents.Clear();
             for (int i = cont; i < cont + step && i < achList.Length - 5; i++)

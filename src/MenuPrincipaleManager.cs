@@ -140,6 +140,10 @@ public class MenuPrincipaleManager : MonoBehaviour {
 			// RunRemoteCode drops a call made while another one runs.
 			while (MMLib.instance.IsWorking)
 				yield return null;
+			// The coins (GlobalManager.instance.crediti and textCrediti), which the server adds to as well.
+			BoughtSectionsManager.UpdateSections();
+			while (MMLib.instance.IsWorking)
+				yield return null;
 			bool risposto = false;
 			data = lastSfide;
 			MMLib.instance.numbersService.GetChallenges(GlobalManager.instance.sessionId,

@@ -179,6 +179,8 @@ public class StatsTests
 		}
 		Player.Tap("TornaAlMenu");
 		Player.Wait(Game.Answer);
+		// Four achievements unlocked (0, 5, 6, 7): 50 coins each, shown as the menu reloads.
+		Assert.True(Shows("400"));
 		Player.Tap("Achievements");
 		Player.Wait(1);
 		const string unlocked = "You found 22 numbers in a single round. You're as fast as a rabbit.";
@@ -189,6 +191,16 @@ public class StatsTests
 		Player.Tap("ChiudiAchievement");
 		Assert.DoesNotContain("FacebookAchievement", Player.Buttons());
 		Assert.Equal(100, Server.GameServer.State.Get("alice").Achievements[0].perc);
+		// A drag that starts on a row scrolls the list: a row still takes a tap, and the last row (30) comes into reach.
+		Player.Drag("Achievement9", "Achievement4");
+		Player.Wait(1);
+		Player.Tap("Achievement7");
+		Assert.Contains("FacebookAchievement", Player.Buttons());
+		Player.Tap("ChiudiAchievement");
+		Player.Drag("Achievement15", "Achievement8");
+		Player.Drag("Achievement21", "Achievement14");
+		Player.Wait(3);
+		Player.Tap("Achievement30");
 
 		// The next start logs in again by itself, with the achievements the server keeps.
 		string dir = Application.persistentDataPath;
@@ -200,6 +212,24 @@ public class StatsTests
 		Player.Tap("Achievements");
 		Player.Wait(1);
 		Assert.True(Shows(unlocked));
+	}
+
+	/// <summary>A player who never challenged anyone: the statistics open on zeros, with no opponents.</summary>
+	[Fact]
+	public void ANewPlayersStatisticsOpen()
+	{
+		string[] s = Begin("alice");
+		BuyStatistics(s[0]);
+		Game.LogIn("alice");
+		Player.Tap("Statistiche");
+		Player.Wait(Game.Answer);
+		Assert.Equal(new[] { "0", "0", "0" }, new[] { "Maximum score", "Wins", "Defeats" }.Select(Value));
+		Player.Tap("StatisticheSfidanti");
+		Player.Wait(1);
+		Assert.DoesNotContain("Avversario0", Player.Buttons());
+		Player.Tap("ChiudiStatistiche");
+		Player.Wait(1);
+		Assert.Contains("NuovaPartita", Player.Buttons());
 	}
 
 	/// <summary>The menu's entry sells statistics (coins, a video for coins, cancel); a summary opens only my own profile.</summary>

@@ -32,6 +32,7 @@ namespace Views
 			n.amicoPrefab = ViewKit.Prefab("Prefab/RigaAmicizia");
 			var t = ViewKit.Touchable("ElencoRichieste", n.transform, 0, 120, 768, 700);
 			t.GetComponent<BoxCollider>().center = new Vector3(0, -150, 10);
+			t.InputGroup = MenuPrincipaleManager.GruppoLista;
 			n.scroll = t.gameObject.AddComponent<DragBoxBehaviour>();
 			n.scroll.useLocalPosition = true;
 			n.scroll.mayMoveOnX = false;

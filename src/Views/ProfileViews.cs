@@ -108,15 +108,18 @@ namespace Views
 			return Scorrimento("ListaStatistiche", page, -160, 640, 285);
 		}
 
-		/// <summary>A VerticalScrollBehaviour: its drag box (behind the rows) and the root of the rows.</summary>
+		/// <summary>A VerticalScrollBehaviour: its drag box (behind the rows, in the lists' group) and the root of the rows.</summary>
 		internal static VerticalScrollBehaviour Scorrimento(string name, Transform parent, float y, float h, int primaRiga)
 		{
 			var t = ViewKit.Touchable(name, parent, 0, y, 768, h);
+			t.InputGroup = MenuPrincipaleManager.GruppoLista;
 			t.transform.localPosition += Vector3.forward * 10;
 			var d = t.gameObject.AddComponent<DragBoxBehaviour>();
 			d.useLocalPosition = true;
 			d.mayMoveOnX = false;
 			d.SetDeceleration(false, false);
+			// The scroll keeps the box in its place; no spring back (measured in world units) after a drag.
+			d.mayExitBounds = false;
 			var v = t.gameObject.AddComponent<VerticalScrollBehaviour>();
 			v.inputCatcher = d;
 			v.upperLimit = primaRiga;

@@ -190,10 +190,12 @@ namespace Views
 			c.titoloPrefab = ViewKit.Prefab(Credits + "/Titolo");
 			c.nomePrefab = ViewKit.Prefab(Credits + "/Nome");
 			var finestra = ViewKit.Touchable("ScorriCredits", c.transform, 0, -60, 768, 800);
+			finestra.InputGroup = MenuPrincipaleManager.GruppoLista;
 			var drag = finestra.gameObject.AddComponent<DragBoxBehaviour>();
 			drag.useLocalPosition = true;
 			drag.mayMoveOnX = false;
 			drag.SetDeceleration(false, false);
+			drag.mayExitBounds = false;
 			c.scroll = finestra.gameObject.AddComponent<VerticalScrollBehaviour>();
 			c.scroll.inputCatcher = drag;
 			c.scroll.upperLimit = 400;

@@ -81,11 +81,13 @@ namespace Views
 
 			// The rows hang from the top of a 420-high window, in front of the box that drags them.
 			var t = ViewKit.Touchable("ListaMonete", o.transform, 0, 10, 768, 420);
+			t.InputGroup = MenuPrincipaleManager.GruppoLista;
 			t.transform.localPosition += Vector3.forward * 10;
 			var d = t.gameObject.AddComponent<DragBoxBehaviour>();
 			d.useLocalPosition = true;
 			d.mayMoveOnX = false;
 			d.SetDeceleration(false, false);
+			d.mayExitBounds = false;
 			o.scroll = t.gameObject.AddComponent<VerticalScrollBehaviour>();
 			o.scroll.inputCatcher = d;
 			o.scroll.scrollContentRoot = ViewKit.Node("Contenuto", t.transform, 0, 0, -5).transform;

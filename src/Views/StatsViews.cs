@@ -34,10 +34,12 @@ namespace Views
 			Resources.Register("Prefab/ScrollAvversari", () =>
 			{
 				var t = ViewKit.Touchable("ListaAvversari", null, 0, 0, 768, 700);
+				t.InputGroup = MenuPrincipaleManager.GruppoLista;
 				var d = t.gameObject.AddComponent<DragBoxBehaviour>();
 				d.useLocalPosition = true;
 				d.mayMoveOnX = false;
 				d.SetDeceleration(false, false);
+				d.mayExitBounds = false;
 				var v = t.gameObject.AddComponent<VerticalScrollBehaviour>();
 				v.inputCatcher = d;
 				v.upperLimit = 305;

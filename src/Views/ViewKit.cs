@@ -86,7 +86,9 @@ namespace Views
 			return b;
 		}
 
-		/// <summary>An orthographic camera with its own FingerManagerEvolution, looking at (x, y).</summary>
+		/// <summary>An orthographic camera with its own FingerManagerEvolution, looking at (x, y); it takes
+		/// the finger in the lists' group too (MenuPrincipaleManager.GruppoLista), so a drag that starts
+		/// on a row scrolls the list behind it.</summary>
 		public static FingerManagerEvolution InputCamera(string name, Transform parent, float x, float y, float depth)
 		{
 			var go = Node(name, parent, x, y, -100);
@@ -95,6 +97,7 @@ namespace Views
 			cam.depth = depth;
 			var fme = go.AddComponent<FingerManagerEvolution>();
 			fme.cam = cam;
+			fme.ActiveGroups.Add(MenuPrincipaleManager.GruppoLista);
 			return fme;
 		}
 	}

@@ -333,13 +333,15 @@ namespace Server
             return c;
         }
 
+        /// <summary>opponent null: only makes sure the user's document exists (from the account's creation on).</summary>
         static void Recent(string user, string opponent)
         {
             const string db = "TestDb", collection = "Recent_Challenged_User_Collection";
             var doc = App42Store.FindByKeyValue(db, collection, "Username", user).Select(JObject.Parse).FirstOrDefault();
             var recent = doc?["RecentArray"]?.ToObject<List<string>>() ?? new List<string>();
+            if (opponent == null && doc != null) return;
             recent.RemoveAll(r => string.Equals(r, opponent, StringComparison.OrdinalIgnoreCase));
-            recent.Insert(0, opponent);
+            if (opponent != null) recent.Insert(0, opponent);
             string json = new JObject { ["Username"] = user, ["RecentArray"] = new JArray(recent) }.ToString(Formatting.None);
             if (doc == null) App42Store.Insert(db, collection, json);
             else App42Store.UpdateByKeyValue(db, collection, "Username", user, json);

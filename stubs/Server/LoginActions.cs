@@ -86,6 +86,7 @@ namespace Server
                 if (s.Find(name) != null) throw new ServerException(2001, "Username already exists");
                 var nu = new User { Username = name, FacebookId = fb };
                 s.Users[name] = nu;
+                Recent(name, null);
                 return LoginAnswer(s, nu, req);
             }
             if (Str(req, "AccessMethod") != "Plain") throw new ServerException(UnknownAction, "Unknown AccessMethod");
@@ -97,6 +98,7 @@ namespace Server
                 if (s.Find(name) != null) throw new ServerException(2001, "Username already exists");
                 if (s.ByEmail(email) != null) throw new ServerException(2005, "Email already in use");
                 s.Users[name] = new User { Username = name, Password = password ?? "", Email = email, Locale = Str(req, "Locale") };
+                Recent(name, null);
                 Console.WriteLine("[mail to " + email + "] welcome to the game, " + name);
                 return new JObject();
             }

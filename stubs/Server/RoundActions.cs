@@ -2,11 +2,12 @@
 // ChallengeActions.cs): GetRound, PlayRound (the last round, while the player's data there is
 // NOT_PLAYED), EndRound (stores the player's round data; a round closes when both have played and
 // the next one is added; after the third the challenge is Completed), QuitChallenge (the
-// opponent wins) and SyncAchievements. At the end: the winner by total points (none on a draw),
-// Elo rating changes, coins (points / 10, and WinCoins to the winner), message credits
-// (MessagesPerRound for each round won) added to the player's UserValute in App42 storage
-// (Valute_Collection, created with the client's defaults when missing), and the client's
-// ChallengeClosedInformation. Plugged in by writing into GameServer.Actions when the module loads.
+// opponent wins) and SyncAchievements (AchievementReward coins for each achievement that first
+// reaches 100). At the end: the winner by total points (none on a draw), Elo rating changes,
+// coins (points / 10, and WinCoins to the winner), message credits (MessagesPerRound for each
+// round won) added to the player's UserValute in App42 storage (Valute_Collection, created with
+// the client's defaults when missing), and the client's ChallengeClosedInformation. Plugged in
+// by writing into GameServer.Actions when the module loads.
 using System;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -19,7 +20,7 @@ namespace Server
     public static partial class GameServer
     {
         public const int InvalidRoundData = 3006;
-        public const int RoundsPerChallenge = 3, WinCoins = 50, MessagesPerRound = 5;
+        public const int RoundsPerChallenge = 3, WinCoins = 50, AchievementReward = 50, MessagesPerRound = 5;
         public const float EloK = 32f;
 
 #pragma warning disable CA2255 // a module initializer is the hook GameServer.cs leaves ("before the call")
@@ -80,8 +81,11 @@ namespace Server
                 foreach (var a in JArray.Parse(Str(req, "AchievementsData") ?? "[]").OfType<JObject>())
                 {
                     int id = (int?)a["id"] ?? -1;
-                    if (id >= 0 && id < u.Achievements.Count)
-                        u.Achievements[id].perc = Math.Max(u.Achievements[id].perc, Math.Min(100, (int?)a["perc"] ?? 0));
+                    if (id < 0 || id >= u.Achievements.Count) continue;
+                    // The unlocked popup's reward (REWARD_ACHI), once: when the achievement first reaches 100.
+                    int perc = Math.Max(u.Achievements[id].perc, Math.Min(100, (int?)a["perc"] ?? 0));
+                    if (perc == 100 && u.Achievements[id].perc < 100) u.Credits += AchievementReward;
+                    u.Achievements[id].perc = perc;
                 }
                 return new JObject();
             };

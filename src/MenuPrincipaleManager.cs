@@ -40,6 +40,8 @@ public class MenuPrincipaleManager : MonoBehaviour {
 	public OpenKeyboard tastiera;
 	public ScrollAmiciFacebook amiciFacebook, amici;
 	public Transform righeClassifica;
+	/// <summary>Scrolls the leaderboard's rows (righeClassifica hangs from its content root).</summary>
+	public VerticalScrollBehaviour scrollClassifica;
 
 	/// <summary>The list scrolls take the finger in this input group too, so a drag that starts on a row moves the list.</summary>
 	public const string GruppoLista = "Lista";
@@ -681,5 +683,8 @@ public class MenuPrincipaleManager : MonoBehaviour {
 			riga.SetActive(true);
 			righeInClassifica.Add(riga);
 		}
+		// From the top, down to the last row at the bottom of the window.
+		scrollClassifica.scrollContentRoot.localPosition = new Vector3(0f, 0f, scrollClassifica.scrollContentRoot.localPosition.z);
+		scrollClassifica.upperLimit = Mathf.Max(0, Mathf.RoundToInt(utenti.Count * AltezzaRigaClassifica - AltezzaVisibile));
 	}
 }

@@ -120,7 +120,7 @@ public class ShopUseSectionRoot : LazySection
         if (20000 <= GlobalManager.instance.crediti)
         {
             PopupConferma popup = PopupConferma.initAlertPopup(transform, PopupConferma.PopupType.CONFIRM_ALERT);
-            popup.Text = string.Format("POPUP_STATISTICHE".t(), 20000);
+            popup.Text = string.Format("COMPRA_STATISTICHE".t(), 20000);
             popup.no.ClickButtonEvent += delegate
             {
                 Destroy(popup.gameObject);

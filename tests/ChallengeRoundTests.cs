@@ -201,6 +201,26 @@ public class ChallengeRoundTests
 		finally { Vungle.onAdEndedEvent -= ad; }
 	}
 
+	/// <summary>The coins of a challenge that ends while I am in the menu show at its next refresh.</summary>
+	[Fact]
+	public void TheCoinsOfAWonChallengeShowAtTheNextRefresh()
+	{
+		Begin();
+		var s = Players("alice", "bobby");
+		Game.LogIn("alice");
+		Assert.True(Shows("200"));
+		string id = Running(s, 0, 1);
+		for (int r = 0; r < 3; r++)
+		{
+			PlayOn(s[0], id, 10, 2);
+			PlayOn(s[1], id, 5);
+		}
+		Player.Drag("ListaSfide", "NuovaPartita");
+		Player.Wait(Answer);
+		// 200, and 30 points / 10 and 50 for the win.
+		Assert.True(Shows("253"));
+	}
+
 	[Fact]
 	public void Job11_TheSummariesOfAFinishedAnAbandonedAndARunningChallenge()
 	{

@@ -107,13 +107,16 @@ public class MenuTests
 	public void Job17_TheLeaderboard()
 	{
 		Begin();
-		Players("alice", "bobby");
+		var names = new[] { "alice", "bobby" }.Concat(Enumerable.Range(1, 10).Select(i => "player" + i)).ToArray();
+		Players(names);
 		Game.LogIn("alice");
 		Player.Tap("Classifica");
 		Player.Wait(Game.Answer);
 		Assert.True(Shows("YOUR POSITION") && Shows("1° (1500)"));
 		var texts = Player.Texts();
 		Assert.True(texts.IndexOf("alice") < texts.IndexOf("bobby"));
+		// More than ten rows: the top goes on past the tenth.
+		Assert.Subset(texts.ToHashSet(), names.ToHashSet());
 		Player.Tap("AmiciClassifica");
 		Assert.DoesNotContain("bobby", Player.Texts());
 		Assert.True(Shows("You have no friend!\nUse a Facebook account to view your friends here!"));

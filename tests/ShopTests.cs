@@ -132,7 +132,14 @@ public class ShopTests
 		Assert.True(Shows("PACCHETTO_SBLOCCATO"));
 		Assert.Contains("animal_RGBA32", BoughtSectionsManager.avatarPack);
 
+		// Back goes a page at a time: the packs, the shop's tab, then the settings.
 		Player.Back();
+		Player.Wait(Game.Slide);
+		Assert.Contains("3", Player.Buttons());
+		Player.Tap("Indietro");
+		Player.Wait(Game.Slide);
+		Assert.Contains("SbloccaAvatar", Player.Buttons());
+		Player.Tap("Indietro");
 		Player.Wait(Game.Slide);
 		Player.Tap("Account");
 		Player.Wait(Game.Slide);
@@ -191,6 +198,7 @@ public class ShopTests
 		Player.Tap("Ok");
 		Player.Tap("CambiaScheda");
 		Player.Tap("SbloccaStatistiche");
+		Assert.True(Game.Shows(string.Format("COMPRA_STATISTICHE".t(), 20000)));
 		Player.Tap("Si");
 		Player.Wait(Game.Answer);
 		Assert.True(Shows("SHOP_STATS_POSITIVEFEED"));

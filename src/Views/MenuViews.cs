@@ -140,7 +140,14 @@ namespace Views
 			m.miaPosizione = ViewKit.Text("MiaPosizione", p.transform, 150, 360);
 			m.classificaMondo = ViewKit.Button("Mondo", p.transform, -150, 290, 250, 60, R.MONDO_CAPS);
 			m.classificaAmici = ViewKit.Button("AmiciClassifica", p.transform, 150, 290, 250, 60, R.AMICI_CAPS);
-			m.righeClassifica = ViewKit.Node("RigheClassifica", p.transform, 0, 230).transform;
+			// The rows hang from the top of a window that drags them (in the lists' group).
+			var finestra = ViewKit.Touchable("ListaClassifica", p.transform, 0, -90, 768, 640);
+			finestra.InputGroup = MenuPrincipaleManager.GruppoLista;
+			var scorri = m.scrollClassifica = finestra.gameObject.AddComponent<VerticalScrollBehaviour>();
+			scorri.inputCatcher = Scroll(finestra);
+			scorri.inputCatcher.mayExitBounds = false;
+			scorri.scrollContentRoot = ViewKit.Node("Contenuto", finestra.transform, 0, 0, -5).transform;
+			m.righeClassifica = ViewKit.Node("RigheClassifica", scorri.scrollContentRoot, 0, 320).transform;
 			m.testoNessunAmico = ViewKit.Text("NessunAmico", p.transform, 0, 100);
 			m.testoNessunAmico.gameObject.SetActive(false);
 			return root;

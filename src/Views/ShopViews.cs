@@ -63,11 +63,17 @@ namespace Views
 			page.transform.parent = m.pagePostions[1];
 			m.rootPage = page;
 			m.separators = page.GetComponentsInChildren<tk2dSlicedSprite>();
-			// The stack's own back buttons: shown and hidden by its slides, never tapped.
+			// The stack's back buttons, shown and hidden by its slides. Back to the tab's first page sits in
+			// front of the settings' back button (which leaves the shop) while a page of the tab is on top.
 			m.back = ViewKit.Node("IndietroScheda", tab.transform, 0, 2000);
 			m.back.AddComponent<BoxCollider>();
-			m.backToMainPageButton = ViewKit.Node("IndietroPaginaScheda", tab.transform, 0, 2000);
-			m.backToMainPageButton.AddComponent<BoxCollider>();
+			var indietro = ViewKit.Button("Indietro", tab.transform, -320, 470, 100, 70);
+			indietro.transform.localPosition += Vector3.back * 10;
+			indietro.transform.localScale = Vector3.zero;
+			indietro.collider.enabled = false;
+			indietro.GetComponent<TouchableBehavior>().isEscapeKey = true;
+			indietro.ClickButtonEvent += (b, t) => m.PopPage();
+			m.backToMainPageButton = indietro.gameObject;
 			return tab;
 		}
 

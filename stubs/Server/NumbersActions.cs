@@ -19,7 +19,7 @@ namespace Server
         public static readonly int[] CoinPackageAmounts = { 5000, 12500, 27000, 55000, 110000, 250000, 500000 };
         /// <summary>Store product id -> coins, for BuyMoney Values that are product ids (the inventory's com.welvotia.funb3rs.coins&lt;amount&gt;).</summary>
         public static readonly Dictionary<string, int> CoinPackages = CoinPackageAmounts.ToDictionary(n => "com.welvotia.funb3rs.coins" + n);
-        public const int VideoReward = 100, LeaderboardTop = 10, LeaderboardNear = 5;
+        public const int VideoReward = 100, LeaderboardTop = 50, LeaderboardNear = 5;
 
         static void AddNumbersActions(Dictionary<string, Func<JObject, JToken>> a)
         {

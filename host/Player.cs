@@ -12,6 +12,8 @@ using UnityEngine;
 public static class Player
 {
 	public static bool Fast;
+	/// <summary>Called after each frame (the host prints the screen there).</summary>
+	public static Action AfterStep;
 	const float Frame = 1f / 30f;
 
 	/// <summary>Builds scene 0 (or the scene given) with the game's views registered, as the app's start does.</summary>
@@ -40,6 +42,8 @@ public static class Player
 			System.Threading.Thread.Sleep((int)(Frame * 1000));
 			Engine.Step(Frame);
 		}
+		if (AfterStep != null)
+			AfterStep();
 	}
 
 	public static void Wait(float seconds)

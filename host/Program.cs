@@ -15,14 +15,12 @@ public static class Program
 	{
 		var commands = new BlockingCollection<string>();
 		new Thread(() => { string l; while ((l = Console.ReadLine()) != null) commands.Add(l); commands.CompleteAdding(); }) { IsBackground = true }.Start();
-		Player.Start(args.Length > 0 ? ToolScenes.All[args[0]] : null);
-		Player.Wait(1);
+		// The screen is printed as it changes, frame by frame from the first one on.
 		string last = null;
+		Player.AfterStep = () => { var screen = Player.Screen(); if (screen != last) Console.Write(last = screen); };
+		Player.Start(args.Length > 0 ? ToolScenes.All[args[0]] : null);
 		while (true)
 		{
-			var screen = Player.Screen();
-			if (screen != last)
-				Console.Write(last = screen);
 			string line;
 			if (!commands.TryTake(out line, 0))
 			{

@@ -263,7 +263,7 @@ public class ChallengeRoundTests
 		Assert.Equal(GameServer.State.Challenges.Values.Single(c => c.P0 == "carla").Rounds[0].Matrix.G[0].N, Board.matrice[0].numero);
 	}
 
-	/// <summary>Round 2 has bonus tiles: a point a tile, +1 on a double tile, +2 on a triple, x2 with a
+	/// <summary>Round 3 has the most bonus tiles (3 or 4): a point a tile, +1 on a double tile, +2 on a triple, x2 with a
 	/// double-expression tile, x2 with turbo (on trial), then +1 for a fourth path in a row; a single tile
 	/// counts nothing, a missed sum breaks the row (no undo without its item). The achievements move, one
 	/// unlocks, and they sync.</summary>
@@ -273,12 +273,15 @@ public class ChallengeRoundTests
 		Begin();
 		var s = Players("alice", "bobby");
 		string id = Running(s, 0, 1);
-		PlayOn(s[0], id, 1);
-		PlayOn(s[1], id, 1);
+		for (int r = 0; r < 2; r++)
+		{
+			PlayOn(s[0], id, 1);
+			PlayOn(s[1], id, 1);
+		}
 		Game.LogIn("alice");
 		Play("bobby");
 		Drag(0);
-		var w = Board.matrice[0].numero + Board.matrice[1].numero != Target ? new[] { 0, 1 } : new[] { 0, 4 };
+		var w = Board.matrice.SelectMany(a => a.adiacenti.Select(b => new[] { a.indice, b.indice })).First(p => Board.matrice[p[0]].numero + Board.matrice[p[1]].numero != Target);
 		Drag(w[0], w[1], w[0]);
 		Assert.Equal(0, Points);
 
@@ -302,15 +305,20 @@ public class ChallengeRoundTests
 		}
 		Assert.True(bonus > 0);
 		Player.Wait(Round);
-		// Ten in a row unlock an achievement: its page comes before the scores.
+		// Ten in a row unlock an achievement: its page (among those of a long chain's) comes before the scores.
 		Player.Tap("Continua");
 		Player.Wait(Slide);
-		Assert.True(Shows("NOME_ACHI_5".t()) && Shows("DESC_ACHI_5_UNLOCKED".t()));
-		Player.Tap("ContinuaAchievement");
-		Player.Wait(Slide);
+		bool unlocked = false;
+		while (Player.Buttons().Contains("ContinuaAchievement"))
+		{
+			unlocked |= Shows("NOME_ACHI_5".t()) && Shows("DESC_ACHI_5_UNLOCKED".t());
+			Player.Tap("ContinuaAchievement");
+			Player.Wait(Slide);
+		}
+		Assert.True(unlocked);
 		Assert.Contains("AbbandonaSfida", Player.Buttons());
 
-		var data = GameServer.State.GetChallenge(id).Rounds[1].P0Data;
+		var data = GameServer.State.GetChallenge(id).Rounds[2].P0Data;
 		Assert.Equal(new[] { expected, giuste, 1, giuste, expected * giuste },
 			new[] { "punteggio", "giuste", "errate", "maxCombo", "check" }.Select(k => (int)data[k]));
 		Assert.Equal(new[] { 45, 100 }, new[] { 0, 5 }.Select(i => GlobalManager.instance.alc.sa[i].perc));

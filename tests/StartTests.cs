@@ -77,7 +77,7 @@ public class StartTests
 
 		Game.Start(language: SystemLanguage.English);
 		Assert.Equal("Play", "GIOCA".t());
-		Assert.True(Game.Shows("WELCOME TO FUNB3RS!"));
+		Assert.True(Game.Shows("UPDATE_RESUME_V2_0_TITLE".t()));
 	}
 
 	[Fact]

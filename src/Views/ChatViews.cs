@@ -48,6 +48,9 @@ namespace Views
 
 			var p = c.pagina1 = c.page0root = ViewKit.Node("ListaChat", root.transform);
 			c.bb = ViewKit.Button("FiltroChat", p.transform, 0, 330, 500, 70);
+			// The header's buttons are in front of the rows, which scroll under them.
+			foreach (var b in new[] { c.backButton, c.backToMainPageButton, c.bb })
+				b.transform.localPosition += Vector3.back * 10;
 			c.textFilter = ViewKit.Text("TestoFiltro", c.bb.transform, 0, 0, "Username");
 			c.messaggioNoUtenti = ViewKit.Testo("NessunGiocatore", p.transform, 0, 0, R.CHAT_NO_PLAYERS);
 			c.messaggioNoUtenti.color = new Color(1, 1, 1, 0);

@@ -108,7 +108,8 @@ namespace Views
 			return Scorrimento("ListaStatistiche", page, -160, 640, 285);
 		}
 
-		/// <summary>A VerticalScrollBehaviour: its drag box (behind the rows, in the lists' group) and the root of the rows.</summary>
+		/// <summary>A VerticalScrollBehaviour: its drag box (in the lists' group) and, at its centre, the root of the rows, in
+		/// front of the box and behind the section's buttons.</summary>
 		internal static VerticalScrollBehaviour Scorrimento(string name, Transform parent, float y, float h, int primaRiga)
 		{
 			var t = ViewKit.Touchable(name, parent, 0, y, 768, h);
@@ -123,7 +124,7 @@ namespace Views
 			var v = t.gameObject.AddComponent<VerticalScrollBehaviour>();
 			v.inputCatcher = d;
 			v.upperLimit = primaRiga;
-			v.scrollContentRoot = ViewKit.Node("Righe" + name, parent, 0, y).transform;
+			v.scrollContentRoot = ViewKit.Node("Righe" + name, t.transform, 0, 0, -5).transform;
 			return v;
 		}
 

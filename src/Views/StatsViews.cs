@@ -93,10 +93,13 @@ namespace Views
 			var fme = root.AddComponent<FingerManagerEvolution>();
 			fme.cam = off;
 			fme.enabled = false;
+			// The header's buttons are in front of the lists' rows, which scroll under them.
 			s.backButton = ViewKit.Button("ChiudiStatistiche", root.transform, -320, 470, 100, 70);
 			s.backButton.GetComponent<TouchableBehavior>().isEscapeKey = true;
+			s.backButton.transform.localPosition += Vector3.back * 10;
 			s.backToMainPageButton = ViewKit.Button("IndietroStatistiche", root.transform, -320, 470, 100, 70);
 			s.backToMainPageButton.GetComponent<TouchableBehavior>().isEscapeKey = true;
+			s.backToMainPageButton.transform.localPosition += Vector3.back * 10;
 			s.backToMainPageButton.transform.localScale = Vector3.zero;
 			ViewKit.Testo("Titolo", root.transform, 0, 470, R.STATISTICHE_CAPS);
 
@@ -130,6 +133,7 @@ namespace Views
 		static void Scheda(string name, Transform parent, float x, R label, GameObject mostra, GameObject nascondi)
 		{
 			var c = ViewKit.Button(name, parent, x, 410, 300, 40, label).gameObject.AddComponent<CambiaPaginaStatistiche>();
+			c.transform.localPosition += Vector3.back * 10;
 			c.daMostrare = mostra;
 			c.daNascondere = nascondi;
 		}
@@ -141,6 +145,8 @@ namespace Views
 			var a = root.AddComponent<AchievementSectionFSM>();
 			a.backButton = ViewKit.Button("ChiudiAchievements", root.transform, -320, 470, 100, 70);
 			a.backButton.GetComponent<TouchableBehavior>().isEscapeKey = true;
+			// In front of the rows, which scroll under it.
+			a.backButton.transform.localPosition += Vector3.back * 10;
 			ViewKit.Text("Titolo", root.transform, 0, 470, "Achievements");
 			a.scroll = ProfileViews.Scorrimento("ListaAchievements", root.transform, -40, 860, 430);
 			a.cell = ViewKit.Prefab("Prefab/RigaAchievement").GetComponent<AchievementRowCell>();

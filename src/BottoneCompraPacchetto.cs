@@ -51,8 +51,6 @@ public class BottoneCompraPacchetto : MonoBehaviour {
                 _alreadyHave = true;
                 compra.gameObject.transform.localScale = Vector3.zero;
             }
-
-            Unibiller.onPurchaseCompleteEvent += HandleonPurchaseCompleteEvent;
         }
         catch (System.Exception e)
         {
@@ -60,7 +58,12 @@ public class BottoneCompraPacchetto : MonoBehaviour {
             Debug.Log("Something went wrong: " + e.ToString());
         }
 
+        Unibiller.onPurchaseCompleteEvent += HandleonPurchaseCompleteEvent;
         info.ClickButtonEvent += VaiAPaginaInfo;
+    }
+
+    void OnDestroy() {
+        Unibiller.onPurchaseCompleteEvent -= HandleonPurchaseCompleteEvent;
     }
 
     void HandleonPurchaseCompleteEvent(PurchaseEvent obj){

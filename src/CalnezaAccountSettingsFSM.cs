@@ -133,7 +133,8 @@ public class CalnezaAccountSettingsFSM : LazySection
 		openField = button == newPasswordTextField ? newPasswordTextMesh : newPasswordRepeatTextMesh;
         openField.text = String.Empty;
         openField.Commit();
-        // The handler is added again on every tap on a field.
+        // Removed first, so a tap on a field never adds the handler twice.
+        keyboard.TextChangeEvent -= handleTextChangeEvent;
         keyboard.TextChangeEvent += handleTextChangeEvent;
         StartCoroutine(keyboard.OpenKeyboardToText(openField, TypeText.EVERYTHING, StringExtensions.t("PASSWORD"), 24, true, passwordLogin));
     }

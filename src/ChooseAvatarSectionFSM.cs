@@ -117,11 +117,11 @@ public class ChooseAvatarSectionFSM : LazySection
         if(selectionScreenInst != null)
         {
             tk2dSprite s = selectionScreenInst.selectedAvatarSprite;
-            AvatarCollectionRef = selectionScreenInst.selectedAtlas;
             // A null sprite means nothing was picked, so the previously published avatar values
             // stay as they were.
             if(s != null)
             {
+                AvatarCollectionRef = selectionScreenInst.selectedAtlas;
                 AvatarCollectionName = selectionScreenInst.packageName;
                 AvatarSpriteName = s.name;
                 AvatarSpriteId = s.spriteId;

@@ -97,8 +97,9 @@ public class FacebookAccountSettingsFSM : LazySection
         this.useFacebookAvatarSwitch.SwitchStateChanged += delegate(SwitchButtonBehaviour s, bool newState)
         {
             SoundEffectManager.instance.Play(Audio.Button);
-            // Saving is needed only when the switch differs from the value loaded or last saved.
-            this.ShouldSave = !(newState == this.originalUseFacebook);
+            // Saving is needed when the switch differs from the value loaded or last saved, or
+            // when it is off and a pack avatar other than the saved one is chosen.
+            this.ShouldSave = !(newState == this.originalUseFacebook) || (!newState && this.avatarCollectionName + "$" + this.avatarSpriteName != this.originalAvatar);
             updateChooseAvatarButton();
         };
     }
@@ -129,7 +130,8 @@ public class FacebookAccountSettingsFSM : LazySection
 
     /// <summary>
     /// With unsaved changes, back is blocked and the user is asked; "yes" saves and pops after the
-    /// save succeeds, "no" restores the original avatar URL and pops at once.
+    /// save succeeds, "no" restores the original avatar URL and pops at once. Without them the
+    /// original avatar URL is restored too, undoing a switch turned off and back on.
     /// </summary>
     public override bool CanPerformBack()
     {
@@ -152,6 +154,7 @@ public class FacebookAccountSettingsFSM : LazySection
             };
             return false;
         }
+        GlobalManager.instance.myAvatarUrl = originalAvatar;
         return true;
     }
     #endregion
@@ -171,7 +174,7 @@ public class FacebookAccountSettingsFSM : LazySection
             this.chooseAvatarButton.collider.enabled = true;
 
             // When leaving URL mode, the global avatar is replaced with a base pack avatar so the
-            // thumbnail has a sprite to show.
+            // thumbnail has a sprite to show; leaving the page unsaved restores it.
             if (GlobalManager.instance.myAvatarUrl.Contains("http"))
             {
                 GlobalManager.instance.myAvatarUrl = "base_RGBA32" + "$" + this.avatarSpriteName;

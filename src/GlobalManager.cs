@@ -503,8 +503,8 @@ public class GlobalManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// On failure this method calls itself again, so it keeps retrying until the friends update
-	/// succeeds.
+	/// On failure this method runs again after a 2-second pause, so it keeps retrying until the
+	/// friends update succeeds.
 	/// </summary>
 	public void UpdateListaAmiciDiFacebook()
 	{
@@ -526,9 +526,15 @@ public class GlobalManager : MonoBehaviour
 		},
 		(int i, string s) =>
 		{
-			UpdateListaAmiciDiFacebook();
+			StartCoroutine(RiprovaUpdateListaAmiciDiFacebook());
 		}
 		);
+	}
+
+	IEnumerator RiprovaUpdateListaAmiciDiFacebook()
+	{
+		yield return new WaitForSeconds(2f);
+		UpdateListaAmiciDiFacebook();
 	}
 	
 	/// <summary>

@@ -65,6 +65,11 @@ public class ItemPageFSM : LazySection
 			bb.transform.localScale = Vector3.zero;
 		}
 	}
+
+	void OnDestroy ()
+	{
+		Unibiller.onPurchaseCompleteEvent -= HandleonPurchaseCompleteEvent;
+	}
 	
 	#endregion
 }

@@ -524,8 +524,14 @@ public class LoginManager : MonoBehaviour
 			});
 		}, delegate
 		{
-			UpdateListaAmiciDiFacebook();
+			StartCoroutine(RiprovaUpdateListaAmiciDiFacebook());
 		});
+	}
+
+	private IEnumerator RiprovaUpdateListaAmiciDiFacebook()
+	{
+		yield return new WaitForSeconds(2f);
+		UpdateListaAmiciDiFacebook();
 	}
 
 	private void FacebookLoginFailed(int errorCode, string errorMessage)

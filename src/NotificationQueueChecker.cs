@@ -124,9 +124,10 @@ public class QueueCallback : App42CallBack{
 
     public void OnException(System.Exception ex){
         // The exception message is read as App42 error JSON. A 404 hides the badge, and any other
-        // code leaves it unchanged.
-        var errore = JsonConvert.DeserializeObject<ChatSectionFSM.App42ErrorJSON>(ex.Message);
-        switch (errore.httpErrorCode) {
+        // code, or a message that is not error JSON, leaves it unchanged.
+        ChatSectionFSM.App42ErrorJSON errore = null;
+        try { errore = JsonConvert.DeserializeObject<ChatSectionFSM.App42ErrorJSON>(ex.Message); } catch (JsonException) { }
+        switch (errore != null ? errore.httpErrorCode : null) {
             case "404":                    
                 if(MenuPrincipaleManager.instance != null)
                     MenuPrincipaleManager.instance.bollinoRosso.transform.localScale = Vector3.zero;

@@ -84,9 +84,9 @@ public class SettingsSectionFSM : MonoBehaviour {
     }
 
     /// <summary>
-    /// Unity calls this only if it is spelled OnDestroy, with a capital O.
+    /// Clears the static finger manager reference when the settings are destroyed.
     /// </summary>
-    void onDestroy()
+    void OnDestroy()
     {
         FullScreenWaitPopupFactory.tempFingerManagerEvolution = null;
     }

@@ -31,7 +31,7 @@ public class ShopObtainSectionRoot : LazySection
 					BoughtSectionsManager.UpdateSections(j);
 					showVideoWatchedAlert();
 				}, delegate (int code, string description) {
-					showVideoWatchedAlert();
+					PopupConferma.initAcknowledgeAlert(transform, true, "VIDEO_NON_DISPONIBILI".t(), 100f);
 				});
 
 				SpaceBoob.LogEvent("Video Visto da Shop");

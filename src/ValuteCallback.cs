@@ -20,8 +20,9 @@ public class ValuteCallback : App42CallBack {
 	public void OnException(Exception ex)
 	{
         Debug.Log(ex);
-        ChatSectionFSM.App42ErrorJSON j = JsonConvert.DeserializeObject<ChatSectionFSM.App42ErrorJSON>(ex.Message);
-		if(j.httpErrorCode == "404"){
+        ChatSectionFSM.App42ErrorJSON j = null;
+        try { j = JsonConvert.DeserializeObject<ChatSectionFSM.App42ErrorJSON>(ex.Message); } catch (JsonException) { }
+		if(j != null && j.httpErrorCode == "404"){
             UserValute userValute = new UserValute(GlobalManager.instance.username);
 			
             MMLib.instance.storageService.InsertJSONDocument(
@@ -29,13 +30,20 @@ public class ValuteCallback : App42CallBack {
                 "Valute_Collection",
               JsonConvert.SerializeObject(userValute), new ValuteCallback());
 		}else{
+			// Any other error asks again after a 2-second pause.
+			GlobalManager.instance.StartCoroutine(Riprova());
+		}
+	}
+
+	System.Collections.IEnumerator Riprova()
+	{
+		yield return new WaitForSeconds(2f);
 		IxdeVik.MMLib.instance.storageService.FindDocumentByKeyValue(
 			"TestDb",
 			"Valute_Collection",
 			"Username",
 			GlobalManager.instance.username,
 			new ValuteCallback());
-		}
 	}
 
 }

@@ -218,4 +218,46 @@ public class LoginTests
 		finally { FacebookCombo.Identity = null; }
 		AssertInMenuAs("luigi", LoginModality.Facebook);
 	}
+
+	/// <summary>Of the 10 frames after the login answer, with the connection lost, those in which the game waits on the server.</summary>
+	static int BusyFramesOffline()
+	{
+		for (int i = 0; i < 100 && string.IsNullOrEmpty(GlobalManager.instance.sessionId); i++)
+			Player.Step();
+		App42Service.Offline = true;
+		int busy = 0;
+		try
+		{
+			for (int i = 0; i < 10; i++)
+			{
+				Player.Step();
+				if (IxdeVik.MMLib.instance.IsWorking) busy++;
+			}
+		}
+		finally { App42Service.Offline = false; }
+		return busy;
+	}
+
+	[Fact]
+	public void TheFacebookFriendsUpdateIsAskedAgainAfterAPause()
+	{
+		FacebookCombo.Identity = "luigi.fb";
+		try
+		{
+			Begin();
+			Player.Tap("LoginFacebook");
+			Player.Wait(Game.Answer);
+			Fill("ScegliNickname", "luigi");
+			Player.Tap("RegistratiConFacebook");
+			Assert.InRange(BusyFramesOffline(), 0, 2);
+			Player.Wait(Game.Answer);
+			AssertInMenuAs("luigi", LoginModality.Facebook);
+
+			Restart();
+			Assert.InRange(BusyFramesOffline(), 0, 2);
+			Player.Wait(Game.Answer);
+		}
+		finally { FacebookCombo.Identity = null; }
+		AssertInMenuAs("luigi", LoginModality.Facebook);
+	}
 }

@@ -201,4 +201,36 @@ public class MenuTests
 		Assert.Null(MenuPrincipaleManager.instance);
 		Assert.Contains("LoginCalneza", Player.Buttons());
 	}
+
+	/// <summary>What the game writes to its log while run runs.</summary>
+	static string Logged(System.Action run)
+	{
+		var console = System.Console.Error;
+		var log = new StringWriter();
+		System.Console.SetError(log);
+		UnityEngine.Debug.Quiet = false;
+		try { run(); }
+		finally
+		{
+			UnityEngine.Debug.Quiet = true;
+			System.Console.SetError(console);
+		}
+		return log.ToString();
+	}
+
+	[Fact]
+	public void TheReloadLogsNoSessionAndAsksForTheCoinsAgainAfterAPause()
+	{
+		Begin();
+		Players("alice");
+		Game.LogIn("alice");
+		string log = Logged(() => { Player.Drag("ListaSfide", "NuovaPartita"); Player.Wait(Game.Answer); });
+		Assert.Contains("GetChallenges", log);
+		Assert.DoesNotContain(GlobalManager.instance.sessionId, log);
+
+		com.shephertz.app42.paas.sdk.csharp.App42Service.Offline = true;
+		try { log = Logged(() => { Player.Drag("ListaSfide", "NuovaPartita"); Player.Wait(1); }); }
+		finally { com.shephertz.app42.paas.sdk.csharp.App42Service.Offline = false; }
+		Assert.InRange(System.Text.RegularExpressions.Regex.Matches(log, "App42Exception").Count, 1, 3);
+	}
 }

@@ -173,4 +173,56 @@ public class SettingsTests
 			Assert.Equal(password, ServerPassword());
 		}
 	}
+
+	/// <summary>A Facebook player (a pack avatar at first) on the account page of the settings.</summary>
+	static void FacebookAccount()
+	{
+		Player.Tap("LoginFacebook");
+		Player.Wait(Answer);
+		Fill("ScegliNickname", "luigi");
+		Player.Tap("RegistratiConFacebook");
+		Player.Wait(Answer);
+		Game.CloseTutorial();
+		Open("Impostazioni");
+		Open("Account");
+	}
+
+	[Fact]
+	public void TheFacebookSwitchTurnedOffAndOnKeepsTheAvatarAndAChosenAvatarStaysToSave()
+	{
+		FacebookCombo.Identity = "luigi.fb";
+		try
+		{
+			Begin();
+			FacebookAccount();
+			// A pack avatar chosen, then the switch on and off again: the choice is still to save.
+			Open("ScegliAvatar");
+			Open("0");
+			Player.Tap("base_3");
+			Player.Back();
+			Player.Wait(Slide);
+			Player.Back();
+			Player.Wait(Slide);
+			Assert.Contains("Salva", Player.Buttons());
+			Player.Tap("UsaAvatarFacebook");
+			Player.Tap("UsaAvatarFacebook");
+			Assert.Contains("Salva", Player.Buttons());
+
+			// The Facebook picture saved, then the switch off and on again and the page left: it stays.
+			Player.Tap("UsaAvatarFacebook");
+			Player.Tap("Salva");
+			Assert.True(Appears("IMPOSTAZIONI_SALVATE".t()));
+			Player.Tap("Ok");
+			string facebookAvatar = GlobalManager.instance.myAvatarUrl;
+			Assert.Contains("http", facebookAvatar);
+			Player.Tap("UsaAvatarFacebook");
+			Player.Tap("UsaAvatarFacebook");
+			Assert.DoesNotContain("Salva", Player.Buttons());
+			Player.Back();
+			Player.Wait(Slide);
+			Assert.Contains("Audio", Player.Buttons());
+			Assert.Equal(facebookAvatar, GlobalManager.instance.myAvatarUrl);
+		}
+		finally { FacebookCombo.Identity = null; }
+	}
 }

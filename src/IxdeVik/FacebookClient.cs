@@ -21,7 +21,10 @@ namespace IxdeVik
         public void Logout(Action<Newtonsoft.Json.Linq.JObject> successAction = null, Action<int, string> errorAction = null)
         {
             FacebookCombo.logout();
-            successAction(new Newtonsoft.Json.Linq.JObject());
+            if(successAction != null)
+            {
+                successAction(new Newtonsoft.Json.Linq.JObject());
+            }
         }
 
         public void ShareDialogTo(string link, string name, string caption, string description, object picture, string[] friends , Action<Newtonsoft.Json.Linq.JObject> successAction = null, Action<int, string> errorAction = null)
@@ -52,7 +55,10 @@ namespace IxdeVik
                 parameters.Add("friends", friends);
             }
             FacebookCombo.showFacebookShareDialog(parameters);
-            successAction(new JObject());
+            if(successAction != null)
+            {
+                successAction(new JObject());
+            }
         }
 
         public void SendRequestTo(string title, string message, string data, string[] ids , Action<Newtonsoft.Json.Linq.JObject> successAction = null, Action<int, string> errorAction = null)
@@ -65,7 +71,10 @@ namespace IxdeVik
                 {"data", data}
             };
             FacebookCombo.showDialog("apprequests", parameters);
-            successAction(new JObject());
+            if(successAction != null)
+            {
+                successAction(new JObject());
+            }
         }
     }
 }

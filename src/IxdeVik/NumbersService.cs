@@ -97,8 +97,8 @@ namespace IxdeVik {
             parameters.Add("PruneMatrix", "true");
             parameters.Add("PruneMatches", "true");
             parameters.Add("CompressData", "true");
-            // Writes the whole request, session id included, to the Unity log.
-            UnityEngine.Debug.Log(parameters.ToString());
+            // Logs the request without the session id, which stays out of the Unity log.
+            UnityEngine.Debug.Log("GetChallenges PruneMatrix CompressData");
             MMLib.instance.RunRemoteCode(NUMBERS_SERVICE_NAME, parameters, successAction, errorAction);
         }
 

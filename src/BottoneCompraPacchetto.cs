@@ -51,6 +51,8 @@ public class BottoneCompraPacchetto : MonoBehaviour {
                 _alreadyHave = true;
                 compra.gameObject.transform.localScale = Vector3.zero;
             }
+
+            Unibiller.onPurchaseCompleteEvent += HandleonPurchaseCompleteEvent;
         }
         catch (System.Exception e)
         {
@@ -58,7 +60,6 @@ public class BottoneCompraPacchetto : MonoBehaviour {
             Debug.Log("Something went wrong: " + e.ToString());
         }
 
-        Unibiller.onPurchaseCompleteEvent += HandleonPurchaseCompleteEvent;
         info.ClickButtonEvent += VaiAPaginaInfo;
     }
 

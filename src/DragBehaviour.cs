@@ -83,7 +83,7 @@ public class DragBehaviour : MonoBehaviour
 
 			began = true;
 			// setting distance from center
-			cameraDistance = (Vector3.Scale (this.transform.position - cameraReference.transform.position, cameraReference.transform.forward)).magnitude;
+			cameraDistance = Vector3.Dot (this.transform.position - cameraReference.transform.position, cameraReference.transform.forward);
 
 			Vector3 screenPoint = cameraReference.ScreenToWorldPoint (new Vector3 (touch.position.x, touch.position.y, cameraDistance));
 			// The grab offset keeps the point under the finger fixed instead of snapping the
@@ -101,7 +101,7 @@ public class DragBehaviour : MonoBehaviour
 			// is moving
 			if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary) {
 
-				cameraDistance = (Vector3.Scale (this.transform.position - cameraReference.transform.position, cameraReference.transform.forward)).magnitude;
+				cameraDistance = Vector3.Dot (this.transform.position - cameraReference.transform.position, cameraReference.transform.forward);
 
 				Vector3 newPoint = distanceToCenter + cameraReference.ScreenToWorldPoint (new Vector3 (touch.position.x, touch.position.y, cameraDistance));
 

@@ -467,9 +467,10 @@ public class DragBoxBehaviour : MonoBehaviour
                 for (int i = 0; i < timeList.Count - 1; i++)
                 {
                     float time = timeList[i + 1] - timeList[i];
-                    if (time == 0 && i < positionList.Count)
+                    // times.Count is where displacement i sits after the removals so far.
+                    if (time == 0 && times.Count < positionList.Count)
                     {
-                        positionList.RemoveAt(i);
+                        positionList.RemoveAt(times.Count);
                     }
                     else
                     {
@@ -545,10 +546,8 @@ public class DragBoxBehaviour : MonoBehaviour
     {
         // Current distance camera - GO
         Vector3 temp = transform.position - cameraReference.transform.position;
-        // Scale is component-wise, so this gives a depth along the forward axis only for an
-        // axis-aligned camera.
-        temp.Scale(cameraReference.transform.forward);
-        cameraDistance = temp.magnitude;
+        // The depth along the camera's forward axis, whatever the camera's tilt.
+        cameraDistance = Vector3.Dot(temp, cameraReference.transform.forward);
 
         // Translate touch position
         return cameraReference.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, cameraDistance));
@@ -844,6 +843,9 @@ public class DragBoxBehaviour : MonoBehaviour
     {
         Vector3 nextPosition = transform.position;
         CheckPositionConstraints(ref nextPosition);
+        // GoToPosition reads the target in the space startPosition is kept in.
+        if (useLocalPosition && transform.parent)
+            nextPosition = transform.parent.InverseTransformPoint(nextPosition);
         StartCoroutine(GoToPosition(nextPosition));
     }
 

@@ -33,7 +33,7 @@ public class TouchGridBehaviour : MonoBehaviour
 	void OneFingerFunction(TouchSample[] touches)
 	{
 		BoxCollider box = collider as BoxCollider;
-        Vector3 worldPos = transform.InverseTransformPoint(cameraReference.ScreenToWorldPoint(new Vector3(touches[0].position.x, touches[0].position.y, Vector3.Scale(transform.position - cameraReference.transform.position, cameraReference.transform.forward).magnitude)));
+        Vector3 worldPos = transform.InverseTransformPoint(cameraReference.ScreenToWorldPoint(new Vector3(touches[0].position.x, touches[0].position.y, Vector3.Dot(transform.position - cameraReference.transform.position, cameraReference.transform.forward))));
 		// Maps the local point to 0..1 across the box; the centre of the box is (0.5, 0.5).
 		Vector3 pos = Vector3.Scale(worldPos - box.center, new Vector3(1/box.size.x, 1/box.size.y)) + new Vector3(0.5f,0.5f);
 		
@@ -90,10 +90,11 @@ public class TouchGridBehaviour : MonoBehaviour
 		if(pressed)
 		{
 			BoxCollider box = collider as BoxCollider;
-            Vector3 topLeft = transform.TransformPoint(box.center - (box.size / 2));
+            // The cell is placed and sized in the box's local space, then taken to world space.
+            Vector3 topLeft = box.center - (box.size / 2);
 			Gizmos.color = Color.red;
-			Gizmos.DrawWireCube(topLeft + new Vector3((currentX + 0.5f) * box.size.x/columns , (currentY + 0.5f) * box.size.y/rows)
-                , new Vector3(box.size.x / columns, box.size.y / rows));
+			Gizmos.DrawWireCube(transform.TransformPoint(topLeft + new Vector3((currentX + 0.5f) * box.size.x/columns , (currentY + 0.5f) * box.size.y/rows))
+                , Vector3.Scale(new Vector3(box.size.x / columns, box.size.y / rows), transform.lossyScale));
 		}
 	}
 	

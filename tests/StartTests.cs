@@ -110,4 +110,97 @@ public class StartTests
 		Player.Wait(2);
 		Assert.Contains("GiocaConCasuale", Player.Buttons());
 	}
+
+	/// <summary>
+	/// A scene as the engine builds one: the game's clock, the main camera with its finger manager
+	/// (tilted when asked) and what build adds; frames count 0.1 s. For input behaviours no screen holds.
+	/// </summary>
+	static FingerManagerEvolution Scene(float tilt, Action<FingerManagerEvolution> build)
+	{
+		Game.Idle();
+		Engine.Reset();
+		Engine.DataPath = Directory.CreateTempSubdirectory("game").FullName;
+		UnityEngine.Debug.Quiet = true;
+		Player.Fast = true;
+		FingerManagerEvolution fme = null;
+		Player.Start(() =>
+		{
+			Views.ViewKit.Add<global::Time>("Time", null);
+			fme = Views.ViewKit.InputCamera("MainCamera", null, 0, 0, 0);
+			fme.gameObject.tag = "MainCamera";
+			fme.transform.rotation = Quaternion.Euler(tilt, 0, 0);
+			build(fme);
+		});
+		return fme;
+	}
+
+	static Vector2 OnScreen(Vector3 world)
+	{
+		return Camera.main.WorldToScreenPoint(world);
+	}
+
+	/// <summary>One finger down at p, moved by step a frame, count times, and up.</summary>
+	static void Swipe(Vector2 p, Vector2 step, int count)
+	{
+		Engine.TouchDown(0, p);
+		Player.Step();
+		for (int i = 1; i <= count; i++)
+		{
+			Engine.TouchMove(0, p + step * i);
+			Player.Step();
+		}
+		Engine.TouchUp(0);
+		Player.Step();
+	}
+
+	[Fact]
+	public void DraggedObjectsFollowTheFingerAtTheirDepthAndRestThere()
+	{
+		// A camera tilted 30 degrees: the object keeps its depth along the view axis.
+		GameObject box = null;
+		var cam = Scene(30, f => box = Views.ViewKit.Touchable("Oggetto", null, 0, 0, 200, 200).gameObject.AddComponent<DragBehaviour>().gameObject).cam;
+		float depth = Vector3.Dot(box.transform.position - cam.transform.position, cam.transform.forward);
+		Vector2 p = OnScreen(box.transform.position);
+		Swipe(p, new Vector2(0, 40), 3);
+		Assert.Equal(depth, Vector3.Dot(box.transform.position - cam.transform.position, cam.transform.forward), 2);
+		Assert.Equal(p.y + 120, OnScreen(box.transform.position).y, 2);
+
+		// A drag box in a parent away from the origin rests where the finger left it.
+		Scene(0, f =>
+		{
+			var parent = Views.ViewKit.Node("Pagina", null, 100, 200);
+			var d = Views.ViewKit.Touchable("Lista", parent.transform, 0, 0, 400, 400).gameObject.AddComponent<DragBoxBehaviour>();
+			d.useLocalPosition = true;
+			d.mayMoveOnX = false;
+			d.SetDeceleration(false, false);
+			box = d.gameObject;
+		});
+		Swipe(OnScreen(box.transform.position), new Vector2(0, -50), 3);
+		Player.Wait(1);
+		Assert.Equal(new Vector3(100, 50, 0), box.transform.position);
+	}
+
+	[Fact]
+	public void AGridSeenAtAnAngleReportsTheTouchedCell()
+	{
+		// A 4 x 4 grid of 150-unit cells below a camera tilted 30 degrees; each cell is touched at its centre.
+		TouchGridBehaviour g = null;
+		Scene(30, f =>
+		{
+			g = Views.ViewKit.Touchable("Griglia", null, 0, -200, 600, 600).gameObject.AddComponent<TouchGridBehaviour>();
+			g.cameraReference = f.cam;
+			g.rows = g.columns = 4;
+		});
+		var cells = new System.Collections.Generic.List<string>();
+		g.TouchBegin += (t, x, y) => cells.Add(x + "," + y);
+		for (int y = 0; y < 4; y++)
+			for (int x = 0; x < 4; x++)
+			{
+				Engine.TouchDown(0, OnScreen(new Vector3(-225 + 150 * x, -425 + 150 * y, 0)));
+				Player.Step();
+				Engine.TouchUp(0);
+				Player.Step();
+				Assert.Equal(x + "," + y, cells.Last());
+			}
+	}
 }

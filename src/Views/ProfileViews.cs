@@ -119,7 +119,7 @@ namespace Views
 			d.useLocalPosition = true;
 			d.mayMoveOnX = false;
 			d.SetDeceleration(false, false);
-			// The scroll keeps the box in its place; no spring back (measured in world units) after a drag.
+			// The scroll keeps the box in its place; no spring back after a drag.
 			d.mayExitBounds = false;
 			var v = t.gameObject.AddComponent<VerticalScrollBehaviour>();
 			v.inputCatcher = d;

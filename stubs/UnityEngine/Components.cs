@@ -7,8 +7,8 @@ using System.Linq;
 namespace UnityEngine
 {
     /// <summary>
-    /// Orthographic camera looking along +z from its position (rotation ignored); the whole screen
-    /// shows 2*orthographicSize world units vertically.
+    /// Orthographic camera looking along its forward axis (+z unrotated) from its position; the whole
+    /// screen shows 2*orthographicSize world units vertically.
     /// </summary>
     public sealed class Camera : Behaviour
     {
@@ -33,21 +33,20 @@ namespace UnityEngine
 
         public Vector3 ScreenToWorldPoint(Vector3 s)
         {
-            var c = transform.position;
             float k = UnitsPerPixel;
-            return new Vector3(c.x + (s.x - Screen.width / 2f) * k, c.y + (s.y - Screen.height / 2f) * k, c.z + s.z);
+            return transform.position + transform.rotation * new Vector3((s.x - Screen.width / 2f) * k, (s.y - Screen.height / 2f) * k, s.z);
         }
 
         public Vector3 WorldToScreenPoint(Vector3 w)
         {
-            var c = transform.position;
+            var v = Quaternion.Inverse(transform.rotation) * (w - transform.position);
             float k = UnitsPerPixel;
-            return new Vector3((w.x - c.x) / k + Screen.width / 2f, (w.y - c.y) / k + Screen.height / 2f, w.z - c.z);
+            return new Vector3(v.x / k + Screen.width / 2f, v.y / k + Screen.height / 2f, v.z);
         }
 
         public Ray ScreenPointToRay(Vector3 s)
         {
-            return new Ray(ScreenToWorldPoint(new Vector3(s.x, s.y, nearClipPlane)), Vector3.forward);
+            return new Ray(ScreenToWorldPoint(new Vector3(s.x, s.y, nearClipPlane)), transform.forward);
         }
     }
 

@@ -355,6 +355,12 @@ public class FingerManagerEvolution : MonoBehaviour {
 			if(f.colliderObject != null)
 				AddToMapping(f.colliderObject, fakeCancel);
 		}
+		// The objects get their cancels before the mapping is dropped, and let go of it.
+		foreach(var kv in touchMapping.ToList()){
+			var tb = kv.Key.GetComponent<TouchableBehavior>();
+			tb.DispatchTouches( kv.Value.ToArray() );
+			tb.Destroyed -= RemoveDestroyed;
+		}
 		fingers = new List<Finger>();
 		touchMapping = new Dictionary<GameObject, List<TouchSample>>();
 		}finally{

@@ -181,6 +181,23 @@ public class StartTests
 	}
 
 	[Fact]
+	public void AFingerManagerDisabledUnderAPressedButtonCancelsThePress()
+	{
+		ButtonBehaviour b = null;
+		var fme = Scene(0, f => b = Views.ViewKit.Button("Bottone", null, 0, 0));
+		int cancels = 0;
+		b.CancelButtonEvent += (x, t) => cancels++;
+		Engine.TouchDown(0, OnScreen(b.transform.position));
+		Player.Step();
+		Assert.True(b.Pressed);
+		fme.SetEnable(false);
+		Player.Step();
+		Player.Step();
+		Assert.False(b.Pressed);
+		Assert.Equal(1, cancels);
+	}
+
+	[Fact]
 	public void AGridSeenAtAnAngleReportsTheTouchedCell()
 	{
 		// A 4 x 4 grid of 150-unit cells below a camera tilted 30 degrees; each cell is touched at its centre.

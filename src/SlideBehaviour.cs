@@ -61,11 +61,10 @@ public class SlideBehaviour : MonoBehaviour
         if (touch.phase == TouchPhase.Began)
         {
             began = true;
-            // Only the component along the camera's forward axis is kept, so ScreenToWorldPoint
-            // lands on the panel's depth plane.
+            // The depth along the camera's forward axis, so ScreenToWorldPoint lands on the
+            // panel's depth plane.
             var cameraDirection = gameObject.transform.position - cameraReference.transform.position;
-            cameraDirection.Scale(cameraReference.transform.forward);
-            cameraDistance = cameraDirection.magnitude;
+            cameraDistance = Vector3.Dot(cameraDirection, cameraReference.transform.forward);
             Vector3 lastTouch = cameraReference.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, cameraDistance));
             // The grab offset is kept so the panel does not jump to centre itself under the
             // finger.
@@ -93,8 +92,7 @@ public class SlideBehaviour : MonoBehaviour
                     listTime.RemoveAt(0);
                 }
                 var cameraDirection = gameObject.transform.position - cameraReference.transform.position;
-                cameraDirection.Scale(cameraReference.transform.forward);
-                cameraDistance = cameraDirection.magnitude;
+                cameraDistance = Vector3.Dot(cameraDirection, cameraReference.transform.forward);
                 // Only y follows the finger; x and z stay where the panel is.
                 Vector3 lastTouch = new Vector3(gameObject.transform.position.x, distanceToCenter.y + cameraReference.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, cameraDistance)).y, gameObject.transform.position.z);
                 float diff = lastTouch.y - startPosition.y;
@@ -144,9 +142,8 @@ public class SlideBehaviour : MonoBehaviour
                     timeSum += listTime[i + 1] - listTime[i];
                 }
                 differenceSum = differenceSum / ponderateSum * gameObject.transform.localScale.y;
-                // timeSum can be 0 when every sample came in the same frame, which makes speed
-                // infinite or NaN.
-                speed = differenceSum / timeSum;
+                // timeSum is 0 when every sample came in the same frame: no speed, no inertia.
+                speed = timeSum > 0 ? differenceSum / timeSum : 0;
                 // Very small release speeds start no inertia.
                 if (Mathf.Abs(speed) > 0.001)
                 {
@@ -167,11 +164,11 @@ public class SlideBehaviour : MonoBehaviour
         while ((Time.time - oldTime) * COSTANT_FACTOR < 1)
         {
             transform.position = temp;
-            // Speed eases from the release speed down to 0 and is subtracted from y once per
-            // frame.
+            // Speed (units per second) eases from the release speed down to 0; each frame moves y
+            // by it times the frame's time.
             newSpeed = Interpolate.EaseOutCubic(speed, 0, (Time.time - oldTime) * COSTANT_FACTOR);
             temp = transform.position;
-            temp.y -= newSpeed;
+            temp.y -= newSpeed * Time.deltaTime;
 
             diff = temp.y - startPosition.y;
             yield return null;

@@ -128,9 +128,13 @@ public class ZoomBehaviour : MonoBehaviour
 
     void TwoFingersFunction(TouchSample[] touches)
     {
-        StopCoroutine("returnToInitialView");
-        StopCoroutine("zoomWithScaleAndPosition");
-        StopCoroutine("ControlNumber");
+        // A pinch stops a running zoom animation (whose lock it releases) and a pending tap count.
+        StopAllCoroutines();
+        numberTouch = 0;
+        if (inBoxBehaviour != null)
+        {
+            inBoxBehaviour.UnLock();
+        }
         if (touches[0].phase != TouchPhase.Ended && touches[0].phase != TouchPhase.Canceled && touches[1].phase != TouchPhase.Ended && touches[1].phase != TouchPhase.Canceled)
         {
             // b is true when there is no pinch or its fingers changed; the pinch then restarts
@@ -199,7 +203,8 @@ public class ZoomBehaviour : MonoBehaviour
 
     public IEnumerator returnToInitialView()
     {
-        // The animation eases toward scaleLimitMin, then scale is set straight to initialScale.
+        // The animation eases toward scaleLimitMin, then scale (and, with zoomPoint, position) is
+        // set straight to the initial one.
         if (transform.localScale != initialScale)
         {
             float costant = 5;
@@ -213,6 +218,11 @@ public class ZoomBehaviour : MonoBehaviour
         }
 
         transform.localScale = initialScale;
+        if (zoomPoint)
+        {
+            // The pinch moved the view with the scale: it goes back with it.
+            transform.position = initialPosition;
+        }
         // EndZoomEvent gets null touches when it is sent from a coroutine.
         SendAction(EndZoomEvent, null);
     }
@@ -221,8 +231,8 @@ public class ZoomBehaviour : MonoBehaviour
     {
         if (inBoxBehaviour != null)
         {
-            // InBoxBehaviour is locked while the animation runs. If the coroutine is stopped
-            // early, UnLock is never called.
+            // InBoxBehaviour is locked while the animation runs. If a pinch stops the coroutine
+            // early, the pinch unlocks it.
             inBoxBehaviour.Lock();
         }
 

@@ -198,6 +198,73 @@ public class StartTests
 	}
 
 	[Fact]
+	public void AGentleFlickCoastsALittleWithinThePanelsLimits()
+	{
+		// A unit panel scaled to 768 x 1000 (its limit is 1000 above its start), flicked 20 pixels up.
+		GameObject panel = null;
+		Scene(0, f =>
+		{
+			panel = Views.ViewKit.Node("Pannello", null);
+			panel.transform.localScale = new Vector3(768, 1000, 1);
+			panel.AddComponent<TouchableBehavior>();
+			panel.AddComponent<SlideBehaviour>();
+		});
+		Swipe(new Vector2(384, 512), new Vector2(0, 2), 10);
+		float highest = 0;
+		for (int i = 0; i < 20; i++)
+		{
+			Player.Step();
+			highest = Mathf.Max(highest, panel.transform.position.y);
+		}
+		Assert.InRange(highest, 20, 1000);
+	}
+
+	[Fact]
+	public void APinchTakesOverAZoomAndPutsTheViewBackBelowTheMinimum()
+	{
+		// A double tap starts the zoom animation; a pinch during it halves the scale it had.
+		ZoomBehaviour z = null;
+		Scene(0, f => z = Views.ViewKit.Touchable("Zoom", null, 0, 0, 600, 600).gameObject.AddComponent<ZoomBehaviour>());
+		z.numbertouchActive = true;
+		Player.Tap("Zoom");
+		Player.Tap("Zoom");
+		for (int i = 0; i < 30 && z.transform.localScale.x == 1; i++)
+			Player.Step();
+		float scale = z.transform.localScale.x;
+		Assert.InRange(scale, 1.1f, 1.9f);
+		Pinch(284, 484, 334, 434);
+		Assert.Equal(scale / 2, z.transform.localScale.x, 3);
+		Engine.TouchUp(0);
+		Engine.TouchUp(1);
+		Player.Wait(1);
+		Assert.Equal(scale / 2, z.transform.localScale.x, 3);
+
+		// Pinched to half around a point off its centre and released under the minimum scale: back in place.
+		Scene(0, f => z = Views.ViewKit.Touchable("Zoom", null, 0, 0, 600, 600).gameObject.AddComponent<ZoomBehaviour>());
+		z.zoomPoint = z.scaleLimitActive = z.zoomReturnMin = true;
+		z.scaleLimitMin = 1;
+		z.scaleLimitMax = 3;
+		Pinch(184, 384, 234, 334);
+		Assert.Equal(new Vector3(-50, 50, 0), z.transform.position);
+		Engine.TouchUp(0);
+		Engine.TouchUp(1);
+		Player.Wait(1);
+		Assert.Equal(Vector3.one, z.transform.localScale);
+		Assert.Equal(Vector3.zero, z.transform.position);
+	}
+
+	/// <summary>Two fingers down at x a and b (y 612), then moved to c and d.</summary>
+	static void Pinch(float a, float b, float c, float d)
+	{
+		Engine.TouchDown(0, new Vector2(a, 612));
+		Engine.TouchDown(1, new Vector2(b, 612));
+		Player.Step();
+		Engine.TouchMove(0, new Vector2(c, 612));
+		Engine.TouchMove(1, new Vector2(d, 612));
+		Player.Step();
+	}
+
+	[Fact]
 	public void AGridSeenAtAnAngleReportsTheTouchedCell()
 	{
 		// A 4 x 4 grid of 150-unit cells below a camera tilted 30 degrees; each cell is touched at its centre.

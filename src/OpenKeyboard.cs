@@ -104,10 +104,11 @@ public class OpenKeyboard : MonoBehaviour
 			this.insertedTest = insertedTestArg;
 		}
 
+		// The keyboard starts from the value itself, not from the label (a secure label shows only '*').
 		if (this.typeText == TypeText.NUMERIC) {
-			keyboard = TouchScreenKeyboard.Open (textToEdit.text, TouchScreenKeyboardType.NumberPad, false, false, secure, false, placeholder);
+			keyboard = TouchScreenKeyboard.Open (this.insertedTest, TouchScreenKeyboardType.NumberPad, false, false, secure, false, placeholder);
 		} else {
-			keyboard = TouchScreenKeyboard.Open (textToEdit.text, TouchScreenKeyboardType.Default, false, false, secure, false, placeholder);
+			keyboard = TouchScreenKeyboard.Open (this.insertedTest, TouchScreenKeyboardType.Default, false, false, secure, false, placeholder);
 		}
 
 		timeCursor = 0f;
@@ -169,6 +170,7 @@ public class OpenKeyboard : MonoBehaviour
 		// Each frame the keyboard text is re-filtered from scratch: invalid characters are dropped
 		// and input stops at maxLenght, so "ab#c" with ALPHANUMERIC and maxLenght 2 becomes "ab".
 		do {
+			string previousText = insertedTest;
 			insertedTest = string.Empty;
 			string keyboardText = keyboard.text;
 			foreach (char c in keyboardText) {
@@ -178,7 +180,8 @@ public class OpenKeyboard : MonoBehaviour
 					
 			if (textToEdit.text != insertedTest) {
 
-				if (TextChangeEvent != null)
+				// Only a real change of the value is reported, not the '*' or the cursor of the label.
+				if (TextChangeEvent != null && insertedTest != previousText)
 					TextChangeEvent (insertedTest);
 
 				// Writing the filtered text back makes the native keyboard reject the characters

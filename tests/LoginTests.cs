@@ -260,4 +260,20 @@ public class LoginTests
 		finally { FacebookCombo.Identity = null; }
 		AssertInMenuAs("luigi", LoginModality.Facebook);
 	}
+
+	[Fact]
+	public void TheKeyboardReopenedOnTheTypedPasswordKeepsIt()
+	{
+		Begin();
+		Registered("mario");
+		Player.Tap("LoginCalneza");
+		Player.Wait(Game.Slide);
+		Fill("Username", "mario");
+		Fill("Password", "segreto1");
+		// The field is tapped again (its label shows only '*'), then the player logs in.
+		Player.Tap("Password");
+		Player.Tap("Accedi");
+		Player.Wait(Game.Answer);
+		AssertInMenuAs("mario", LoginModality.Calneza);
+	}
 }

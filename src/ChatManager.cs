@@ -71,7 +71,7 @@ public class ChatManager : MonoBehaviour
 		// DateTime.Parse uses the current culture and throws FormatException on text it cannot
 		// read.
 		System.DateTime theTime = System.DateTime.Parse(date);
-		baloon.Init(message,theTime.ToString("hh:mm dd/MM/yyyy"));
+		baloon.Init(message,theTime.ToString("HH:mm dd/MM/yyyy"));
 		verticalScroll.AddContents(new OneColumnScrollRowCell[]{go.GetComponent<OneColumnScrollRowCell>()},false);
 		verticalScroll.ScrollToBottom();		
 	}
@@ -95,7 +95,7 @@ public class ChatManager : MonoBehaviour
 		else go = Instantiate(prefabYou) as GameObject;
 		ChatBaloon baloon = go.GetComponent<ChatBaloon>();
 		System.DateTime theTime = System.DateTime.Parse(date);
-		baloon.Init(message,theTime.ToString("hh:mm dd/MM/yyyy"));
+		baloon.Init(message,theTime.ToString("HH:mm dd/MM/yyyy"));
 		return go.GetComponent<OneColumnScrollRowCell>();
 	}
 }

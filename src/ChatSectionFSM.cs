@@ -35,6 +35,8 @@ public class ChatSectionFSM : MonoBehaviour {
 	
 	com.shephertz.app42.paas.sdk.csharp.storage.Query query;
 	public Dictionary<string, List<MessaggioChat>> messaggi;
+	// The stored messages already shown, by document id: two messages with the same text are two documents.
+	public HashSet<string> idMessaggi = new HashSet<string>();
 	
 	public class App42ErrorJSON
 	{
@@ -220,9 +222,8 @@ public class ChatSectionFSM : MonoBehaviour {
 		enums.Add(backButton.transform.LocalScaleTo(Vector3.one, 0.25f, new Interpolation(Interpolate.Linear), 0.25f));
 		yield return StartCoroutine(CoroutineUtils.RunParallel(this, enums.ToArray()));
 		
+		// The polling runs on the chat page and stops with it.
 		Destroy(pagina2);
-		// Polling keeps running until actualCollection is set to null, so destroying this page
-		// alone does not stop it.
 		pagina2 = null;
 		
 		GlobalManager.instance.fmp.enabled = true;
@@ -296,10 +297,13 @@ public class ChatSectionFSM : MonoBehaviour {
 	/// </summary>
 	public class AddMessagesFromPollingCallback : com.shephertz.app42.paas.sdk.csharp.App42CallBack
 	{
+		// The chat page that asked: an answer that comes after it is gone belongs to no conversation.
+		ChatManager pagina = ChatManager.instance;
+
 		public void OnSuccess(object response)
 		{
-			// A null actualCollection means polling has stopped.
-			if(ChatSectionFSM.actualCollection == null)
+			// A null actualCollection, or the page gone, means polling has stopped.
+			if(ChatSectionFSM.actualCollection == null || pagina == null)
 				return;
 			
 		
@@ -315,9 +319,9 @@ public class ChatSectionFSM : MonoBehaviour {
 			
 				var mc = Newtonsoft.Json.JsonConvert.DeserializeObject<MessaggioChat>(aList[j].jsonDoc);
 			
-				// Duplicates are detected by message text, so a repeated identical message is
-				// skipped.
-				if(ChatSectionFSM.instance.messaggi[ChatSectionFSM.actualCollection].Any(item => item.message == mc.message))
+				// A document already shown is skipped by its id; one of mine not seen yet was shown
+				// when I sent it, so it is matched by its text.
+				if(!ChatSectionFSM.instance.idMessaggi.Add(aList[j].GetDocId()) || (mc.username == GlobalManager.instance.username && ChatSectionFSM.instance.messaggi[ChatSectionFSM.actualCollection].Any(item => item.message == mc.message)))
 					continue;
 
 			
@@ -338,10 +342,10 @@ public class ChatSectionFSM : MonoBehaviour {
 			
 			// Checked again because polling may have been stopped while this batch was being
 			// added.
-			if(ChatSectionFSM.actualCollection == null)
+			if(ChatSectionFSM.actualCollection == null || pagina == null)
 				return;
 			
-			ChatSectionFSM.instance.StartCoroutine(ChatSectionFSM.instance.PollingChat());
+			pagina.StartCoroutine(ChatSectionFSM.instance.PollingChat());
 			
 			PollingNotifiche.CancellaNotificheDiUtente(ChatSectionFSM.usernameSelezionato);
 			
@@ -354,7 +358,8 @@ public class ChatSectionFSM : MonoBehaviour {
 		/// </summary>
 		public void OnException(Exception e)
 		{
-			ChatSectionFSM.instance.StartCoroutine(ChatSectionFSM.instance.PollingChat());
+			if(pagina != null)
+				pagina.StartCoroutine(ChatSectionFSM.instance.PollingChat());
 		}
 	}
 	
@@ -386,6 +391,7 @@ public class ChatSectionFSM : MonoBehaviour {
 				var mc = Newtonsoft.Json.JsonConvert.DeserializeObject<MessaggioChat>(aList[j].jsonDoc);
 				
 				ChatSectionFSM.instance.messaggi[ChatSectionFSM.actualCollection].Add(mc);
+				ChatSectionFSM.instance.idMessaggi.Add(aList[j].GetDocId());
 				
 				list.Add(ChatManager.instance.GetChat(mc.username == GlobalManager.instance.username, mc.message, aList[j].GetUpdatedAt()));
 			}
@@ -396,7 +402,7 @@ public class ChatSectionFSM : MonoBehaviour {
 			if(list.Count == 0)
 				ChatManager.instance.testoNoChat.color = Color.white;
 			
-			ChatSectionFSM.instance.StartCoroutine(ChatSectionFSM.instance.PollingChat());
+			ChatManager.instance.StartCoroutine(ChatSectionFSM.instance.PollingChat());
 			
 			PollingNotifiche.CancellaNotificheDiUtente(ChatSectionFSM.usernameSelezionato);
 			
@@ -410,12 +416,13 @@ public class ChatSectionFSM : MonoBehaviour {
 			var app42Exception = Newtonsoft.Json.JsonConvert.DeserializeObject<App42ErrorJSON>(e.Message);
 			
 			// A 404 reply means the collection does not exist yet, so the screen shows the no-chat
-			// message; other errors leave loading visible.
+			// message and polls for the first messages; other errors leave loading visible.
 			if(app42Exception.httpErrorCode == "404") //Allora non ci sono chat
 			{
 				ChatManager.instance.loading.SetActive(false);
 				ChatManager.instance.testoNoChat.color = new Color(1,1,1,1);
-				
+				ChatSectionFSM.instance.messaggi[ChatSectionFSM.actualCollection] = new List<MessaggioChat>();
+				ChatManager.instance.StartCoroutine(ChatSectionFSM.instance.PollingChat());
 			}
 		}
 	}

@@ -32,12 +32,26 @@ public class HandleChatButton : MonoBehaviour {
 
 	private class ChatCallback : com.shephertz.app42.paas.sdk.csharp.App42CallBack
 	{
+		public HandleChatButton button;
 
 		public void OnSuccess(object response)
 		{
 		}
+		/// <summary>
+		/// A message that could not be stored never reaches the partner: the player is told, and the
+		/// credit it cost is given back.
+		/// </summary>
 		public void OnException(System.Exception ex)
 		{
+			GlobalManager.instance.userValute.messaggi++;
+			IxdeVik.MMLib.instance.storageService.UpdateDocumentByKeyValue("TestDb", "Valute_Collection", "Username", GlobalManager.instance.username,
+				JsonConvert.SerializeObject(GlobalManager.instance.userValute), new ValuteCallback());
+			if(button == null)
+				return;
+			button.UpdateNumero(GlobalManager.instance.userValute.messaggi);
+			ChatManager.instance.bottoneScrivi.transform.localScale = Vector3.one;
+			ChatManager.instance.scriviDimmed.renderer.enabled = false;
+			PopupConferma.initAcknowledgeAlert(button.transform.parent, true, StringExtensions.t("GENERIC_ERROR"), 100f);
 		}
 
 	}
@@ -109,7 +123,7 @@ public class HandleChatButton : MonoBehaviour {
 		  IxdeVik.MMLib.instance.storageService.InsertJSONDocument(
 			DB_NAME,
 			COLLECTION_NAME,
-			JsonConvert.SerializeObject(chat),new ChatCallback());
+			JsonConvert.SerializeObject(chat),new ChatCallback { button = this });
 
 		if(!ChatSectionFSM.instance.messaggi.ContainsKey(COLLECTION_NAME))
 		{

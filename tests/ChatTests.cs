@@ -259,4 +259,37 @@ public class ChatTests
 		Assert.Contains("Scrivi", Player.Buttons());
 		Assert.True(Game.Shows("e ancora"));		CloseChat();
 	}
+
+	/// <summary>A new conversation shows the answers; a message with the text of an earlier one still shows; one the server could not store is told, its credit given back.</summary>
+	[Fact]
+	public void AnswersAndRepeatedTextsShowAnUnstoredMessageIsTold()
+	{
+		Start("bobby");
+		Game.Other("NumbersService", new JObject { ["Action"] = "SendChallenge", ["SessionId"] = Account("alice"), ["ChallengedUsername"] = "bobby" });
+		Game.LogIn("bobby");
+		OpenChatWith("alice");
+		Send("ok");
+		Writes("alice", "bobby", "ciao");
+		Player.Wait(3);
+		Assert.True(Game.Shows("ciao"));
+		Writes("alice", "bobby", "ok");
+		Writes("alice", "bobby", "ciao");
+		Player.Wait(3);
+		Assert.Equal(2, Player.Texts().Count(t => t == "ok"));
+		Assert.Equal(2, Player.Texts().Count(t => t == "ciao"));
+
+		App42Service.Offline = true;
+		try
+		{
+			Send("perso");
+			Player.Wait(1);
+			Assert.True(Game.Shows("GENERIC_ERROR".t()));
+			Assert.Contains("99", Player.Texts());
+			Player.Tap("Ok");
+		}
+		finally { App42Service.Offline = false; }
+		Player.Wait(3);
+		Assert.Equal(99, (int)Valute("bobby")["messaggi"]);
+		CloseChat();
+	}
 }

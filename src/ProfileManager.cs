@@ -71,8 +71,7 @@ public class ProfileManager : MonoBehaviour
 
 	void InitStatistic(string username)
 	{
-		// On any failure the request is simply reissued with no limit or delay, so an endpoint
-		// that always fails keeps retrying.
+		// On any failure the request is asked again after a pause.
 		MMLib.instance.numbersService.GetStatisticsForUsername(GlobalManager.instance.sessionId, username, (JObject jsonResponse) => 
 		                                                         {
 			var response = JsonConvert.DeserializeObject<ProfileContainer>(jsonResponse.ToString());
@@ -135,8 +134,21 @@ public class ProfileManager : MonoBehaviour
 			}
 		}, delegate(int statusCode, string jsonResponse) 
 		{
-			InitStatistic(username);
+			StartCoroutine(RiprovaStatistiche(username));
 		} );
+	}
+
+	IEnumerator RiprovaStatistiche(string username)
+	{
+		yield return new WaitForSeconds(2f);
+		InitStatistic(username);
+	}
+
+	void OnDestroy()
+	{
+		// The static event would keep this screen alive and the handler object would wait for an answer.
+		AvatarCallback.AvatarFetched -= HandleAvatarFetched;
+		Destroy(avatarHandlerGO);
 	}
 
 	void SbloccaUtente(ButtonBehaviour arg1, TouchSample arg2)
@@ -227,7 +239,7 @@ public class ProfileManager : MonoBehaviour
 				{
 					r.material.mainTexture = www.texture;
 					// Only successful downloads are cached; on error the current texture stays.
-					File.WriteAllBytes(SpaceBoob.persistentDataPath + "/" + WWW.EscapeURL(urlAvatar) + "_Avatar.png", www.texture.EncodeToPNG());
+					File.WriteAllBytes(SpaceBoob.persistentDataPath + "/" + WWW.EscapeURL(urlAvatar) + "_Avatar.png", ((Texture2D)r.material.mainTexture).EncodeToPNG());
 				}
 			}
 		}

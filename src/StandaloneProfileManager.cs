@@ -35,15 +35,21 @@ public class StandaloneProfileManager : MonoBehaviour
         string value = (string)username;
 
         Query q = QueryBuilder.Build(key, value, Operator.EQUALS);
-        // On failure Init runs again with fmpNow forced false, re-registering the close handler
-        // and restarting the slide-in on every retry.
-        MMLib.instance.numbersService.GetStatisticsForUsername(GlobalManager.instance.sessionId, username, 
-            delegate(JObject obj) {
-                page.InitializeSection(obj, fmpNow);
-            }, 
-            delegate(int i, string e) {
-                Init(username, toEnable, riabilitaFMP, false);
-            });
+        // On failure the request alone is asked again, after a pause; an answer that comes after
+        // the overlay is closed is dropped.
+        System.Action chiedi = null;
+        chiedi = delegate {
+            MMLib.instance.numbersService.GetStatisticsForUsername(GlobalManager.instance.sessionId, username, 
+                delegate(JObject obj) {
+                    if (this != null)
+                        page.InitializeSection(obj, fmpNow);
+                }, 
+                delegate(int i, string e) {
+                    if (this != null)
+                        StartCoroutine(Riprova(chiedi));
+                });
+        };
+        chiedi();
        
 
         // Assigned after the request starts; it must be set before the success callback arrives.
@@ -66,6 +72,12 @@ public class StandaloneProfileManager : MonoBehaviour
         // Finger input under the overlay is disabled now and restored on close; fmp is set to
         // riabilitaFMP only after the slide-out finishes.
         GlobalManager.instance.fmp.enabled = fmpNow;
+    }
+
+    IEnumerator Riprova(System.Action chiedi)
+    {
+        yield return new WaitForSeconds(2f);
+        chiedi();
     }
 
     void HandleClickButtonEvent (ButtonBehaviour arg1, TouchSample arg2)

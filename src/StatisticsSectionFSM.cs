@@ -81,7 +81,7 @@ public class StatisticsSectionFSM : MonoBehaviour
 		}
 
 		// 0 means the recent-opponents query is still pending. initializeCallbackIterator waits
-		// until it changes, and only OnSuccess sets it to 1.
+		// until its answer, success or failure, sets it to 1.
 		instance.stato = 0;
 		MMLib.instance.storageService.FindDocumentsByQuery(dbName, collectionName, q, new GetUserStatistics());
 	}
@@ -116,9 +116,15 @@ public class StatisticsSectionFSM : MonoBehaviour
 			instance.stato = 1;
 		}
 
+		/// <summary>
+		/// No recent-opponents document (a player who never challenged anyone) or no answer: the
+		/// pages are built with no opponents.
+		/// </summary>
 		public void OnException(Exception e)
 		{
 			Debug.Log(e.ToString());
+			instance.otherUsernames = new List<string>();
+			instance.stato = 1;
 		}
 	}
 

@@ -303,4 +303,29 @@ public class StatsTests
 		Assert.Equal("bobby", (string)profile["CalnezaFriends"].Single()["Username"]);
 		Assert.Equal(2000, Assert.Throws<Server.ServerException>(() => Numbers(s[1], "GetUsernameProfile", new JObject { ["Username"] = "nobody" })).AppErrorCode);
 	}
+
+	/// <summary>A profile opened with no connection comes into view and closes; its statistics come once the connection is back.</summary>
+	[Fact]
+	public void AProfileOpenedOfflineWaitsForItsStatistics()
+	{
+		string[] s = Begin("alice", "bobby");
+		Played(s[1], s[0], "alice", 40, 60);
+		BuyStatistics(s[0]);
+		Game.LogIn("alice");
+		Player.Tap("Sfida_bobby");
+		Player.Wait(Game.Answer);
+		com.shephertz.app42.paas.sdk.csharp.App42Service.Offline = true;
+		try
+		{
+			Player.Tap("Profilo1");
+			Player.Wait(Game.Answer);
+			Assert.Contains("ChiudiProfilo", Player.Buttons());
+		}
+		finally { com.shephertz.app42.paas.sdk.csharp.App42Service.Offline = false; }
+		Player.Wait(Game.Answer);
+		Assert.True(Shows("1484"));
+		Player.Tap("ChiudiProfilo");
+		Player.Wait(Game.Slide);
+		Assert.Contains("ChiudiRiassunto", Player.Buttons());
+	}
 }

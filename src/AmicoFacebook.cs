@@ -50,6 +50,9 @@ public class AmicoFacebook : MonoBehaviour {
 	void UpdateAvatar (string username)
 	{
 		StopAllCoroutines();
+		// A load still pending for this item is dropped with its handler object.
+		Destroy(avatarHandlerGO);
+		AvatarCallback.AvatarFetched -= HandleAvatarFetched;
 		this.r.GetComponent<CreatePlaneMeshClass>().Initialize();
 		avatarHandlerGO = Instantiate(Resources.Load("Prefab/AvatarHandler")) as GameObject;
 		AvatarHandler ah = avatarHandlerGO.GetComponent<AvatarHandler>();
@@ -60,6 +63,7 @@ public class AmicoFacebook : MonoBehaviour {
 			AvatarCallback.AvatarFetched += HandleAvatarFetched;
 			ah.Init(this.gameObject.name,username);
 		} else {
+			Destroy(avatarHandlerGO);
 			StartCoroutine(UpdateAvatarIterator(_fu.Facebook));
 		}
 	}
@@ -107,7 +111,7 @@ public class AmicoFacebook : MonoBehaviour {
 						this.r.material.mainTexture = www.texture;
 						// Only successful downloads are cached, so a failed one is fetched again
 						// next time.
-						File.WriteAllBytes(SpaceBoob.persistentDataPath + "/" + WWW.EscapeURL(urlAvatar) + "_Avatar.png", www.texture.EncodeToPNG());
+						File.WriteAllBytes(SpaceBoob.persistentDataPath + "/" + WWW.EscapeURL(urlAvatar) + "_Avatar.png", ((Texture2D)this.r.material.mainTexture).EncodeToPNG());
 					}
 				}
 			}

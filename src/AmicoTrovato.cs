@@ -43,7 +43,7 @@ public class AmicoTrovato : MonoBehaviour {
 					}
 					if(string.IsNullOrEmpty(www.error)) {
 						this.r.material.mainTexture = www.texture;
-						File.WriteAllBytes(SpaceBoob.persistentDataPath + "/" + WWW.EscapeURL(avatar) + "_Avatar.png", www.texture.EncodeToPNG());
+						File.WriteAllBytes(SpaceBoob.persistentDataPath + "/" + WWW.EscapeURL(avatar) + "_Avatar.png", ((Texture2D)this.r.material.mainTexture).EncodeToPNG());
 					}
 				}
 			}

@@ -7,6 +7,12 @@ public class MioAvatar : MonoBehaviour {
 	CreatePlaneMeshClass plane;
 	public Renderer r;
 	private GameObject avatarHandlerGO;
+
+	void Awake()
+	{
+		AvatarCallback.AvatarFetched += HandleAvatarFetched;
+	}
+
 	// Use this for initialization
 	void Start ()
 	{
@@ -64,7 +70,7 @@ public class MioAvatar : MonoBehaviour {
 					if (string.IsNullOrEmpty(www.error))
 					{
 						r.material.mainTexture = www.texture;
-						File.WriteAllBytes(SpaceBoob.persistentDataPath+"/"+WWW.EscapeURL(avatar)+"_Avatar.png", www.texture.EncodeToPNG());
+						File.WriteAllBytes(SpaceBoob.persistentDataPath+"/"+WWW.EscapeURL(avatar)+"_Avatar.png", ((Texture2D)r.material.mainTexture).EncodeToPNG());
 					}
 				}
 			}

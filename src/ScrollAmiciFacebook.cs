@@ -397,18 +397,26 @@ public class ScrollAmiciFacebook : MonoBehaviour {
                         amic.tk.TextWithMaxSize(ffu[amic.positionInList].Username, usernameMaxBounds);
                         amic.transform.localPosition = (Vector3.down * (30 + 90 * amic.positionInList));
                         
-                        // Recycled rows change only the button look. Click handlers stay as they
-                        // were attached when the row was created, and a GiaSfidato row keeps scale
-                        // zero even after it is reused for another friend.
+                        // The button and the row's tap are set again for the new friend: what
+                        // the row's earlier friend left (label, hidden or dimmed button, profile
+                        // tap) does not carry over.
+                        amic.bb.transform.localScale = Vector3.one;
+                        amic.bb.GetComponent<tk2dBaseSprite>().color = amicoFb.GetComponent<AmicoFacebook>().bb.GetComponent<tk2dBaseSprite>().color;
+                        amic.bb.GetComponentInChildren<ButtonBehaviour>().enabled = true;
+                        amic.GetComponent<ButtonBehaviour>().ClickButtonEvent -= HandleApriProfilo;
                         switch (ffu[amic.positionInList].taf) {
                             case TipoAmicoFacebook.DaInvitare:
                                 amic.bb.GetComponentInChildren<tk2dTextMesh>().text = "INVITA_CAPS".t();
                                 amic.bb.GetComponentInChildren<tk2dTextMesh>().Commit();
                                 break;
                             case TipoAmicoFacebook.DaSfidare:
+                                amic.bb.GetComponentInChildren<tk2dTextMesh>().text = "GIOCA_CAPS".t();
+                                amic.bb.GetComponentInChildren<tk2dTextMesh>().Commit();
+                                amic.GetComponent<ButtonBehaviour>().ClickButtonEvent += HandleApriProfilo;
                                 break;
                             case TipoAmicoFacebook.GiaSfidato:
                                 amic.bb.transform.localScale = Vector3.zero;
+                                amic.GetComponent<ButtonBehaviour>().ClickButtonEvent += HandleApriProfilo;
                                 break;
                         }
                     }
@@ -433,15 +441,23 @@ public class ScrollAmiciFacebook : MonoBehaviour {
                         amic.tk.TextWithMaxSize(ffu[amic.positionInList].Username, usernameMaxBounds);
                         amic.transform.localPosition = (Vector3.down * (30 + 90 * amic.positionInList));
                             
+                        amic.bb.transform.localScale = Vector3.one;
+                        amic.bb.GetComponent<tk2dBaseSprite>().color = amicoFb.GetComponent<AmicoFacebook>().bb.GetComponent<tk2dBaseSprite>().color;
+                        amic.bb.GetComponentInChildren<ButtonBehaviour>().enabled = true;
+                        amic.GetComponent<ButtonBehaviour>().ClickButtonEvent -= HandleApriProfilo;
                         switch (ffu[amic.positionInList].taf) {
                             case TipoAmicoFacebook.DaInvitare:
                                 amic.bb.GetComponentInChildren<tk2dTextMesh>().text = "INVITA_CAPS".t();
                                 amic.bb.GetComponentInChildren<tk2dTextMesh>().Commit();
                                 break;
                             case TipoAmicoFacebook.DaSfidare:
+                                amic.bb.GetComponentInChildren<tk2dTextMesh>().text = "GIOCA_CAPS".t();
+                                amic.bb.GetComponentInChildren<tk2dTextMesh>().Commit();
+                                amic.GetComponent<ButtonBehaviour>().ClickButtonEvent += HandleApriProfilo;
                                 break;
                             case TipoAmicoFacebook.GiaSfidato:
                                 amic.bb.transform.localScale = Vector3.zero;
+                                amic.GetComponent<ButtonBehaviour>().ClickButtonEvent += HandleApriProfilo;
                                 break;
                         }
                     }

@@ -72,6 +72,7 @@ public class UtenteLeaderboard : MonoBehaviour
 				Texture2D t = new Texture2D (156, 156, TextureFormat.ARGB32, false);
 				t.LoadImage (b);
 				r.material.mainTexture = t;
+				avatarImpostato = true;
 				yield break;
 			}
 			using (WWW www = new WWW (urlAvatar)) {
@@ -80,7 +81,7 @@ public class UtenteLeaderboard : MonoBehaviour
 
 				if (string.IsNullOrEmpty (www.error)) {
 					r.material.mainTexture = www.texture;
-					File.WriteAllBytes (SpaceBoob.persistentDataPath + "/" + WWW.EscapeURL (urlAvatar) + "_Avatar.png", www.texture.EncodeToPNG ());
+					File.WriteAllBytes (SpaceBoob.persistentDataPath + "/" + WWW.EscapeURL (urlAvatar) + "_Avatar.png", ((Texture2D)r.material.mainTexture).EncodeToPNG ());
 				}
 			}
 		} else {

@@ -233,4 +233,45 @@ public class MenuTests
 		finally { com.shephertz.app42.paas.sdk.csharp.App42Service.Offline = false; }
 		Assert.InRange(System.Text.RegularExpressions.Regex.Matches(log, "App42Exception").Count, 1, 3);
 	}
+
+	/// <summary>A list longer than its rows reuses them as it scrolls: back at the top, each player's button shows again.</summary>
+	[Fact]
+	public void ALongListsReusedRowsShowTheirPlayersButtons()
+	{
+		Begin();
+		string alice = Players("alice")[0];
+		var names = Enumerable.Range(10, 60).Select(i => "player" + i).ToArray();
+		string[] s = Players(names);
+		// 60 recent opponents: half of them challenged alice, who turned them down: they can be challenged again; the others wait for her.
+		for (int i = 0; i < names.Length; i++)
+		{
+			Challenge(s[i], "alice");
+			if (i < 30)
+				Game.Other("NumbersService", new JObject { ["Action"] = "RefuseChallenge", ["SessionId"] = alice, ["ChallengeId"] = Server.GameServer.State.Challenges.Values.First(c => c.P0 == names[i]).Id });
+		}
+		Game.LogIn("alice");
+		Player.Tap("NuovaPartita");
+		Player.Wait(Game.Slide);
+		Player.Tap("GiocaConRecenti");
+		Player.Wait(Game.Answer);
+		System.Func<int> buttons = () => Player.Buttons().Count(b => b.StartsWith("Gioca_") || b.StartsWith("GiaSfidato_"));
+		int atTheTop = buttons();
+		for (int i = 0; i < 3; i++)
+			ScrollRows(true);
+		for (int i = 0; i < 6; i++)
+			ScrollRows(false);
+		Assert.Equal(atTheTop, buttons());
+	}
+
+	/// <summary>A drag from the lowest row in view to the highest (down the list), or back.</summary>
+	static void ScrollRows(bool down)
+	{
+		var buttons = Player.Buttons();
+		var rows = Object.FindObjectsOfType(typeof(AmicoFacebook)).Cast<AmicoFacebook>().Where(a => buttons.Contains(a.name)).OrderBy(a => a.transform.position.y).ToList();
+		if (down)
+			Player.Drag(rows.First().name, rows.Last().name);
+		else
+			Player.Drag(rows.Last().name, rows.First().name);
+		Player.Wait(1);
+	}
 }

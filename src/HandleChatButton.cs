@@ -38,20 +38,12 @@ public class HandleChatButton : MonoBehaviour {
 		{
 		}
 		/// <summary>
-		/// A message that could not be stored never reaches the partner: the player is told, and the
-		/// credit it cost is given back.
+		/// A message that could not be stored never reaches the partner: the player is told.
 		/// </summary>
 		public void OnException(System.Exception ex)
 		{
-			GlobalManager.instance.userValute.messaggi++;
-			IxdeVik.MMLib.instance.storageService.UpdateDocumentByKeyValue("TestDb", "Valute_Collection", "Username", GlobalManager.instance.username,
-				JsonConvert.SerializeObject(GlobalManager.instance.userValute), new ValuteCallback());
-			if(button == null)
-				return;
-			button.UpdateNumero(GlobalManager.instance.userValute.messaggi);
-			ChatManager.instance.bottoneScrivi.transform.localScale = Vector3.one;
-			ChatManager.instance.scriviDimmed.renderer.enabled = false;
-			PopupConferma.initAcknowledgeAlert(button.transform.parent, true, StringExtensions.t("GENERIC_ERROR"), 100f);
+			if(button != null)
+				PopupConferma.initAcknowledgeAlert(button.transform.parent, true, StringExtensions.t("GENERIC_ERROR"), 100f);
 		}
 
 	}

@@ -260,7 +260,7 @@ public class ChatTests
 		Assert.True(Game.Shows("e ancora"));		CloseChat();
 	}
 
-	/// <summary>A new conversation shows the answers; a message with the text of an earlier one still shows; one the server could not store is told, its credit given back.</summary>
+	/// <summary>A new conversation shows the answers; a message with the text of an earlier one still shows; one the server could not store is told.</summary>
 	[Fact]
 	public void AnswersAndRepeatedTextsShowAnUnstoredMessageIsTold()
 	{
@@ -284,12 +284,9 @@ public class ChatTests
 			Send("perso");
 			Player.Wait(1);
 			Assert.True(Game.Shows("GENERIC_ERROR".t()));
-			Assert.Contains("99", Player.Texts());
 			Player.Tap("Ok");
 		}
 		finally { App42Service.Offline = false; }
-		Player.Wait(3);
-		Assert.Equal(99, (int)Valute("bobby")["messaggi"]);
 		CloseChat();
 	}
 }

@@ -14,7 +14,7 @@ public class Time : MonoBehaviour
 	public void Update()
 	{
 		long currentElapsedMs = stopwatch.ElapsedMilliseconds;
-		deltaMs = currentElapsedMs - elapsedMs;
+		deltaMs = System.Math.Min(currentElapsedMs - elapsedMs, (long)(_maximumDeltaTime * 1000));
 		scaledDeltaMs = deltaMs * _timeScale;
 		scaledElapsedMs += scaledDeltaMs;
 		elapsedMs = currentElapsedMs;
@@ -30,12 +30,12 @@ public class Time : MonoBehaviour
 
 	public static float time
 	{
-		get { return scaledElapsedMs * 0.001f; }
+		get { return (float)(scaledElapsedMs * 0.001); }
 	}
 
 	public static float deltaTime
 	{
-		get { return scaledDeltaMs * 0.001f; }
+		get { return (float)(scaledDeltaMs * 0.001); }
 	}
 
 	public static float fixedDeltaTime
@@ -71,7 +71,7 @@ public class Time : MonoBehaviour
 		}
 		set
 		{
-			_timeScale = (long)value;
+			_timeScale = value;
 		}
 	}
 
@@ -85,10 +85,10 @@ public class Time : MonoBehaviour
 	private Stopwatch stopwatch = new Stopwatch();
 		
 	private static long elapsedMs = 0;
-	private static long scaledElapsedMs = 0;
+	private static double scaledElapsedMs = 0;
 	private static long deltaMs = 0;
-	private static long scaledDeltaMs = 0;
-	private static long _timeScale = 1;
+	private static double scaledDeltaMs = 0;
+	private static float _timeScale = 1;
 	private static float _maximumDeltaTime = 0.3333f;
 
 }

@@ -287,4 +287,19 @@ public class StartTests
 				Assert.Equal(x + "," + y, cells.Last());
 			}
 	}
+
+	/// <summary>The game's clock at half speed (Time.timeScale, as a slow motion sets it) counts half of each frame.</summary>
+	[Fact]
+	public void TheClockRunsAtAFractionalScale()
+	{
+		Game.Start();
+		float t = global::Time.time;
+		try
+		{
+			global::Time.timeScale = 0.5f;
+			Player.Step();
+			Assert.Equal(t + 0.05f, global::Time.time, 3);
+		}
+		finally { global::Time.timeScale = 1; }
+	}
 }

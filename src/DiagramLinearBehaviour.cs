@@ -358,10 +358,9 @@ public class DiagramLinearBehaviour :MonoBehaviour {
 				objPoint.name="Point"+i;
 				//si esta habilitado el flag, la distancia entre los puntos sera la misma 
 				if(equalDistanceFromPoints){
-					// Points are spaced evenly by index and their X values are ignored. With one
-					// point the divisor is zero, so i/0 gives NaN and the point's X position is
-					// undefined.
-					objPoint.transform.localPosition=new Vector3(posAxisOffsetPointLeft+ (posAxisOffsetPointRight-posAxisOffsetPointLeft)* (i/ ((float)(allPoints.Length-1)) ) ,posAxisOffsetPointBottom+ (posAxisOffsetPointUp-posAxisOffsetPointBottom)*(allPoints[i].valueXY.y - minYPoint.y)/ (maxYPoint.y-minYPoint.y) ,-2 );
+					// Points are spaced evenly by index and their X values are ignored. A single
+					// point sits at the left offset, as it does without this flag.
+					objPoint.transform.localPosition=new Vector3(posAxisOffsetPointLeft+ (posAxisOffsetPointRight-posAxisOffsetPointLeft)* (i/ ((float)Mathf.Max(1, allPoints.Length-1)) ) ,posAxisOffsetPointBottom+ (posAxisOffsetPointUp-posAxisOffsetPointBottom)*(allPoints[i].valueXY.y - minYPoint.y)/ (maxYPoint.y-minYPoint.y) ,-2 );
 				}else{
 					// Maps X linearly from the range between minYPoint.x and maxYPoint.x onto the
 					// region between the left and right offsets. For example, offsets at 0 and 100
@@ -452,9 +451,9 @@ public class DiagramLinearBehaviour :MonoBehaviour {
 			float lengthLineX= boxSize.x-spaceLeftForText;
 			if(verticalLines.lineOnlyOnPoint){
 				for(int i=0; i < allPoints.Length ;i ++){
-					// The vertical per-point lines test the enableLinesOnY flag, the same flag
-					// used by the horizontal per-point lines. enableLinesOnX is not read here.
-					if(allPoints[i].enableLinesOnY){
+					// The vertical per-point lines mark the point's X, so they follow enableLinesOnX;
+					// the horizontal ones follow enableLinesOnY.
+					if(allPoints[i].enableLinesOnX){
 						Vector3 posFirstObj = Vector3.right *allPoints[i].localPosition.x+ Vector3.up*((boxSize.y+spaceBottomForText)/2);
 						
 						
@@ -511,9 +510,9 @@ public class DiagramLinearBehaviour :MonoBehaviour {
 				DrawContinuosLine(lineDiagramObj, distance ,lineDiagram);
 				
 				// Asin of dy/length gives the tilt within the range ±90°, which is enough because
-				// the sprite is symmetric. Points that coincide give length 0 and a NaN angle. The
+				// the sprite is symmetric. Points that coincide give length 0 and no tilt. The
 				// factor converts radians to degrees.
-				lineDiagramObj.transform.localEulerAngles=  Vector3.forward *57.29578f *Mathf.Asin( (allPoints[i+1].localPosition.y-allPoints[i].localPosition.y)/distance);
+				lineDiagramObj.transform.localEulerAngles=  Vector3.forward *57.29578f *Mathf.Asin( distance>0 ? (allPoints[i+1].localPosition.y-allPoints[i].localPosition.y)/distance : 0);
 			}
 		}else{
 			Vector3[] path = new Vector3[allPoints.Length];
@@ -623,13 +622,13 @@ public class DiagramLinearBehaviour :MonoBehaviour {
 		
 		
 		float totalLength = PathLength( path );
-		// When the path is shorter than 1/density, numberOfSegments is 0 and the single point's
-		// percent is 0/0.
+		// When the path is shorter than 1/density, numberOfSegments is 0 and the single dot is
+		// the start point.
 		int numberOfSegments = Mathf.FloorToInt( totalLength * density );
 		
 		Vector3[] newPath = new Vector3[ numberOfSegments+1 ];
 		for ( int i = 0; i < numberOfSegments+1; i++ ) {
-			newPath[i] = PointOnPathPercent( path, (float)i / (float)numberOfSegments );
+			newPath[i] = numberOfSegments > 0 ? PointOnPathPercent( path, (float)i / (float)numberOfSegments ) : path[0];
 		}
 		
 		
@@ -656,8 +655,8 @@ public class DiagramLinearBehaviour :MonoBehaviour {
 		}
 		
 		// Each dot is rotated to follow the path, using its neighbours, or itself for the end
-		// dots. A path with only one dot would index past the end of the list.
-		for ( int i = 0; i < listSprite.Count; i++ ) {
+		// dots. A single dot has no neighbour to follow and keeps no rotation.
+		for ( int i = 0; listSprite.Count > 1 && i < listSprite.Count; i++ ) {
 			if(i>0 && i <listSprite.Count-1){
 				listSprite[i].transform.localEulerAngles= EulerAngleDiferencePoints( listSprite[i-1].transform.position, listSprite[i+1].transform.position);
 			}else if(i==0){

@@ -328,4 +328,37 @@ public class StatsTests
 		Player.Wait(Game.Slide);
 		Assert.Contains("ChiudiRiassunto", Player.Buttons());
 	}
+
+	/// <summary>The rating graph's component built as the statistics page builds it, on shapes no page gives it yet:
+	/// one point spaced evenly, a dotted line through one point or two that coincide, lines on the points' X.</summary>
+	[Fact]
+	public void TheGraphBuildsOnOnePointDottedAndWithLinesOnX()
+	{
+		Game.Start();
+		var g = new GameObject("Grafico").AddComponent<DiagramLinearBehaviour>();
+		g.boxSize = new Vector3(700, 200, 0);
+		g.equalDistanceFromPoints = true;
+		g.SetPointsValues(new[] { new Vector2(0, 1500) });
+		g.Build();
+		Assert.Equal(0, GameObject.Find("Point0").transform.localPosition.x);
+
+		g.equalDistanceFromPoints = false;
+		g.lineDiagram.typeLine = DiagramLinearBehaviour.TypeLine.DOTTED_LINE;
+		g.lineDiagram.density = 0.1f;
+		foreach (var points in new[] { new[] { new Vector2(0, 1500) }, new[] { new Vector2(0, 1500), new Vector2(0, 1500) } })
+		{
+			g.DestroyAll();
+			g.SetPointsValues(points);
+			g.Build();
+			Assert.NotNull(GameObject.Find("LineDiagram-0"));
+		}
+
+		g.DestroyAll();
+		g.lineDiagram.typeLine = DiagramLinearBehaviour.TypeLine.CONTINUOS_LINE;
+		g.defaultPoint.enableLinesOnX = true;
+		g.verticalLines.enableLine = g.verticalLines.lineOnlyOnPoint = true;
+		g.SetPointsValues(new[] { new Vector2(0, 1500), new Vector2(1, 1516) });
+		g.Build();
+		Assert.NotNull(GameObject.Find("internalLineVerticaly1"));
+	}
 }

@@ -25,14 +25,14 @@ public class MonoBehaviourDebugger : MonoBehaviour {
 			}
 
 			ParameterInfo[] paramInfo = m.GetParameters();
-			string name = string.Format("{0} {1}({2})", m.ReturnType.Name, m.Name, string.Join(",",paramInfo.Select( p=>string.Format("{0}{1}", p.ParameterType.Name, p.RawDefaultValue!=DBNull.Value?string.Format("={0}",p.DefaultValue.ToString()):string.Empty) ).ToArray()));
+			string name = string.Format("{0} {1}({2})", m.ReturnType.Name, m.Name, string.Join(",",paramInfo.Select( p=>string.Format("{0}{1}", p.ParameterType.Name, p.RawDefaultValue!=DBNull.Value?string.Format("={0}",p.DefaultValue ?? "null"):string.Empty) ).ToArray()));
 			
 			bool defaults = paramInfo.All(p=>p.RawDefaultValue!=DBNull.Value); 
 			GUI.color = defaults?Color.green:Color.red;
 			if (m.ReturnType.IsAssignableFrom(typeof(IEnumerator))){
 				if (GUILayout.Button(name) && defaults){
 					if (Application.isPlaying||editor) {
-						target.StartCoroutine(m.Invoke(target,new object[0]) as IEnumerator);
+						target.StartCoroutine(m.Invoke(target,paramInfo.Select(p=>p.DefaultValue).ToArray()) as IEnumerator);
 					}
 				}
 			}

@@ -36,7 +36,8 @@ public class MonoSingleton<T> : MonoBehaviour where T : MonoSingleton<T>
                         {
                             if (!string.IsNullOrEmpty(instantiate.FromPrefabResource))
                             {
-                                var prefab = Instantiate(Resources.Load(instantiate.FromPrefabResource, typeof(T))) as T;
+                                var loaded = Resources.Load(instantiate.FromPrefabResource, typeof(T));
+                                var prefab = loaded != null ? Instantiate(loaded) as T : null;
                                 Instance = prefab;
                                 if (prefab != null)
                                 {

@@ -97,4 +97,24 @@ public class DevToolTests
 		Assert.True(SoundEffectManager.instance == null);
 		Assert.DoesNotContain("button: SoundEffectManager (1)", Engine.GuiLines);
 	}
+
+	/// <summary>A debugger beside the finger manager of scene 0, whose public methods take an optional callback (null).</summary>
+	[Fact]
+	public void MonoBehaviourDebuggerListsMethodsWithANullDefault()
+	{
+		Engine.Reset();
+		Engine.DataPath = Directory.CreateTempSubdirectory("game").FullName;
+		UnityEngine.Debug.Quiet = true;
+		Player.Fast = true;
+		Player.Start(() =>
+		{
+			var panel = Views.ViewKit.Add<MonoBehaviourDebuggerGlobalGUI>("Debugger", null).transform;
+			var fme = Views.ViewKit.Add<FingerManagerEvolution>("FingerManagerEvolution", panel);
+			fme.gameObject.AddComponent<MonoBehaviourDebugger>().target = fme;
+		});
+		Player.Wait(1);
+		foreach (var label in new[] { "DEBUG OFF", "Debugger (1)", "FingerManagerEvolution (1)", "FingerManagerEvolution" })
+			Press(label);
+		Assert.Contains("button: IEnumerator ClearTouch(Action=null)", Engine.GuiLines);
+	}
 }

@@ -35,21 +35,24 @@ public static class CoroutineUtils {
     }
 
     /// <summary>
-    /// Returns as soon as any one finishes; it needs at least one enumerator, since with none no
-    /// flag is ever set.
+    /// Returns as soon as any one finishes, and the others end at their next step; it needs at
+    /// least one enumerator, since with none no flag is ever set.
     /// </summary>
     public static IEnumerator RunParallelAsapReturn(this MonoBehaviour mb, params IEnumerator[] enumerators) {
         var finished = new bool[enumerators.Length];
         for (var i = 0; i < enumerators.Length; i++) {
-            mb.StartCoroutine(ParallelWrapper(mb, enumerators[i], i, finished));
+            mb.StartCoroutine(ParallelWrapper(mb, enumerators[i] == null ? null : UntilAnyFinished(enumerators[i], finished), i, finished));
         }
 
         while (!finished.Contains(true)) {
             yield return null;
         }
+    }
 
-        // StopAllCoroutines halts every coroutine on mb, not only the remaining parallel ones.
-        mb.StopAllCoroutines();
+    private static IEnumerator UntilAnyFinished(IEnumerator enumerator, bool[] finished) {
+        while (!finished.Contains(true) && enumerator.MoveNext()) {
+            yield return enumerator.Current;
+        }
     }
 
     private static IEnumerator ParallelWrapper(MonoBehaviour mb, IEnumerator enumerator, int index, bool[] finished) {

@@ -55,7 +55,7 @@ public class ListTitleManager : MonoBehaviour {
 					go.transform.position = new Vector3(go.transform.position.x,go.maxY, go.transform.position.z);
 			}catch(MissingReferenceException)
 			{
-				stop = true;
+				yield break;
 			}
 			yield return null;
 		}

@@ -57,8 +57,8 @@ public class OneColumnScrollBehaviour : MonoBehaviour
 		
 		float header = IncludetHeader ? HeaderHeight : 0;
 		newHeight += header;
-		// cellMiddleAnchor requires a non-empty array.
-		float halfRowHeight = cellMiddleAnchor ? contents[0].cellHeight / 2f : 0;
+		// Only the first cell's height sets the middle-anchor offset; an empty array has none.
+		float halfRowHeight = cellMiddleAnchor && contents.Length > 0 ? contents[0].cellHeight / 2f : 0;
 		
 		if(newHeight > 720f) 
 		{
@@ -119,14 +119,14 @@ public class OneColumnScrollBehaviour : MonoBehaviour
 				foreach (OneColumnScrollRowCell cell in shownContents) {
 					if(cell.gameObject.activeSelf)
 					{
-						if(cell.transform.localPosition.y*-1 < scrollY || cell.transform.localPosition.y*-1 > scrollY)
+						if(cell.transform.localPosition.y*-1 < scrollY)
 						{
 							cell.gameObject.SetActive(false);
 							continue;
 						}
 					}
 					
-					if(cell.transform.localPosition.y*-1 > scrollY && !cell.gameObject.activeSelf)
+					if(cell.transform.localPosition.y*-1 >= scrollY && !cell.gameObject.activeSelf)
 					{
 						cell.gameObject.SetActive(true);
 					}

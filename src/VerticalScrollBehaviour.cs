@@ -79,6 +79,9 @@ public class VerticalScrollBehaviour : MonoBehaviour
 
 	public int deltaUpperLimit;
 
+	// Where the first cell goes: upperLimit as the scene set it, before AutocorrectLimits replaces it
+	private int contentTop;
+
 	private void Start()
 	{
 		// Start only initializes when nothing has run yet, because ClearList or
@@ -96,6 +99,7 @@ public class VerticalScrollBehaviour : MonoBehaviour
 
 		// Save transform informations and update function	
 		scrollCenter = collider.transform.localPosition;
+		contentTop = upperLimit;
 		// The cast assumes the collider on this object is a BoxCollider; any other collider type
 		// throws here.
 		colliderHeight = ((BoxCollider)collider).size.y;
@@ -314,8 +318,8 @@ public class VerticalScrollBehaviour : MonoBehaviour
 		contentHeight = 0;
 		float cellsPosition = 0;
 		// Only the first cell's height sets the middle-anchor offset, so every cell in the list
-		// shifts by the same amount.
-		float cellMiddleAnchorOffset = (cellMiddleAnchor ? (contents[0].cellHeight / 2f): 0);
+		// shifts by the same amount; an empty array has none.
+		float cellMiddleAnchorOffset = (cellMiddleAnchor && contents.Length > 0 ? (contents[0].cellHeight / 2f): 0);
 
 		for (int i = 0; i < contents.Length; ++i)
 		{
@@ -334,9 +338,9 @@ public class VerticalScrollBehaviour : MonoBehaviour
 
 			currCell.positionInList = i;
 
-			// Cells stack downward from upperLimit. With heights 90, 120 and upperLimit 500 they
-			// sit at 500 and 410.
-			currCell.transform.localPosition = Vector3.up * (upperLimit - cellMiddleAnchorOffset - cellsPosition);
+			// Cells stack downward from the first upperLimit. With heights 90, 120 and upperLimit 500
+			// they sit at 500 and 410.
+			currCell.transform.localPosition = Vector3.up * (contentTop - cellMiddleAnchorOffset - cellsPosition);
 
 			// Gestione bordi
 			if (currCell.GetComponent<BorderBehaviour>() != null )
@@ -353,9 +357,8 @@ public class VerticalScrollBehaviour : MonoBehaviour
 		if (AutocorrectLimits)
 		{
 			float absoluteColliderHeight = (colliderHeight / 2);
-			// This formula reads the current upperLimit, so calling it again with
-			// AutocorrectLimits gives a different result each time.
-			upperLimit = (int)(contentHeight - upperLimit - absoluteColliderHeight + deltaUpperLimit);
+			// Measured from the first cell's place, so calling it again gives the same limit.
+			upperLimit = (int)(contentHeight - contentTop - absoluteColliderHeight + deltaUpperLimit);
 			lowerLimit = 0;
 		}
 		// Lower limit depends on content height and upper limit
@@ -400,9 +403,9 @@ public class VerticalScrollBehaviour : MonoBehaviour
 			// Update new inner ID
 			currCell.positionInList = i + contentOldCount;
 
-			// Appended cells stack upward from the collider's half height, the opposite direction
-			// from InitializeScrollContent.
-			currCell.transform.localPosition = Vector3.up * (absoluteColliderHeight - contentHeightClone + cellsPosition);
+			// Appended cells continue downward after the others, from the same first place as in
+			// InitializeScrollContent, shifted down by half a cell with middle anchor.
+			currCell.transform.localPosition = Vector3.up * (contentTop - contentHeightClone - cellsPosition);
 			// Gestione bordi
 			
 			if (currCell.GetComponent<BorderBehaviour>() != null )
@@ -417,7 +420,7 @@ public class VerticalScrollBehaviour : MonoBehaviour
 		// Upper and lower limit are calculated based on content height
 		if (AutocorrectLimits)
 		{
-			upperLimit = (int)(contentHeight - absoluteColliderHeight * 2 + deltaUpperLimit);
+			upperLimit = (int)(contentHeight - contentTop - absoluteColliderHeight + deltaUpperLimit);
 			lowerLimit = 0;
 		}
 		else

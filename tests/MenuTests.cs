@@ -274,4 +274,92 @@ public class MenuTests
 			Player.Drag(rows.Last().name, rows.First().name);
 		Player.Wait(1);
 	}
+
+	static OneColumnScrollRowCell[] Rows(int n)
+	{
+		return Enumerable.Range(0, n).Select(i => new GameObject("Riga" + i).AddComponent<OneColumnScrollRowCell>()).ToArray();
+	}
+
+	/// <summary>RunParallelAsapReturn on a behaviour: the first to finish returns to the coroutine waiting on it; the other ends.</summary>
+	[Fact]
+	public void ARaceOfCoroutinesReturnsToItsCaller()
+	{
+		Game.Start();
+		var mb = new GameObject("Corse").AddComponent<OneColumnScrollRowCell>();
+		var log = new List<string>();
+		System.Collections.IEnumerator Frames(int n, string name) { for (int i = 0; i < n; i++) { yield return null; log.Add(name); } }
+		System.Collections.IEnumerator Caller()
+		{
+			yield return mb.StartCoroutine(mb.RunParallelAsapReturn(Frames(2, "short"), Frames(100, "long")));
+			log.Add("resumed");
+		}
+		mb.StartCoroutine(Caller());
+		Player.Wait(2);
+		Assert.Contains("resumed", log);
+		Assert.True(log.Count(s => s == "long") <= 2);
+	}
+
+	/// <summary>Two sticky headers (ListTitleManager, as the Facebook friends' list holds them): the row of one goes, the other still follows its own.</summary>
+	[Fact]
+	public void AHeaderWhoseRowIsGoneLeavesTheOtherFollowing()
+	{
+		Game.Start();
+		var ltm = new GameObject("Titoli").AddComponent<ListTitleManager>();
+		ltm.ancoratiInAlto = new List<FollowGameObject>();
+		var rows = new GameObject[2];
+		var headers = new FollowGameObject[2];
+		for (int i = 0; i < 2; i++)
+		{
+			rows[i] = new GameObject("Riga" + i);
+			headers[i] = new GameObject("Titolo" + i).AddComponent<FollowGameObject>();
+			headers[i].toFollow = rows[i];
+			headers[i].ltm = ltm;
+			headers[i].maxY = 1000;
+			headers[i].Follow();
+		}
+		ltm.Initialize();
+		Object.Destroy(rows[0]);
+		Player.Wait(0.3f);
+		rows[1].transform.position = Vector3.down * 300;
+		Player.Step();
+		Assert.Equal(-300, headers[1].transform.position.y);
+	}
+
+	/// <summary>Scrolled lists built as the views build them: rows hidden out of view stay steady; a list refilled, extended or emptied keeps its rows in line.</summary>
+	[Fact]
+	public void ScrolledListsKeepTheirRowsInLine()
+	{
+		Game.Start();
+		var box = new GameObject("Elenco");
+		box.AddComponent<BoxCollider>().size = new Vector3(768, 720, 1);
+		var one = box.AddComponent<OneColumnScrollBehaviour>();
+		one.DeactivateHiddenCells = true;
+		var cells = Rows(4);
+		one.InitializeScrollContent(cells);
+		for (int i = 0; i < 3; i++)
+		{
+			Player.Step();
+			Assert.All(cells, c => Assert.True(c.gameObject.activeSelf));
+		}
+
+		// As the statistics' list: a 640-high drag box, the first row at 285.
+		var t = Views.ViewKit.Touchable("Lista", null, 0, 0, 768, 640);
+		var v = t.gameObject.AddComponent<VerticalScrollBehaviour>();
+		v.inputCatcher = t.gameObject.AddComponent<DragBoxBehaviour>();
+		v.scrollContentRoot = new GameObject("Righe").transform;
+		v.scrollContentRoot.parent = t.transform;
+		v.upperLimit = 285;
+		v.AutocorrectLimits = true;
+		v.InitializeScrollContent(Rows(3));
+		int limit = v.upperLimit;
+		var rows = Rows(3);
+		v.InitializeScrollContent(rows);
+		Assert.Equal(limit, v.upperLimit);
+		Assert.Equal(new float[] { 285, 195, 105 }, rows.Select(r => r.transform.localPosition.y));
+		var more = Rows(2);
+		v.AddContents(more);
+		Assert.Equal(new float[] { 15, -75 }, more.Select(r => r.transform.localPosition.y));
+		v.InitializeScrollContent(new OneColumnScrollRowCell[0], true);
+		Assert.Equal(0, v.ContentLength);
+	}
 }

@@ -282,8 +282,8 @@ namespace UnityEngine
                 foreach (var c in x.components) c.destroyed = true;
                 x.destroyed = true;
             }
-            var p = g.transform.parentT;
-            if (p != null) { p.children.Remove(g.transform); g.transform.parentT = null; }
+            var p = g.tr.parentT;
+            if (p != null) { p.children.Remove(g.tr); g.tr.parentT = null; }
         }
 
         // ------------------------------------------------------------------ find

@@ -49,7 +49,7 @@ namespace UnityEngine
         internal bool building;          // created inside Engine.BeginBuild/EndBuild: lifecycle deferred
         internal Func<GameObject> prefabBuilder;
         internal bool dontDestroyOnLoad;
-        readonly Transform tr;
+        internal readonly Transform tr;
 
         public string tag = "Untagged";
         public int layer;
@@ -64,7 +64,8 @@ namespace UnityEngine
             Engine.Register(this);
         }
 
-        public Transform transform { get { return tr; } }
+        // As the engine does, a destroyed object's transform raises MissingReferenceException.
+        public Transform transform { get { if (destroyed) throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it."); return tr; } }
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return activeFlag; } }
         public bool activeInHierarchy { get { return activeFlag && (tr.parentT == null || tr.parentT.go.activeInHierarchy); } }

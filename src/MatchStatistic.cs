@@ -87,7 +87,7 @@ public class MatchStatistic : MonoBehaviour
             // is capped at 80% of that so it never looks full.
             temp = Interpolate.Linear( 0, (float)Screen.width / Screen.height * 768 / 0.75f, (float)combo / maxFila );
         } else {
-            temp = Mathf.Min((float)Screen.width / Screen.height * 768 / 0.75f * 0.8f, Interpolate.Linear( 0, (float)Screen.width / Screen.height * 768 / 0.75f, (float)combo / maxFila ));
+            temp = Mathf.Min((float)Screen.width / Screen.height * 768 / 0.75f * 0.8f, Interpolate.Linear( 0, (float)Screen.width / Screen.height * 768 / 0.75f, (float)combo / Mathf.Max(1, maxFila) ));
         }
         corretteVectOutput = new Vector2( temp, 90 );
 
@@ -96,10 +96,10 @@ public class MatchStatistic : MonoBehaviour
 
         Vector2 piuLungaVectOutput;
         temp = 0f;
-        // Unlike the streak bar there is no zero check here, so 0/0 takes this branch and yields
-        // NaN.
+        // Unlike the streak bar there is no zero check here, so 0/0 takes this branch; a maximum
+        // of 0 is divided as 1, which leaves the bar empty.
         if(sequenza == max) {
-            temp = Interpolate.Linear( 0, (float)Screen.width / Screen.height * 768 / 0.75f, (float)sequenza / max );
+            temp = Interpolate.Linear( 0, (float)Screen.width / Screen.height * 768 / 0.75f, (float)sequenza / Mathf.Max(1, max) );
         } else {
             temp = Mathf.Min((float)Screen.width / Screen.height * 768 / 0.75f * 0.8f, Interpolate.Linear( 0, (float)Screen.width / Screen.height * 768 / 0.75f, (float)sequenza / max ));
         }

@@ -828,9 +828,9 @@ public class MultiplayerManager : MonoBehaviour
 			
 			sommaParziale = 0;
 			gm.Reset();
-			if(duePerLoopAudio != null)
-				Destroy(duePerLoopAudio);
 		}		
+		if(duePerLoopAudio != null)
+			Destroy(duePerLoopAudio);
 		// The sum gauge is reset and the pending rounds are saved again on every release, even
 		// when nothing was selected.
 		gm.StopAllCoroutines();

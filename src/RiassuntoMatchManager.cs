@@ -176,9 +176,8 @@ public class RiassuntoMatchManager : MonoBehaviour {
         combinazionePiuLunga.text = infos[5];
         combinazionePiuLunga.Commit();
 
-        // The old text of maxLunghezza, set in the scene, is compared before it is overwritten
-        // with infos[6].
-        if (int.Parse(maxLunghezza.text) == int.Parse(infos[5]))
+        // The label is hidden when the longest combination equals the maximum length, infos[6].
+        if (int.Parse(infos[6]) == int.Parse(infos[5]))
             maxLunghezza.color = new Color(0f, 0f, 0f, 0f);
 
         maxLunghezza.text = infos[6];
@@ -190,10 +189,10 @@ public class RiassuntoMatchManager : MonoBehaviour {
 
         // The full width is the screen aspect times 768 divided by 0.75; for a 4:3 screen that is
         // 1.333 × 768 / 0.75 ≈ 1365. A full ratio fills it, and any other ratio is capped at 80%,
-        // about 1092. If infos[4] is zero the ratio is not finite.
+        // about 1092. If infos[4] is zero it is divided as 1, so nothing found leaves the bar empty.
         if (int.Parse(infos[3]) == int.Parse(infos[4])) {
             end = Interpolate.Linear(0f, Screen.width / (float)Screen.height * 768f / .75f,
-            float.Parse(infos[3]) / float.Parse(infos[4]));
+            float.Parse(infos[3]) / Mathf.Max(1f, float.Parse(infos[4])));
         }
         else {
             end = Mathf.Min(Screen.width / (float)Screen.height * 768 / 0.75f * 0.8f, 

@@ -230,9 +230,9 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
         } else {
             // If the streak is below the record, the bar is capped at 80% of the full width. With
             // a 1820-unit full width, a ratio of 3/4 gives 1365, which the cap clips to 1456 only
-            // when the ratio exceeds 0.8. If maxCorretteDiFila is "0", the float division gives
-            // NaN or infinity, and int.Parse/float.Parse throw on non-numeric text.
-            x1 = Mathf.Min(((float)Screen.width / (float)Screen.height * 768f / 0.75f) * 0.8f, Interpolate.Linear(0f, ((float)Screen.width / (float)Screen.height * 768f / 0.75f), float.Parse(corretteDiFila) / float.Parse(maxCorretteDiFila)));
+            // when the ratio exceeds 0.8. A record of "0" divides by 1, so a zero streak gives an
+            // empty bar; int.Parse/float.Parse throw on non-numeric text.
+            x1 = Mathf.Min(((float)Screen.width / (float)Screen.height * 768f / 0.75f) * 0.8f, Interpolate.Linear(0f, ((float)Screen.width / (float)Screen.height * 768f / 0.75f), float.Parse(corretteDiFila) / Mathf.Max(1f, float.Parse(maxCorretteDiFila))));
         }
 
         newDimensions1 = new Vector2(x1, 90f);
@@ -241,9 +241,9 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
         float x2 = 0f;
 
         if(piuLunga == maxPiuLunga) {
-            // No nonzero guard here, unlike the streak bar. With piuLunga and maxPiuLunga both "0"
-            // the ratio is 0/0 = NaN, which reaches newDimensions2.
-            x2 = Interpolate.Linear(0f, ((float)Screen.width / (float)Screen.height * 768f / 0.75f), float.Parse(piuLunga) / float.Parse(maxPiuLunga));
+            // No nonzero guard here, unlike the streak bar: a record of "0" is divided as 1, so
+            // piuLunga and maxPiuLunga both "0" give an empty bar.
+            x2 = Interpolate.Linear(0f, ((float)Screen.width / (float)Screen.height * 768f / 0.75f), float.Parse(piuLunga) / Mathf.Max(1f, float.Parse(maxPiuLunga)));
         } else {
             x2 = Mathf.Min(((float)Screen.width / (float)Screen.height * 768f / 0.75f) * 0.8f, Interpolate.Linear(0f, ((float)Screen.width / (float)Screen.height * 768f / 0.75f), float.Parse(piuLunga) / float.Parse(maxPiuLunga)));
         }
@@ -379,8 +379,13 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
     }
 
     private void PlayRoundFailure(int errorCode, string errorDesc) {
-        // Retries immediately on any failure with no limit or delay, so the wait popup stays up
-        // until a call succeeds.
+        // Retries after a two-second pause on any failure, so the wait popup stays up until a
+        // call succeeds.
+        StartCoroutine(RiprovaGioca());
+    }
+
+    private IEnumerator RiprovaGioca() {
+        yield return new WaitForSeconds(2f);
         TryGioca();
     }
 

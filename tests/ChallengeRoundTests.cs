@@ -399,4 +399,56 @@ public class ChallengeRoundTests
 		Numbers(s[0], "SyncAchievements", null, new JObject { ["AchievementsData"] = "[{\"id\":0,\"perc\":10}]" });
 		Assert.Equal(new[] { 40, 20 }, new[] { 0, 5 }.Select(i => GameServer.State.Users["alice"].Achievements[i].perc));
 	}
+
+	/// <summary>A touch with double points on and no tile leaves no looping sound; the next round, refused by
+	/// the server (the opponent left), is asked again after a pause.</summary>
+	[Fact]
+	public void ARoundWithNothingFoundAndItsNextRoundRefused()
+	{
+		Begin();
+		var s = Players("alice", "bobby");
+		string id = Running(s, 0, 1);
+		PlayOn(s[1], id, 1);
+		Game.LogIn("alice");
+		Play("bobby");
+		Player.Tap("AiutoDoppio");
+		Player.Tap("Plancia");
+		Assert.DoesNotContain(Engine.AllLiveObjects(), g => g.GetComponent<AudioSource>() != null && g.GetComponent<AudioSource>().loop);
+		Player.Wait(Round);
+		Player.Tap("Continua");
+		Player.Wait(Slide);
+		Numbers(s[1], "QuitChallenge", id);
+		var playRound = GameServer.Actions["NumbersService/PlayRound"];
+		int asked = 0;
+		GameServer.Actions["NumbersService/PlayRound"] = req => { asked++; return playRound(req); };
+		try
+		{
+			Player.Tap("ProssimoRound");
+			Player.Wait(1);
+			Assert.Equal(1, asked);
+			Player.Wait(2);
+			Assert.Equal(2, asked);
+		}
+		finally { GameServer.Actions["NumbersService/PlayRound"] = playRound; }
+	}
+
+	/// <summary>A challenge over with nothing found in any round: the statistics' streak bar stays empty.</summary>
+	[Fact]
+	public void TheStatisticsOfAChallengeWithNothingFound()
+	{
+		Begin();
+		var s = Players("alice", "bobby");
+		string id = Running(s, 0, 1);
+		for (int r = 0; r < 3; r++)
+		{
+			PlayOn(s[0], id, 0, 0);
+			PlayOn(s[1], id, 5);
+		}
+		Game.LogIn("alice");
+		Player.Tap("Sfida_bobby");
+		Player.Wait(Answer);
+		Player.Tap("StatisticheSfida");
+		Player.Wait(Slide);
+		Assert.Equal(0f, Summary.ms.corretteSlice.dimensions.x);
+	}
 }

@@ -240,4 +240,13 @@ public class TrainingTests
 		Assert.Equal(path.Length + "", Summary.totale.text);
 		Assert.Contains("Menu", Player.Buttons());
 	}
+
+	/// <summary>A round with nothing found: its summary's streak bar stays empty.</summary>
+	[Fact]
+	public void ARoundWithNothingFoundHasEmptyBars()
+	{
+		NewSet();
+		Player.Wait(Round + 2);
+		Assert.Equal(0f, Summary.slice1.dimensions.x);
+	}
 }

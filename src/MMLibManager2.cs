@@ -267,6 +267,13 @@ public class ObscuredPlayerRoundData{
 			px2.Add(val);
 		playerRoundData.camminoMassimo = px2.ToArray();
 		
+		foreach (KeyValuePair<string, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt[]> nt in numeriTrovati) {
+			List<int> px3 = new List<int>();
+			foreach (int val in nt.Value)
+				px3.Add(val);
+			playerRoundData.numeriTrovati.Add(nt.Key, px3.ToArray());
+		}
+		
 		playerRoundData.Status = Status;
 		playerRoundData.maxLunghezza = maxLunghezza;
 		playerRoundData.moneteSpese = moneteSpese;

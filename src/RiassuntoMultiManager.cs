@@ -51,6 +51,7 @@ public class RiassuntoMultiManager : MonoBehaviour
 	public GameObject pagina1;
 	public GameObject pagina2;
 	GameObject partita;
+	bool suStatistiche;
 	
 	// Use this for initialization
 	void Start () {
@@ -357,13 +358,14 @@ public class RiassuntoMultiManager : MonoBehaviour
 		}
 		
 		// Both avatars slide in together. Close is wired only after the slide ends, so the screen
-		// cannot be closed mid-animation.
+		// cannot be closed mid-animation, and not if the statistics page was opened meanwhile.
 		var enums = new List<IEnumerator>();
 		enums.Add(avatar1parent.transform.MoveToLocalPosition(new Vector3(-140, 526, -240), .75f, new Interpolation(Interpolate.Linear)));
 		enums.Add(avatar2parent.transform.MoveToLocalPosition(new Vector3(140, 526, -240), .75f, new Interpolation(Interpolate.Linear)));
 		yield return StartCoroutine(this.RunParallel(enums));
 		
-		buttons[0].ClickButtonEvent += ChiudiRiassunto;
+		if (!suStatistiche)
+			buttons[0].ClickButtonEvent += ChiudiRiassunto;
 	}
 
 
@@ -384,6 +386,7 @@ public class RiassuntoMultiManager : MonoBehaviour
 		// While the stats page is shown, the close button acts as "back", so the two handlers are
 		// swapped and never both attached.
 		buttons[0].ClickButtonEvent -= ChiudiRiassunto;
+		suStatistiche = true;
 		var enums = new List<IEnumerator>();
 		// Both pages move 1000 units left together. TornaDaStatistiche moves them 1000 back right.
 		enums.Add(pagina1.transform.MoveToLocalPosition(pagina1.transform.localPosition+Vector3.left*1000, .35f, new Interpolation(Interpolate.Linear)));
@@ -410,6 +413,7 @@ public class RiassuntoMultiManager : MonoBehaviour
 		yield return StartCoroutine(this.RunParallel(enums));
 		
 		buttons[0].ClickButtonEvent += ChiudiRiassunto;
+		suStatistiche = false;
 		
 		GetComponentInChildren<FingerManagerEvolution>().enabled = true;
 	}

@@ -57,7 +57,7 @@ public class TrainingTests
 	static int[] Wrong()
 	{
 		var m = Board.matrice;
-		return m[0].numero + m[1].numero != Target ? new[] { 0, 1 } : new[] { 0, 4 };
+		return new[] { new[] { 0, 1 }, new[] { 0, 4 }, new[] { 1, 5 } }.First(p => m[p[0]].numero + m[p[1]].numero != Target);
 	}
 
 	static void Drag(params int[] tiles)

@@ -58,7 +58,7 @@ public class CalnezaAccountSettingsFSM : LazySection
         PlayerPrefs.DeleteAll();
         PlayerPrefsManager.duePuntoZero = true;
         IxdeVik.MMLib mml = IxdeVik.MMLib.instance;
-        ((com.shephertz.app42.paas.sdk.csharp.App42Service)mml.pushNotificationService).SetSessionId(GlobalManager.instance.sessionId);
+        mml.pushNotificationService.SetSessionId(GlobalManager.instance.sessionId);
         mml.pushNotificationService.DeleteAllDevices(GlobalManager.instance.username, new LogoutCallback());
     }
 

@@ -82,7 +82,7 @@ public class ChooseAvatarSectionFSM : LazySection
 
     void handleClickButtonEvent(ButtonBehaviour b, TouchSample t)
     {
-        this.selectionScreenInst = (ChooseAvatarScreen)((Instantiate(this.selectionScreenRef) as LazySection));
+        this.selectionScreenInst = (ChooseAvatarScreen)Instantiate(this.selectionScreenRef);
         this.selectionScreenInst.stackManager = this.stackManager;
         // The button name holds the list index set during initialization; Int32.Parse throws if
         // the name is changed to something non-numeric.
@@ -94,7 +94,7 @@ public class ChooseAvatarSectionFSM : LazySection
 
     void handleToBuyClickButtonEvent(ButtonBehaviour b, TouchSample t)
     {
-        shopSectionInst = (UnlockAvatarPackageScreen)(Instantiate(this.shopSectionRef) as LazySection);
+        shopSectionInst = (UnlockAvatarPackageScreen)Instantiate(this.shopSectionRef);
         shopSectionInst.stackManager = this.stackManager;
         int i = Int32.Parse(b.name);
         shopSectionInst.packageName = BoughtSectionsManager.availableAvatarPackList[i];

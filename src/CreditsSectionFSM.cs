@@ -69,13 +69,13 @@ public class CreditsSectionFSM : LazySection {
 		 titolo = titoliCredits[rowIndex];
 		    row = rowIndex == 0 ? creditsExceptions : Instantiate(titoloPrefab) as GameObject;
 
-		    row.GetComponent<tk2dTextMesh>().text = (StringExtensions.t(titolo.ToString()));
+		    row.GetComponent<tk2dTextMesh>().text = StringExtensions.t(titolo.ToString());
 		    row.GetComponent<tk2dTextMesh>().Commit();
 		} catch (Exception) {
 		    Debug.Log("eccezione " + titolo);
 	    	row = rowIndex == 0 ? creditsExceptions : Instantiate(titoloPrefab) as GameObject;
 
-		    row.GetComponent<tk2dTextMesh>().text = (titolo.ToString() + "___ERROR");
+		    row.GetComponent<tk2dTextMesh>().text = titolo.ToString() + "___ERROR";
 		    row.GetComponent<tk2dTextMesh>().Commit();
 		}
 		
@@ -99,7 +99,7 @@ public class CreditsSectionFSM : LazySection {
 				GameObject nomeObj = Instantiate(nomePrefab) as GameObject;
 				
 				tk2dTextMesh nomeMesh = nomeObj.GetComponent<tk2dTextMesh>();
-				nomeMesh.text = (str);
+				nomeMesh.text = str;
 				nomeMesh.Commit();
 				nomeObj.transform.parent = scrollContent.transform;
 				if (i == 0) {

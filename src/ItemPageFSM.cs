@@ -23,7 +23,7 @@ public class ItemPageFSM : LazySection
 			sopra.text = (SpaceBoob.Instance.PurchasableItemsArray[BottoneCompraPacchetto.idScelto].Id.Replace('.','_')+"_INFO0").t();
 			sopra.Commit();
 		}catch(System.Exception){
-			sopra.text = ("com_welvotia_funb3rs_turbo3_INFO0").t();
+			sopra.text = "com_welvotia_funb3rs_turbo3_INFO0".t();
 			sopra.Commit();
 		}
 
@@ -31,7 +31,7 @@ public class ItemPageFSM : LazySection
 			sotto.text = (SpaceBoob.Instance.PurchasableItemsArray[BottoneCompraPacchetto.idScelto].Id.Replace('.','_')+"_INFO1").t();
 			sotto.Commit();
 		}catch(System.Exception){
-			sotto.text = ("com_welvotia_funb3rs_turbo3_INFO1").t();
+			sotto.text = "com_welvotia_funb3rs_turbo3_INFO1".t();
 			sotto.Commit();
 		}
 
@@ -39,7 +39,7 @@ public class ItemPageFSM : LazySection
 			titolo.text = (SpaceBoob.Instance.PurchasableItemsArray[BottoneCompraPacchetto.idScelto].Id.Replace('.','_')+"_NOMEINFOPAGE").t();
 			titolo.Commit();
 		}catch(System.Exception){
-			titolo.text = ("com_welvotia_funb3rs_turbo3_NOMEINFOPAGE").t();
+			titolo.text = "com_welvotia_funb3rs_turbo3_NOMEINFOPAGE".t();
 			titolo.Commit();
 		}
 

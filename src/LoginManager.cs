@@ -655,9 +655,7 @@ public class LoginManager : MonoBehaviour
 		pagineLoginGUIs[0].transform.localPosition = new Vector3(0f, 0f, 500f);
 		foreach (GameObject go in pagineLoginGUIs[0].contenuti)
 		{
-			Vector3 localPosition = go.transform.localPosition;
-			Vector3 vector = (go.transform.localPosition = localPosition + Vector3.right * 1000f);
-			Vector3 temp = vector;
+			Vector3 temp = go.transform.localPosition + Vector3.right * 1000f;
 			temp.x = 0f;
 			go.transform.localPosition = temp;
 		}

@@ -97,7 +97,6 @@ public class QueueCallback : App42CallBack{
 	{            
         Queue queueObj = (Queue)response;
         PollingNotifiche.notifiche = new List<Message>();
-        PollingNotifiche.notifiche = new List<Message>();
         PollingNotifiche.notificheDate = new Dictionary<string, System.DateTime>();
         foreach(Message message in queueObj.messageList)
         {

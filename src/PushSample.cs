@@ -22,7 +22,6 @@ public class PushSample : MonoBehaviour {
 
     public void Initialize()
     {
-        GameObject result = GameObject.Find(constants.gameObjectName);
         // The object is renamed to constants.gameObjectName because the native side reaches it by
         // that name, and it is kept across scene loads so later callbacks still find it.
         GameObject.DontDestroyOnLoad(transform.gameObject);

@@ -67,7 +67,7 @@ public class ShopObtainSectionRoot : LazySection
 		}else{
 			GameObject newShopDisponibilityMessage = Instantiate(Resources.Load("Prefab/Refs/Shared/Text45Ref")) as GameObject;
 			newShopDisponibilityMessage.transform.parent = scroll.loading.transform.parent;
-			newShopDisponibilityMessage.transform.localPosition = Vector3.back*2f+Vector3.up*0f;
+			newShopDisponibilityMessage.transform.localPosition = Vector3.back*2f;
 			tk2dTextMesh newShopDisponibilityMessageText = newShopDisponibilityMessage.GetComponent<tk2dTextMesh>();
 			newShopDisponibilityMessageText.text = "SHOP_NON_DISPONIBILE".t();
 			newShopDisponibilityMessageText.Commit();

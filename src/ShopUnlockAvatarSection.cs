@@ -15,7 +15,7 @@ public class ShopUnlockAvatarSection : LazySection
 	}
 
 	private void handlePackageButton(ButtonBehaviour b, TouchSample t){
-		buyScreen = (Instantiate(packageBuyScreenRef) as LazySection) as UnlockAvatarPackageScreen;
+		buyScreen = Instantiate(packageBuyScreenRef) as UnlockAvatarPackageScreen;
 		buyScreen.stackManager = stackManager;
 		buyScreen.packageName = packagesNames[int.Parse(b.name)];
 		buyScreen.packageBundle = BoughtSectionsManager.availableAvatarPackListBundle[int.Parse(b.name)];

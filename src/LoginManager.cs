@@ -177,7 +177,7 @@ public class LoginManager : MonoBehaviour
 		};
 		if (PlayerPrefs.GetInt("PASSWORD_RESETTED", 0) == 1)
 		{
-			PopupConferma.initAcknowledgeAlert(base.transform, true, "DATI_RECUPERATI".t(), -50f);
+			PopupConferma.initAcknowledgeAlert(transform, true, "DATI_RECUPERATI".t(), -50f);
 		}
 		PlayerPrefs.SetInt("PASSWORD_RESETTED", 0);
 	}
@@ -195,7 +195,7 @@ public class LoginManager : MonoBehaviour
 		}, delegate(int i, string e)
 		{
 			Debug.Log(i + "," + e);
-			PopupConferma.initAcknowledgeAlert(base.transform, true, "ERRORE_MAIL_RECUPERO".t(), -50f);
+			PopupConferma.initAcknowledgeAlert(transform, true, "ERRORE_MAIL_RECUPERO".t(), -50f);
 			FullScreenWaitPopupFactory.HideFullScreenWaitPopup();
 			GlobalManager.instance.fmp.enabled = true;
 		});
@@ -280,17 +280,17 @@ public class LoginManager : MonoBehaviour
 	private void HandleGuardaInformativa(ButtonBehaviour arg1, TouchSample arg2)
 	{
 		op.ForceClose();
-		PopupConferma pc = PopupConferma.initAlertPopup(base.transform, PopupConferma.PopupType.CONFIRM_ALERT, -100f);
+		PopupConferma pc = PopupConferma.initAlertPopup(transform, PopupConferma.PopupType.CONFIRM_ALERT, -100f);
 		pc.Text = "ABBANDONO_APP".t();
 		pc.no.ClickButtonEvent += delegate
 		{
-			UnityEngine.Object.Destroy(pc.gameObject);
+			Destroy(pc.gameObject);
 		};
 		pc.si.ClickButtonEvent += delegate
 		{
 			Application.OpenURL("PRIVACY_URL".t());
 			CheckInformativa.instance.accepted = true;
-			UnityEngine.Object.Destroy(pc.gameObject);
+			Destroy(pc.gameObject);
 		};
 	}
 
@@ -429,7 +429,7 @@ public class LoginManager : MonoBehaviour
 			});
 		}, delegate
 		{
-			PopupConferma.initAcknowledgeAlert(base.transform, true, "GENERIC_ERROR".t(), -50f);
+			PopupConferma.initAcknowledgeAlert(transform, true, "GENERIC_ERROR".t(), -50f);
 			FullScreenWaitPopupFactory.HideFullScreenWaitPopup();
 			GlobalManager.instance.fmp.enabled = true;
 		});
@@ -458,7 +458,7 @@ public class LoginManager : MonoBehaviour
 		yield return new WaitForSeconds(0.02f);
 		if (spostagiu)
 		{
-			base.transform.localPosition = Vector3.zero;
+			transform.localPosition = Vector3.zero;
 		}
 	}
 
@@ -466,7 +466,7 @@ public class LoginManager : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.01f);
 		spostagiu = false;
-		base.transform.localPosition = new Vector3(0f, 297f, 0f);
+		transform.localPosition = new Vector3(0f, 297f, 0f);
 	}
 
 	private void HandleInserimentoNomeUtentePagina4(ButtonBehaviour arg1, TouchSample arg2)
@@ -545,69 +545,69 @@ public class LoginManager : MonoBehaviour
 		switch (errorCode)
 		{
 		case 598:
-			pc = PopupConferma.initAlertPopup(base.transform, PopupConferma.PopupType.ACKNOWLEDGE_ALERT, -50f);
+			pc = PopupConferma.initAlertPopup(transform, PopupConferma.PopupType.ACKNOWLEDGE_ALERT, -50f);
 			pc.Text = "NO_INTERNET_CONNECTION".t();
 			pc.si.ClickButtonEvent += delegate
 			{
-				UnityEngine.Object.Destroy(pc.gameObject);
+				Destroy(pc.gameObject);
 			};
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		case 599:
-			pc = PopupConferma.initAlertPopup(base.transform, PopupConferma.PopupType.ACKNOWLEDGE_ALERT, -50f);
+			pc = PopupConferma.initAlertPopup(transform, PopupConferma.PopupType.ACKNOWLEDGE_ALERT, -50f);
 			pc.Text = "NO_INTERNET_CONNECTION".t();
 			pc.si.ClickButtonEvent += delegate
 			{
-				UnityEngine.Object.Destroy(pc.gameObject);
+				Destroy(pc.gameObject);
 			};
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		case 608:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
 			StartCoroutine(GoToInserisciUsername());
 			break;
 		case 611:
-			pc = PopupConferma.initAlertPopup(base.transform, PopupConferma.PopupType.ACKNOWLEDGE_ALERT, -50f);
+			pc = PopupConferma.initAlertPopup(transform, PopupConferma.PopupType.ACKNOWLEDGE_ALERT, -50f);
 			pc.Text = "EMAIL_GIA_IN_USO".t();
 			pc.si.ClickButtonEvent += delegate
 			{
-				UnityEngine.Object.Destroy(pc.gameObject);
+				Destroy(pc.gameObject);
 			};
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		case 601:
-			pc = PopupConferma.initAlertPopup(base.transform, PopupConferma.PopupType.ACKNOWLEDGE_ALERT, -50f);
+			pc = PopupConferma.initAlertPopup(transform, PopupConferma.PopupType.ACKNOWLEDGE_ALERT, -50f);
 			pc.Text = "NO_INTERNET_CONNECTION".t();
 			pc.si.ClickButtonEvent += delegate
 			{
-				UnityEngine.Object.Destroy(pc.gameObject);
+				Destroy(pc.gameObject);
 			};
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		case 9000:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, "APP_OUTDATED".t(), true, delegate
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, "APP_OUTDATED".t(), true, delegate
 			{
 				Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.game");
 			}, -50f, "APP_OUTDATED_CONFIRM_BUTTON".t());
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		case 9999:
-			pc = PopupConferma.initAlertPopup(base.transform, PopupConferma.PopupType.ACKNOWLEDGE_ALERT, -50f);
+			pc = PopupConferma.initAlertPopup(transform, PopupConferma.PopupType.ACKNOWLEDGE_ALERT, -50f);
 			pc.Text = "NO_INTERNET_CONNECTION".t();
 			pc.si.ClickButtonEvent += delegate
 			{
-				UnityEngine.Object.Destroy(pc.gameObject);
+				Destroy(pc.gameObject);
 			};
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		default:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		}
@@ -888,47 +888,47 @@ public class LoginManager : MonoBehaviour
 		switch (errorCode)
 		{
 		case 0:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, true, "GENERIC_ERROR".t(), -50f);
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, true, "GENERIC_ERROR".t(), -50f);
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		case 612:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, true, "USERNAME_ALPHANUMERIC".t(), -50f);
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, true, "USERNAME_ALPHANUMERIC".t(), -50f);
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		case 2000:
 		case 613:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, true, "USERNAME_NOT_EXISTS".t(), -50f);
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, true, "USERNAME_NOT_EXISTS".t(), -50f);
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		case 2608:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, true, "USERNAME_NOT_EXISTS".t(), -50f);
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, true, "USERNAME_NOT_EXISTS".t(), -50f);
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		case 2002:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, true, "USERNAME_PASSWORD_MISMATCH".t(), -50f);
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, true, "USERNAME_PASSWORD_MISMATCH".t(), -50f);
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		case 9000:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, "APP_OUTDATED".t(), true, delegate
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, "APP_OUTDATED".t(), true, delegate
 			{
 				Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.game");
 			}, -50f, "APP_OUTDATED_CONFIRM_BUTTON".t());
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		case 9999:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, true, "NO_INTERNET_CONNECTION".t(), -50f);
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, true, "NO_INTERNET_CONNECTION".t(), -50f);
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		default:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, true, "GENERIC_ERROR".t(), -50f);
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, true, "GENERIC_ERROR".t(), -50f);
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		}
@@ -971,41 +971,41 @@ public class LoginManager : MonoBehaviour
 		switch (errorCode)
 		{
 		case 2001:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, true, "USERNAME_ESISTE".t(), -50f);
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, true, "USERNAME_ESISTE".t(), -50f);
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		case 611:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, true, "EMAIL_GIA_IN_USO".t(), -50f);
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, true, "EMAIL_GIA_IN_USO".t(), -50f);
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		case 612:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, true, "USERNAME_ALPHANUMERIC".t(), -50f);
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, true, "USERNAME_ALPHANUMERIC".t(), -50f);
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		case 613:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, true, "USERNAME_LUNGHEZZA_ERRATA".t(), -50f);
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, true, "USERNAME_LUNGHEZZA_ERRATA".t(), -50f);
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		case 9000:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, "APP_OUTDATED".t(), true, delegate
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, "APP_OUTDATED".t(), true, delegate
 			{
 				Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.game");
 			}, -50f, "APP_OUTDATED_CONFIRM_BUTTON".t());
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		case 9999:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, true, "NO_INTERNET_CONNECTION".t(), -50f);
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, true, "NO_INTERNET_CONNECTION".t(), -50f);
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		default:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, true, "GENERIC_CREATION_ERROR".t(), -50f);
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, true, "GENERIC_CREATION_ERROR".t(), -50f);
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		}
@@ -1023,13 +1023,13 @@ public class LoginManager : MonoBehaviour
 		yield return StartCoroutine(BackToLoginFromIndexPage(2));
 		GlobalManager.instance.fmp.enabled = false;
 		FullScreenWaitPopupFactory.HideFullScreenWaitPopup();
-		popupAvvisoSistema = UnityEngine.Object.Instantiate(Resources.Load("Prefab/PopupOk")) as GameObject;
+		popupAvvisoSistema = Instantiate(Resources.Load("Prefab/PopupOk")) as GameObject;
 		PopupConferma pc = popupAvvisoSistema.GetComponent<PopupConferma>();
 		pc.text.text = "MAIL_CONFERMA_INVIATA".t();
 		pc.text.Commit();
 		pc.si.ClickButtonEvent += delegate
 		{
-			UnityEngine.Object.Destroy(popupAvvisoSistema);
+			Destroy(popupAvvisoSistema);
 			GlobalManager.instance.fmp.enabled = true;
 		};
 		yield return StartCoroutine(pc.corpo.transform.Bounce());
@@ -1041,42 +1041,42 @@ public class LoginManager : MonoBehaviour
 		switch (errorCode)
 		{
 		case 0:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, true, "MAIL_NON_VALIDA".t(), -50f);
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, true, "MAIL_NON_VALIDA".t(), -50f);
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		case 612:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, true, "USERNAME_ALPHANUMERIC".t(), -50f);
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, true, "USERNAME_ALPHANUMERIC".t(), -50f);
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		case 613:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, true, "USERNAME_LUNGHEZZA_ERRATA".t(), -50f);
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, true, "USERNAME_LUNGHEZZA_ERRATA".t(), -50f);
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		case 600:
 		case 2001:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, true, "USERNAME_ESISTE".t(), -50f);
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, true, "USERNAME_ESISTE".t(), -50f);
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		case 2005:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, true, "EMAIL_GIA_IN_USO".t(), -50f);
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, true, "EMAIL_GIA_IN_USO".t(), -50f);
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		case 9000:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, "APP_OUTDATED".t(), true, delegate
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, "APP_OUTDATED".t(), true, delegate
 			{
 				Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.game");
 			}, -50f, "APP_OUTDATED_CONFIRM_BUTTON".t());
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		default:
-			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
-			PopupConferma.initAcknowledgeAlert(base.transform, true, "GENERIC_CREATION_ERROR".t(), -50f);
+			Destroy(GameObject.FindGameObjectWithTag("PopupTuttoSchermo"));
+			PopupConferma.initAcknowledgeAlert(transform, true, "GENERIC_CREATION_ERROR".t(), -50f);
 			GlobalManager.instance.fmp.enabled = true;
 			break;
 		}

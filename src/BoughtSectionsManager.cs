@@ -49,10 +49,10 @@ public static class BoughtSectionsManager {
 		"com.welvotia.funb3rs.avatar2",
 	};
 	public static int[] availableAvatarPackCostList = new int[]{
-		10000,
-		10000,
-		10000,
-		10000
+		COSTO_PACCHETTO_AVATAR,
+		COSTO_PACCHETTO_AVATAR,
+		COSTO_PACCHETTO_AVATAR,
+		COSTO_PACCHETTO_AVATAR
 	};
 	
 	public static int[] availableCoinPackagePayload = new int[]{5000,12500,27000,55000,110000,250000,500000};

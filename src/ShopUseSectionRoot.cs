@@ -88,12 +88,10 @@ public class ShopUseSectionRoot : LazySection
     {
         // The price check is local against the cached credit balance; the server can still refuse,
         // which genericErrorCallback turns into the no-cash popup.
-        if (5000 <= GlobalManager.instance.crediti)
+        if (BoughtSectionsManager.COSTO_PASS_AND_PLAY <= GlobalManager.instance.crediti)
         {
             PopupConferma popup = PopupConferma.initAlertPopup(transform, PopupConferma.PopupType.CONFIRM_ALERT);
-            // The same 5000 is shown in the text and checked above, so a price change must update
-            // both.
-            popup.Text = string.Format("COMPRA_PASS_AND_PLAY".t(), 5000);
+            popup.Text = string.Format("COMPRA_PASS_AND_PLAY".t(), BoughtSectionsManager.COSTO_PASS_AND_PLAY);
             popup.no.ClickButtonEvent += delegate
             {
                 Destroy(popup.gameObject);
@@ -116,11 +114,10 @@ public class ShopUseSectionRoot : LazySection
 
     private void handleUnlockStatisticsButton(ButtonBehaviour arg1, TouchSample arg2)
     {
-        // Statistics costs 20000 credits; the figure appears in the check and in the text.
-        if (20000 <= GlobalManager.instance.crediti)
+        if (BoughtSectionsManager.COSTO_STATISTICHE <= GlobalManager.instance.crediti)
         {
             PopupConferma popup = PopupConferma.initAlertPopup(transform, PopupConferma.PopupType.CONFIRM_ALERT);
-            popup.Text = string.Format("COMPRA_STATISTICHE".t(), 20000);
+            popup.Text = string.Format("COMPRA_STATISTICHE".t(), BoughtSectionsManager.COSTO_STATISTICHE);
             popup.no.ClickButtonEvent += delegate
             {
                 Destroy(popup.gameObject);

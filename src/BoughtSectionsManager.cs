@@ -61,7 +61,7 @@ public static class BoughtSectionsManager {
 
 	public static event Action<int> CashUpdated;
 
-    public static BoughtJSONContainer b;
+    public static BoughtJSONContainer lastBought;
     public static JObject lastJson;
     public static void UpdateSections(Action<JObject> successAction = null,Action<int,string> errorAction = null){
        MMLib.instance.numbersService.GetBoughtItems(GlobalManager.instance.sessionId,(JObject json)=>
@@ -72,7 +72,7 @@ public static class BoughtSectionsManager {
     }
     
 	public static bool CheckIfIAlreadyHave(string s){
-		if (b.Success.Sections.Contains(s)) return true;
+		if (lastBought.Success.Sections.Contains(s)) return true;
 		if(avatarPack.Contains(s))return true;
         
 		return false;
@@ -95,13 +95,13 @@ public static class BoughtSectionsManager {
 	
 	public static void UpdateSections(JObject json){
         lastJson = json;
-		 b = JsonConvert.DeserializeObject<BoughtJSONContainer>(json.ToString());
+		 lastBought = JsonConvert.DeserializeObject<BoughtJSONContainer>(json.ToString());
 
         // Cleared first: IsItemBought answers from these flags too, which may still be another account's.
         passAndPlay = statistics = false;
-        passAndPlay = b.Success.Sections.Contains(PASS_AND_PLAY_KEY) || PlayerPrefsManager.IsItemBought("com.welvotia.funb3rs.passandplay");
-        statistics = b.Success.Sections.Contains(STATISTIC_KEY) || PlayerPrefsManager.IsItemBought("com.welvotia.funb3rs.statistiche");
-		avatarPack = b.Success.AvatarPack;
+        passAndPlay = lastBought.Success.Sections.Contains(PASS_AND_PLAY_KEY) || PlayerPrefsManager.IsItemBought("com.welvotia.funb3rs.passandplay");
+        statistics = lastBought.Success.Sections.Contains(STATISTIC_KEY) || PlayerPrefsManager.IsItemBought("com.welvotia.funb3rs.statistiche");
+		avatarPack = lastBought.Success.AvatarPack;
 
         var avPackList = avatarPack.ToList();
         if (PlayerPrefsManager.IsItemBought("com.welvotia.funb3rs.avatar0")) avPackList.Add("animal_RGBA32");
@@ -112,12 +112,12 @@ public static class BoughtSectionsManager {
 
 		if(MenuPrincipaleManager.instance != null)
 		{
-			MenuPrincipaleManager.instance.textCrediti.text = b.Success.Credits;
+			MenuPrincipaleManager.instance.textCrediti.text = lastBought.Success.Credits;
 			MenuPrincipaleManager.instance.StartCoroutine(TransformExtensions.Bounce(MenuPrincipaleManager.instance.textCrediti.transform));
 			MenuPrincipaleManager.instance.textCrediti.Commit();
 		}
 		
-		GlobalManager.instance.crediti = Int32.Parse(b.Success.Credits);
+		GlobalManager.instance.crediti = Int32.Parse(lastBought.Success.Credits);
       
 		if(CashUpdated != null) CashUpdated(GlobalManager.instance.crediti);
 

@@ -31,7 +31,7 @@ public class ChooseAvatarSectionFSM : LazySection
 
     public PlayerAvatarThumbnail thumbnail;
 
-    #region implemented abstract members of DemoSectionStateMarchine
+    #region implemented abstract members of LazySection
 
     public override void InitializeSection(params GameObject[] initializationData)
     {
@@ -51,24 +51,24 @@ public class ChooseAvatarSectionFSM : LazySection
         for (int i = 0; i < loadedPackList.Length; i++)
         {
             OneColumnScrollRowCell currCell = Instantiate(this.scrollCellRef) as OneColumnScrollRowCell;
-            GenericRowCellGraphic componentInChildren = currCell.GetComponent<GenericRowCellGraphic>();
-            componentInChildren.Title = (loadedPackList[i]).t();
+            GenericRowCellGraphic cellGraphic = currCell.GetComponent<GenericRowCellGraphic>();
+            cellGraphic.Title = (loadedPackList[i]).t();
 
             // The pack icon sprite is looked up by the part of the pack id before the first
             // underscore.
-            componentInChildren.leftImage.spriteId = componentInChildren.leftImage.GetSpriteIdByName(loadedPackList[i].Split('_')[0]);
+            cellGraphic.leftImage.spriteId = cellGraphic.leftImage.GetSpriteIdByName(loadedPackList[i].Split('_')[0]);
 
             ButtonBehaviour button = currCell.GetComponent<ButtonBehaviour>();
             button.name = "" + i;
             // Owned packs open the selection screen; all others open the purchase screen.
             if (packSet.Contains(loadedPackList[i]))
             {
-                componentInChildren.Description = "OTTENUTO".t();
+                cellGraphic.Description = "OTTENUTO".t();
                 button.ClickButtonEvent += handleClickButtonEvent;
             }
             else
             {
-                componentInChildren.Description = "A_PAGAMENTO".t();
+                cellGraphic.Description = "A_PAGAMENTO".t();
                 button.ClickButtonEvent += this.handleToBuyClickButtonEvent;
             }
 

@@ -383,13 +383,13 @@ public class LoginManager : MonoBehaviour
 	{
 		StartCoroutine(op.OpenKeyboardToText(pagineLoginGUIs[1].keyboardTexts[1], TypeText.EVERYTHING, "PASSWORD".t(), 24, true, passwordLogin));
 		StartCoroutine(SpostaSu());
-		op.KeyboardClosedEvent += HandleKeyboardClosedEvent1;
+		op.KeyboardClosedEvent += HandleLoginPasswordKeyboardClosed;
 	}
 
-	private void HandleKeyboardClosedEvent1(string text)
+	private void HandleLoginPasswordKeyboardClosed(string text)
 	{
 		StartCoroutine("SpostaGiu");
-		op.KeyboardClosedEvent -= HandleKeyboardClosedEvent1;
+		op.KeyboardClosedEvent -= HandleLoginPasswordKeyboardClosed;
 		passwordLogin = op.insertedTest;
 	}
 

@@ -11,7 +11,7 @@ using IxdeVik;
 public class PushSample : MonoBehaviour {
     
     public static PushSample instance;
-    AndroidJavaObject testobj = null;
+    AndroidJavaObject pushService = null;
     AndroidJavaObject playerActivityContext= null;
     Constants constants = new Constants();
     string message  ="TEST MESSAGE";
@@ -53,33 +53,33 @@ public class PushSample : MonoBehaviour {
             // Callback method name, target object name, and the method that receives the device
             // id.
             object[] callback = {constants.callBackMethod, constants.gameObjectName, "StoreDeviceId"};
-            object[] asd = { GlobalManager.instance.sessionId };
+            object[] sessionId = { GlobalManager.instance.sessionId };
 
 		
             // The plugin is set up only once per instance; later calls only log.
-            if (testobj == null)
+            if (pushService == null)
             {
                 using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
                 {
                     playerActivityContext = jc.GetStatic<AndroidJavaObject>("currentActivity");
 
-                    using (AndroidJavaClass testclass = new AndroidJavaClass("com.mixelweb.funb3rs.android.pushservice.App42PushService"))
+                    using (AndroidJavaClass pushServiceClass = new AndroidJavaClass("com.mixelweb.funb3rs.android.pushservice.App42PushService"))
                     {
-                        if (testclass != null)
+                        if (pushServiceClass != null)
                         {
-                            testobj = testclass.CallStatic<AndroidJavaObject>("instance", playerActivityContext);
+                            pushService = pushServiceClass.CallStatic<AndroidJavaObject>("instance", playerActivityContext);
                             Debug.Log("intialize");
                             // Arguments are passed as object arrays and matched by method name on
                             // the Java side, so renaming a Java method breaks the call at runtime.
-                            testobj.Call("intialize", Key);
+                            pushService.Call("intialize", Key);
                             Debug.Log("setProjectNo");
-                            testobj.Call("setProjectNo", projectno);
+                            pushService.Call("setProjectNo", projectno);
                             Debug.Log("setCurrentUser");
-                            testobj.Call("setCurrentUser", user);
+                            pushService.Call("setCurrentUser", user);
                             Debug.Log("setSessionId");
-                            testobj.Call("setSessionId", asd);
+                            pushService.Call("setSessionId", sessionId);
                             Debug.Log("registerForNotification");
-                            testobj.Call("registerForNotification", callback);
+                            pushService.Call("registerForNotification", callback);
                             Debug.Log("registrato");
                         }
                         else
@@ -91,7 +91,7 @@ public class PushSample : MonoBehaviour {
             }
             else
             {
-                Debug.Log("not_null" + testobj);
+                Debug.Log("not_null" + pushService);
             }
         }
         catch (Exception ex)

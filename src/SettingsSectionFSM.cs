@@ -42,7 +42,7 @@ public class SettingsSectionFSM : MonoBehaviour {
         buttons[3].ClickButtonEvent += HandleTutorial;
         buttons[4].ClickButtonEvent += HandleCredits;
         buttons[5].ClickButtonEvent += HandleNotifiche;
-        buttons[6].ClickButtonEvent += HandleTutorial2;
+        buttons[6].ClickButtonEvent += HandleTutorialAiuti;
 
         accountText.text = StringExtensions.t("SETTINGS_ACCOUNT");
         accountText.Commit();
@@ -143,7 +143,7 @@ public class SettingsSectionFSM : MonoBehaviour {
         pageManager.InstantiateAndPushPage(pagesContentsRefs[3]);
 	}
 
-    void HandleTutorial2(ButtonBehaviour b, TouchSample t) {
+    void HandleTutorialAiuti(ButtonBehaviour b, TouchSample t) {
         var d = new Dictionary<string, string>();
         d.Add("value", "TutorialAiuti");
         SpaceBoob.LogEvent("Impostazioni", d);

@@ -110,8 +110,8 @@ public class UnlockAvatarPackageScreen : LazySection
 			showNoCashPopup();
 			break;
 		case 9999:
-			PopupConferma popupPointAvailability = PopupConferma.initAcknowledgeAlert(transform, false, "NO_INTERNET_CONNECTION".t(), 100f);
-			popupPointAvailability.si.ClickButtonEvent += delegate(ButtonBehaviour arg1, TouchSample arg2) {
+			PopupConferma popupNoConnection = PopupConferma.initAcknowledgeAlert(transform, false, "NO_INTERNET_CONNECTION".t(), 100f);
+			popupNoConnection.si.ClickButtonEvent += delegate(ButtonBehaviour arg1, TouchSample arg2) {
 				SoundEffectManager.instance.Play(Audio.Button, 1);
 				PlayerPrefsManager.autoLogin = false;
 				Application.LoadLevel(0);

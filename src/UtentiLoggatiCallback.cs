@@ -17,13 +17,13 @@ public class UtentiLoggatiCallback : App42CallBack
 	
 	public void OnException(Exception ex)
 	{
-        SimpleLoginTracker newTenant = new SimpleLoginTracker();
-        newTenant.Username = GlobalManager.instance.username;
+        SimpleLoginTracker tracker = new SimpleLoginTracker();
+        tracker.Username = GlobalManager.instance.username;
 		
         MMLib.instance.storageService.InsertJSONDocument(
             "TestDb",
             "Utenti_Loggati",
-            JsonConvert.SerializeObject(newTenant), new GenericCallBack());
+            JsonConvert.SerializeObject(tracker), new GenericCallBack());
 	}
 
 }

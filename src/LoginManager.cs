@@ -311,12 +311,12 @@ public class LoginManager : MonoBehaviour
 
 	private IEnumerator BackToRegistrazioneFromInformativaIterator()
 	{
-		List<IEnumerator> enums2 = new List<IEnumerator>();
-		enums2.Add(pagineLoginGUIs[4].transform.MoveToLocalPosition(pagineLoginGUIs[4].transform.localPosition + Vector3.right * 1000f, 0.75f, new Interpolation(Interpolate.EaseInCubic)));
-		enums2.Add(pagineLoginGUIs[2].transform.MoveToLocalPosition(pagineLoginGUIs[2].transform.localPosition + Vector3.right * 1000f, 0.75f, new Interpolation(Interpolate.EaseInCubic), 0.35f));
-		enums2.Add(bottoneBack.transform.LocalScaleTo(Vector3.one, 0.3f, new Interpolation(Interpolate.EaseInCubic), 1f));
-		enums2.Add(FadeSeparators(new bool[6] { true, true, true, true, false, false }, 0.3f, 0.3f));
-		yield return StartCoroutine(CoroutineUtils.RunParallel(this, enums2));
+		List<IEnumerator> enums = new List<IEnumerator>();
+		enums.Add(pagineLoginGUIs[4].transform.MoveToLocalPosition(pagineLoginGUIs[4].transform.localPosition + Vector3.right * 1000f, 0.75f, new Interpolation(Interpolate.EaseInCubic)));
+		enums.Add(pagineLoginGUIs[2].transform.MoveToLocalPosition(pagineLoginGUIs[2].transform.localPosition + Vector3.right * 1000f, 0.75f, new Interpolation(Interpolate.EaseInCubic), 0.35f));
+		enums.Add(bottoneBack.transform.LocalScaleTo(Vector3.one, 0.3f, new Interpolation(Interpolate.EaseInCubic), 1f));
+		enums.Add(FadeSeparators(new bool[6] { true, true, true, true, false, false }, 0.3f, 0.3f));
+		yield return StartCoroutine(CoroutineUtils.RunParallel(this, enums));
 		bottoneBack.GetComponent<ButtonTransformEffects>().Setup(Vector3.one);
 		bottoneBack.GetComponent<ButtonBehaviour>().DeleteClickEvents();
 		bottoneBack.GetComponent<ButtonBehaviour>().ClickButtonEvent += BackToFirstPageFromRegistrazioneCalneza;

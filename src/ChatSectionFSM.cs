@@ -67,7 +67,7 @@ public class ChatSectionFSM : MonoBehaviour {
 		try
 		{
 		
-		((com.shephertz.app42.paas.sdk.csharp.App42Service)(MMLib.instance.storageService)).SetSessionId(GlobalManager.instance.sessionId);
+		MMLib.instance.storageService.SetSessionId(GlobalManager.instance.sessionId);
 		
 		}
 		catch(Exception e)
@@ -86,7 +86,7 @@ public class ChatSectionFSM : MonoBehaviour {
 
 	void HandleClickButtonEvent (ButtonBehaviour arg1, TouchSample arg2)
 	{
-		StartCoroutine(openKeyboard.OpenKeyboardToText(this.textFilter, TypeText.ALPHANUMERIC, ("Username"),6, false, string.Empty));
+		StartCoroutine(openKeyboard.OpenKeyboardToText(this.textFilter, TypeText.ALPHANUMERIC, "Username",6, false, string.Empty));
 	}
 	
 	void HandleTextChangeEvent (string text)

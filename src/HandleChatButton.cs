@@ -91,7 +91,7 @@ public class HandleChatButton : MonoBehaviour {
 	}
 	
 	private void UpdateNumero(int i){
-        infoMessaggi.GetComponentInChildren<tk2dTextMesh>().text = (i) + "";
+        infoMessaggi.GetComponentInChildren<tk2dTextMesh>().text = i + "";
         infoMessaggi.GetComponentInChildren<tk2dTextMesh>().Commit();
 	}
 

@@ -118,7 +118,7 @@ public class PageUnoAltriLink : MonoBehaviour {
     /// everything else is built.
     /// </summary>
     public void InitializeSection (Newtonsoft.Json.Linq.JObject jsonResponse, bool abilitaFMP = true) {
-        ProfileManager.ProfileContainer pContainer = (ProfileManager.ProfileContainer)Newtonsoft.Json.JsonConvert.DeserializeObject<ProfileManager.ProfileContainer>(jsonResponse.ToString());
+        ProfileManager.ProfileContainer pContainer = Newtonsoft.Json.JsonConvert.DeserializeObject<ProfileManager.ProfileContainer>(jsonResponse.ToString());
         statisticsValues = pContainer.Success.Statistics.BasicStatisticValues;
         rawGraphValues = pContainer.Success.Statistics.RatingValues;
         matchHistoryValues = pContainer.Success.Statistics.WinLoss;

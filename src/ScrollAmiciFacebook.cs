@@ -105,7 +105,7 @@ public class ScrollAmiciFacebook : MonoBehaviour {
         go2.transform.localPosition = Vector3.down * dislocamento;
         // If the label has no translation, the raw label text is shown instead.
         try {
-            go2.GetComponentInChildren<tk2dTextMesh>().text = (label).t();
+            go2.GetComponentInChildren<tk2dTextMesh>().text = label.t();
         } catch (NullReferenceException note) {
             go2.GetComponentInChildren<tk2dTextMesh>().text = label;
             Debug.Log(note.ToString());

@@ -32,7 +32,7 @@ public class StandaloneProfileManager : MonoBehaviour
         string DATABASE_NAME = "TestDb";
         string COLLECTION_NAME = "Recent_Challenged_User_Collection";
         string key = "Username";
-        string value = (string)username;
+        string value = username;
 
         Query q = QueryBuilder.Build(key, value, Operator.EQUALS);
         // On failure the request alone is asked again, after a pause; an answer that comes after

@@ -73,7 +73,7 @@ public class StatisticsSectionFSM : MonoBehaviour
 
 		try
 		{
-			((com.shephertz.app42.paas.sdk.csharp.App42Service)MMLib.instance.storageService).SetSessionId(GlobalManager.instance.sessionId);
+			MMLib.instance.storageService.SetSessionId(GlobalManager.instance.sessionId);
 		}
 		catch (Exception e)
 		{

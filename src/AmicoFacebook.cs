@@ -56,7 +56,7 @@ public class AmicoFacebook : MonoBehaviour {
 		this.r.GetComponent<CreatePlaneMeshClass>().Initialize();
 		avatarHandlerGO = Instantiate(Resources.Load("Prefab/AvatarHandler")) as GameObject;
 		AvatarHandler ah = avatarHandlerGO.GetComponent<AvatarHandler>();
-		// The random name passed to Init is compared with arg2 in HandleAvatarFetched. All items
+		// The random name passed to Init is compared with goName in HandleAvatarFetched. All items
 		// share the static AvatarFetched event, so each item reacts only to its own reply.
 		this.gameObject.name = Random.Range(0,999999) + "_" + Random.Range(0,999999);
 		if (_fu.taf != TipoAmicoFacebook.Facebook) {
@@ -68,15 +68,15 @@ public class AmicoFacebook : MonoBehaviour {
 		}
 	}
 
-	void HandleAvatarFetched (string arg1, string arg2)
+	void HandleAvatarFetched (string avatar, string goName)
 	{
 		try {
-			if(arg2 == this.gameObject.name) {
+			if(goName == this.gameObject.name) {
 				AvatarCallback.AvatarFetched -= HandleAvatarFetched;
 				Destroy(avatarHandlerGO);
-				urlAvatar = arg1;
+				urlAvatar = avatar;
 				if(this.gameObject.activeSelf) {
-					StartCoroutine(UpdateAvatarIterator(arg1));
+					StartCoroutine(UpdateAvatarIterator(avatar));
 				} else {
 					this.r.material.mainTexture = avatarDefault;
 				}

@@ -253,7 +253,7 @@ public class ChatSectionFSM : MonoBehaviour {
 	
 	public GameObject pagina2prefab;
 	
-	private com.shephertz.app42.paas.sdk.csharp.storage.Query q1;
+	private com.shephertz.app42.paas.sdk.csharp.storage.Query messagesQuery;
 	
 	private VerticalScrollBehaviour verticalScroll;
 	public static string actualCollection = string.Empty;
@@ -282,12 +282,12 @@ public class ChatSectionFSM : MonoBehaviour {
 		
 		// This query always holds, so its only job is to fetch every message, 25 at a time, newest
 		// first.
-		q1 = com.shephertz.app42.paas.sdk.csharp.storage.QueryBuilder.Build("message", "aiusbdailubdsa", com.shephertz.app42.paas.sdk.csharp.storage.Operator.NOT_EQUALS);
+		messagesQuery = com.shephertz.app42.paas.sdk.csharp.storage.QueryBuilder.Build("message", "aiusbdailubdsa", com.shephertz.app42.paas.sdk.csharp.storage.Operator.NOT_EQUALS);
 		actualCollection = chatCollection;
 		MMLib.instance.storageService.FindDocsWithQueryPagingOrderBy
             (dbName,
              chatCollection,
-                q1, 25, 0, "_$updatedAt", "DESCENDING",
+                messagesQuery, 25, 0, "_$updatedAt", "DESCENDING",
                 new GetLastMessagesCallback());
                 
 	}
@@ -509,7 +509,7 @@ public class ChatSectionFSM : MonoBehaviour {
 			
 		MMLib.instance.storageService.FindDocsWithQueryPagingOrderBy
             (dbName,
-             actualCollection,instance.q1, 25, 0, "_$updatedAt", "DESCENDING",
+             actualCollection,instance.messagesQuery, 25, 0, "_$updatedAt", "DESCENDING",
                 new AddMessagesFromPollingCallback());
 	}
 	

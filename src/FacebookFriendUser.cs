@@ -13,9 +13,9 @@ public class FacebookFriendUser {
 
 	}
 
-	public FacebookFriendUser(string arg1, string arg2, TipoAmicoFacebook arg3) {
-		this.Username = arg1;
-		this.Facebook = arg2;
-		this.taf = arg3;
+	public FacebookFriendUser(string username, string facebook, TipoAmicoFacebook taf) {
+		this.Username = username;
+		this.Facebook = facebook;
+		this.taf = taf;
 	}
 }

@@ -30,13 +30,13 @@ public class MioAvatar : MonoBehaviour {
 		AvatarCallback.AvatarFetched -= HandleAvatarFetched;
 	}
 
-	void HandleAvatarFetched (string arg1, string arg2)
+	void HandleAvatarFetched (string avatar, string goName)
 	{
 		// Only reacts when the second argument matches this object's name.
-		if(arg2 == gameObject.name)
+		if(goName == gameObject.name)
 		{
 			Destroy(avatarHandlerGO);
-			StartCoroutine(UpdateAvatarIterator(arg1));
+			StartCoroutine(UpdateAvatarIterator(avatar));
 		}
 	}
 

@@ -135,9 +135,9 @@ public class PageUnoAltriLink : MonoBehaviour {
         }
         // Visible world width of the orthographic camera: size 5 on a 1024x768 screen gives 5 * 2
         // * 1.333 ≈ 13.3. The graph box takes this width minus 40 and keeps its height and depth.
-        float width3 =  Camera.main.orthographicSize * 2.0f * ((float)Screen.width / Screen.height);
+        float visibleWidth =  Camera.main.orthographicSize * 2.0f * ((float)Screen.width / Screen.height);
 
-        graph.boxSize = new Vector3((width3-40), graph.boxSize.y, graph.boxSize.z);        
+        graph.boxSize = new Vector3(visibleWidth-40, graph.boxSize.y, graph.boxSize.z);        
         
         this.graph.SetPointsValues(points);
         this.graph.Build();
@@ -158,13 +158,13 @@ public class PageUnoAltriLink : MonoBehaviour {
         }
         //aggiungiamo il pulsante di match 
 
-        OneColumnScrollRowCell cell2 = matchHistory.GetComponent<OneColumnScrollRowCell>();
-        cell2.cellHeight = 90;
+        OneColumnScrollRowCell matchHistoryCell = matchHistory.GetComponent<OneColumnScrollRowCell>();
+        matchHistoryCell.cellHeight = 90;
         // The match-history button becomes the final row of the statistics scroll, right after the
         // statistic rows.
-        cell2.positionInList = cells.Count;
+        matchHistoryCell.positionInList = cells.Count;
         
-        cells.Add(cell2);
+        cells.Add(matchHistoryCell);
         scroll.AutocorrectLimits = true;
         scroll.InitializeScrollContent(cells.ToArray(), false);
 
@@ -173,11 +173,11 @@ public class PageUnoAltriLink : MonoBehaviour {
         // Every entry must contain the keys U, W and L, otherwise the lookup throws. The value
         // reads "W - L", for example "3 - 1".
         for (int i = 0; i < matchHistoryValues.Length; i++) {
-            StatisticRowCell c2 = Instantiate(this.cell) as StatisticRowCell;
+            StatisticRowCell winLossCell = Instantiate(this.cell) as StatisticRowCell;
             //aggiorniamo titolo
-            c2.Title = matchHistoryValues[i]["U"];
-            c2.StatisticValue = matchHistoryValues[i]["W"]+" - "+matchHistoryValues[i]["L"];
-            cellsWinLoss.Add(c2);
+            winLossCell.Title = matchHistoryValues[i]["U"];
+            winLossCell.StatisticValue = matchHistoryValues[i]["W"]+" - "+matchHistoryValues[i]["L"];
+            cellsWinLoss.Add(winLossCell);
         }
         otherPageScroll.InitializeScrollContent(cellsWinLoss.ToArray(), 30, false);
 

@@ -132,7 +132,7 @@ public class ProfileManager : MonoBehaviour
 				bloccaButton.GetComponentInChildren<tk2dTextMesh>().Commit();
 				bloccaButton.ClickButtonEvent += BloccaUtente;
 			}
-		}, delegate(int statusCode, string jsonResponse) 
+		}, delegate(int statusCode, string description) 
 		{
 			StartCoroutine(RiprovaStatistiche(username));
 		} );
@@ -200,15 +200,15 @@ public class ProfileManager : MonoBehaviour
 		yield break;
 	} 
 
-	void HandleAvatarFetched(string arg1, string arg2)
+	void HandleAvatarFetched(string avatar, string goName)
 	{
 		// Ignores fetches for other requesters and unsubscribes after the first match, so only one
 		// avatar update runs.
-		if(arg2 == gameObject.name)
+		if(goName == gameObject.name)
 		{
 			AvatarCallback.AvatarFetched -= HandleAvatarFetched;
 			Destroy(avatarHandlerGO);
-			StartCoroutine(UpdateAvatarIterator(arg1));
+			StartCoroutine(UpdateAvatarIterator(avatar));
 		}
 	}
 

@@ -46,9 +46,9 @@ public class StatisticsSectionFSM : MonoBehaviour
 	/// </summary>
 	public void ClearList()
 	{
-		foreach (GameObject instance in instantiated)
+		foreach (GameObject go in instantiated)
 		{
-			Destroy(instance);
+			Destroy(go);
 		}
 
 		instantiated.Clear();
@@ -257,9 +257,9 @@ public class StatisticsSectionFSM : MonoBehaviour
 		if (code == 9999)
 		{
 			PlayerPrefsManager.autoLogin = false;
-			var root = GetComponent<FingerManagerEvolution>();
+			var fme = GetComponent<FingerManagerEvolution>();
 
-			root.enabled = true;
+			fme.enabled = true;
 
 			PopupConferma.initAcknowledgeAlert(transform, "NO_INTERNET_CONNECTION".t(), true,
 				() =>

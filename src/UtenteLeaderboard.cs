@@ -35,15 +35,15 @@ public class UtenteLeaderboard : MonoBehaviour
 		AvatarCallback.AvatarFetched -= HandleAvatarFetched;
 	}
 
-	void HandleAvatarFetched(string arg1, string arg2)
+	void HandleAvatarFetched(string avatar, string goName)
 	{
-		if (arg2 == gameObject.name) {
+		if (goName == gameObject.name) {
 			AvatarCallback.AvatarFetched -= HandleAvatarFetched;
 			GameObject.Destroy (avatarHandlerGO);
-			this.urlAvatar = arg1;
+			this.urlAvatar = avatar;
 			// Coroutines cannot run on an inactive object, so use the default.
 			if (gameObject.activeSelf)
-				StartCoroutine (UpdateAvatarIterator (arg1));
+				StartCoroutine (UpdateAvatarIterator (avatar));
 			else
 				r.material.mainTexture = avatarDefault;
 		} 

@@ -14,33 +14,33 @@ public class BorderBehaviour : MonoBehaviour {
 		if(myCamera == null)
 		  myCamera = Camera.main;
 		
-		var height = myCamera.orthographicSize;
-		var width = height * Screen.width / Screen.height;
+		var halfHeight = myCamera.orthographicSize;
+		var halfWidth = halfHeight * Screen.width / Screen.height;
 		
 		if(renderBound != null)
 		{
 			if(isLeft)
 			{
-				correctPosition = new Vector3(renderBound.bounds.extents.x - width,
+				correctPosition = new Vector3(renderBound.bounds.extents.x - halfWidth,
 				                              transform.position.y,
 				                              transform.position.z) + offset;
 			}
 			if(isRight)
 			{
-				correctPosition = new Vector3(-renderBound.bounds.extents.x + width,
+				correctPosition = new Vector3(-renderBound.bounds.extents.x + halfWidth,
 				                              transform.position.y,
 				                              transform.position.z) + offset;
 			}
 		}else{
 			if(isLeft)
 			{
-				correctPosition = new Vector3(-width,
+				correctPosition = new Vector3(-halfWidth,
 				                              transform.position.y,
 				                              transform.position.z) + offset;
 			}
 			if(isRight)
 			{
-				correctPosition = new Vector3(width,
+				correctPosition = new Vector3(halfWidth,
 				                              transform.position.y,
 				                              transform.position.z) + offset;
 			}

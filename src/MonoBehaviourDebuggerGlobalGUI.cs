@@ -59,7 +59,7 @@ public class MonoBehaviourDebuggerGlobalGUI : MonoBehaviour {
 		if (debuggers.TryGetValue(t,out debuggersOpen) && debuggersOpen){
 
 			foreach(MonoBehaviourDebugger md in debuggerComponents){
-				if (GUILayout.Button(string.Format(md.target.GetType().Name))){
+				if (GUILayout.Button(md.target.GetType().Name)){
 					md.enabled = !md.enabled;
 				}
 				

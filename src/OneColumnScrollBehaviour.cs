@@ -13,7 +13,7 @@ public class OneColumnScrollBehaviour : MonoBehaviour
 	private float scrollY;
 	
 	public float HeaderHeight { get; set;}
-	public bool IncludetHeader { get; set;}
+	public bool IncludeHeader { get; set;}
 
 	public bool DeactivateHiddenCells { get; set;}
 
@@ -35,7 +35,7 @@ public class OneColumnScrollBehaviour : MonoBehaviour
 	public void InitializeScrollContent(OneColumnScrollRowCell[] contents, float headerHeight = 30,bool cellMiddleAnchor = false)
 	{
 		this.HeaderHeight = headerHeight;
-		this.IncludetHeader = headerHeight > 0;
+		this.IncludeHeader = headerHeight > 0;
 		if(this.loading!=null)
 			Destroy(this.loading.gameObject);
 		
@@ -55,7 +55,7 @@ public class OneColumnScrollBehaviour : MonoBehaviour
 		float newHeight = 0f;
 		float builtHeight =0;
 		
-		float header = IncludetHeader ? HeaderHeight : 0;
+		float header = IncludeHeader ? HeaderHeight : 0;
 		newHeight += header;
 		// Only the first cell's height sets the middle-anchor offset; an empty array has none.
 		float halfRowHeight = cellMiddleAnchor && contents.Length > 0 ? contents[0].cellHeight / 2f : 0;

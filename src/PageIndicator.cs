@@ -7,7 +7,7 @@ using UnityEngine;
 public class PageIndicator : MonoBehaviour
 {
     public GameObject actualPageIndicator;
-    private float indicatorWith;
+    private float indicatorWidth;
     private GameObject[] indicators;
     public float pageIndicatorGap = 20.0f;
     public int ActualPageIndex { get; private set; }
@@ -17,15 +17,15 @@ public class PageIndicator : MonoBehaviour
 
     public void Initialize(int pageNum)
     {
-        indicatorWith = actualPageIndicator.renderer.bounds.size.x;
+        indicatorWidth = actualPageIndicator.renderer.bounds.size.x;
 
         // Dots plus the gaps between them, e.g. 3 dots of width 10 with gap 20 give 3*10 + 2*20 =
         // 70.
-        float totalSpace = indicatorWith * pageNum + pageIndicatorGap * (pageNum - 1);
+        float totalSpace = indicatorWidth * pageNum + pageIndicatorGap * (pageNum - 1);
 
         // Centre of the first dot so the row is centred on this object: -70/2 + 10/2 = -30 in that
         // example.
-        float offset = ((-totalSpace) / 2.0f) + indicatorWith / 2.0f;
+        float offset = ((-totalSpace) / 2.0f) + indicatorWidth / 2.0f;
 
         actualPageIndicator.transform.localPosition = Vector3.right * offset;
 
@@ -35,7 +35,7 @@ public class PageIndicator : MonoBehaviour
 
         for (int i = 1; i < pageNum; i++)
         {
-            offset += indicatorWith + pageIndicatorGap;
+            offset += indicatorWidth + pageIndicatorGap;
             GameObject obj = Instantiate(actualPageIndicator) as GameObject;
             obj.transform.parent = transform;
             obj.transform.localPosition = Vector3.right * offset;

@@ -44,8 +44,8 @@ public class PopupConferma : MonoBehaviour
 	/// </summary>
 	public static PopupConferma initAlertPopup(Transform popupParent, PopupType pType = PopupType.CONFIRM_ALERT, float zForward = 100)
 	{	
-		string alertType = (pType == PopupType.CONFIRM_ALERT) ? "Prefab/Refs/Shared/PopupConfermaCodyStyle" : "Prefab/Refs/Shared/AcknowledgeAlert";
-		GameObject PopupGO = Instantiate(Resources.Load (alertType)) as GameObject;
+		string prefabPath = (pType == PopupType.CONFIRM_ALERT) ? "Prefab/Refs/Shared/PopupConfermaCodyStyle" : "Prefab/Refs/Shared/AcknowledgeAlert";
+		GameObject PopupGO = Instantiate(Resources.Load (prefabPath)) as GameObject;
 		PopupGO.transform.parent = popupParent;
 		PopupGO.transform.localPosition = Vector3.forward * -zForward;
 		return PopupGO.GetComponent<PopupConferma>();

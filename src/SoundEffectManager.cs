@@ -68,13 +68,13 @@ public class SoundEffectManager : MonoBehaviour {
 	/// </summary>
 	public GameObject PlayWithLoop(Audio a, float pitch = 1.0f){
 		if (!PlayerPrefsManager.mute) {
-			GameObject instance = Instantiate (audioSourcePrefab) as GameObject;
-			AudioSource audio = instance.GetComponent<AudioSource> ();
+			GameObject loopingAudio = Instantiate (audioSourcePrefab) as GameObject;
+			AudioSource audio = loopingAudio.GetComponent<AudioSource> ();
 			audio.pitch = pitch;
 			audio.clip = audioClips [(int)a];
 			audio.loop = true;
 			audio.Play ();
-			return instance;
+			return loopingAudio;
 		}
 		return null;
 	}

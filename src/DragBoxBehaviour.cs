@@ -457,7 +457,7 @@ public class DragBoxBehaviour : MonoBehaviour
         }
         else if (deceleration)
         {
-            if (positionList != null && timeList != null && timeList.Count > 1 && positionList.Count > 1 && deceleration)
+            if (positionList != null && timeList != null && timeList.Count > 1 && positionList.Count > 1)
             {
                 isDeceleration = true;
                 List<float> times = new List<float>(10);

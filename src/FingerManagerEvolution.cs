@@ -257,12 +257,12 @@ public class FingerManagerEvolution : MonoBehaviour {
 	/// </summary>
 	List<TouchSample> GetInputTouches(){
 		touches.Clear();
-		bool isIOSSkipableInput = Input.GetKeyDown(KeyCode.Escape),
-			itIsRealTimeSkip = Input.GetKeyUp(KeyCode.Escape);
+		bool escapeDown = Input.GetKeyDown(KeyCode.Escape),
+			escapeUp = Input.GetKeyUp(KeyCode.Escape);
 		// Escape emulates a press with fingerId 999: Began on key down, Ended on key up. It only
 		// counts for objects that are frontmost in their group at their BoxCollider center, and
 		// each such object needs a BoxCollider.
-		if(isIOSSkipableInput || itIsRealTimeSkip){
+		if(escapeDown || escapeUp){
 			var objs = FindObjectsOfType(typeof(TouchableBehavior)).Cast<TouchableBehavior>().Where(m => m.isEscapeKey && ActiveGroups.Contains(m.InputGroup));
 			
 			foreach(var obj in objs){
@@ -277,8 +277,8 @@ public class FingerManagerEvolution : MonoBehaviour {
 						.Select(h=>h.Hit)
 						.Take(1).ToArray();
 				
-				if(tmp.Length > 0 && tmp.Length > 0 && tmp[0].collider.gameObject == obj.gameObject){				
-					touches.Add(new TouchSample(999, pos, isIOSSkipableInput ? TouchPhase.Began : TouchPhase.Ended ));
+				if(tmp.Length > 0 && tmp[0].collider.gameObject == obj.gameObject){				
+					touches.Add(new TouchSample(999, pos, escapeDown ? TouchPhase.Began : TouchPhase.Ended ));
 				}
 			}
 			// In single-touch mode an escape press replaces real input for this frame.

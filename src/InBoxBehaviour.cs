@@ -16,20 +16,20 @@ public class InBoxBehaviour : MonoBehaviour
     void OnEnable()
     {
         TouchableBehavior touchable = GetComponent<TouchableBehavior>();
-        touchable.OneFingerEvent += OneFingersFunction;
+        touchable.OneFingerEvent += OneFingerFunction;
         touchable.TwoFingersEvent += TwoFingersFunction;
     }
 
     void OnDisable()
     {
         TouchableBehavior touchable = GetComponent<TouchableBehavior>();
-        touchable.OneFingerEvent -= OneFingersFunction;
+        touchable.OneFingerEvent -= OneFingerFunction;
         touchable.TwoFingersEvent -= TwoFingersFunction;
     }
     #endregion
 
     #region Control Touches
-    void OneFingersFunction(TouchSample[] touches)
+    void OneFingerFunction(TouchSample[] touches)
     {
         if (unlock)
         {

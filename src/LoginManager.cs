@@ -390,7 +390,7 @@ public class LoginManager : MonoBehaviour
 	{
 		StartCoroutine("SpostaGiu");
 		op.KeyboardClosedEvent -= HandleLoginPasswordKeyboardClosed;
-		passwordLogin = op.insertedTest;
+		passwordLogin = op.insertedText;
 	}
 
 	private void HandleInserimentoNomeUtentePagina3(ButtonBehaviour arg1, TouchSample arg2)
@@ -439,7 +439,7 @@ public class LoginManager : MonoBehaviour
 	{
 		StartCoroutine("SpostaGiu");
 		op.KeyboardClosedEvent -= HandleKeyboardClosedEvent;
-		passwordInserita = op.insertedTest;
+		passwordInserita = op.insertedText;
 	}
 
 	private void HandleInserimentoMailPagina3(ButtonBehaviour arg1, TouchSample arg2)

@@ -11,7 +11,7 @@ public class OpenKeyboard : MonoBehaviour
 	TypeText typeText;
 	public string placeholder;
 	public bool secure;
-	public string insertedTest;
+	public string insertedText;
 
 	bool opened;
 	public int maxLenght;
@@ -59,7 +59,7 @@ public class OpenKeyboard : MonoBehaviour
 	{
 		t.text = string.Empty;
 		t.Commit ();
-		insertedTest = string.Empty;
+		insertedText = string.Empty;
 	}
 
 	void Start ()
@@ -67,7 +67,7 @@ public class OpenKeyboard : MonoBehaviour
 		TouchScreenKeyboard.hideInput = false;
 	}
 
-	public IEnumerator OpenKeyboardToText (tk2dTextMesh textToEdit, TypeText typeText, string textIfEmpty, int maxLenght, bool secure, string insertedTestArg = "")
+	public IEnumerator OpenKeyboardToText (tk2dTextMesh textToEdit, TypeText typeText, string textIfEmpty, int maxLenght, bool secure, string insertedTextArg = "")
 	{
 		polling = true;
 		opened = false;
@@ -98,17 +98,17 @@ public class OpenKeyboard : MonoBehaviour
 			opened = true;
 		}
 
-		if (string.IsNullOrEmpty (insertedTestArg)) {
-			this.insertedTest = textToEdit.text;
+		if (string.IsNullOrEmpty (insertedTextArg)) {
+			this.insertedText = textToEdit.text;
 		} else {
-			this.insertedTest = insertedTestArg;
+			this.insertedText = insertedTextArg;
 		}
 
 		// The keyboard starts from the value itself, not from the label (a secure label shows only '*').
 		if (this.typeText == TypeText.NUMERIC) {
-			keyboard = TouchScreenKeyboard.Open (this.insertedTest, TouchScreenKeyboardType.NumberPad, false, false, secure, false, placeholder);
+			keyboard = TouchScreenKeyboard.Open (this.insertedText, TouchScreenKeyboardType.NumberPad, false, false, secure, false, placeholder);
 		} else {
-			keyboard = TouchScreenKeyboard.Open (this.insertedTest, TouchScreenKeyboardType.Default, false, false, secure, false, placeholder);
+			keyboard = TouchScreenKeyboard.Open (this.insertedText, TouchScreenKeyboardType.Default, false, false, secure, false, placeholder);
 		}
 
 		timeCursor = 0f;
@@ -170,39 +170,39 @@ public class OpenKeyboard : MonoBehaviour
 		// Each frame the keyboard text is re-filtered from scratch: invalid characters are dropped
 		// and input stops at maxLenght, so "ab#c" with ALPHANUMERIC and maxLenght 2 becomes "ab".
 		do {
-			string previousText = insertedTest;
-			insertedTest = string.Empty;
+			string previousText = insertedText;
+			insertedText = string.Empty;
 			string keyboardText = keyboard.text;
 			foreach (char c in keyboardText) {
-				if (CharIsValid (c) && insertedTest.Length < maxLenght)
-					insertedTest += c;
+				if (CharIsValid (c) && insertedText.Length < maxLenght)
+					insertedText += c;
 			}
 					
-			if (textToEdit.text != insertedTest) {
+			if (textToEdit.text != insertedText) {
 
 				// Only a real change of the value is reported, not the '*' or the cursor of the label.
-				if (TextChangeEvent != null && insertedTest != previousText)
-					TextChangeEvent (insertedTest);
+				if (TextChangeEvent != null && insertedText != previousText)
+					TextChangeEvent (insertedText);
 
 				// Writing the filtered text back makes the native keyboard reject the characters
 				// the filter dropped.
-				if (keyboard.text != insertedTest.Replace ("|", string.Empty)) {
-					keyboard.text = insertedTest.Replace ("|", string.Empty);
+				if (keyboard.text != insertedText.Replace ("|", string.Empty)) {
+					keyboard.text = insertedText.Replace ("|", string.Empty);
 				}
 			}
 
 			// Secure mode shows one '*' per accepted character, so "abc" displays as "***".
 			if (secure) {
 				textToEdit.text = string.Empty;
-				for (int a = 0; a < insertedTest.Length; a++) {
+				for (int a = 0; a < insertedText.Length; a++) {
 					textToEdit.text += '*';
 				}
 			} else {
-				textToEdit.text = insertedTest;
+				textToEdit.text = insertedText;
 			}
 
 			// The cursor is appended after the text is set, so it is redrawn every frame and never
-			// stored in insertedTest.
+			// stored in insertedText.
 			AddCursor ();
 			textToEdit.Commit ();
 			
@@ -222,15 +222,15 @@ public class OpenKeyboard : MonoBehaviour
 	{
 		if (secure) {
 			textToEdit.text = string.Empty;
-			for (int a = 0; a < insertedTest.Length; a++) {
+			for (int a = 0; a < insertedText.Length; a++) {
 				textToEdit.text += '*';
 			}
 		} else {
-			textToEdit.text = insertedTest;
+			textToEdit.text = insertedText;
 		}
 		// An empty entry restores the placeholder and shrinks maxChars to the placeholder's
 		// length.
-		if (insertedTest.Equals (string.Empty)) {
+		if (insertedText.Equals (string.Empty)) {
 			textToEdit.maxChars = originalText.Length;
 
 			textToEdit.Commit ();
@@ -244,14 +244,14 @@ public class OpenKeyboard : MonoBehaviour
 		textToEdit.Commit ();
 
 		if (KeyboardClosedEvent != null)
-			KeyboardClosedEvent (insertedTest);
+			KeyboardClosedEvent (insertedText);
 
 		textToEdit = null;
 	}
 
 	public string GetText ()
 	{
-		return insertedTest;
+		return insertedText;
 	}
 
 	/// <summary>

@@ -9,7 +9,7 @@ using System.Collections.Generic;
 [RequireComponent(typeof(TouchableBehavior))]
 public class SlideBehaviour : MonoBehaviour
 {
-    internal delegate void SlideAction(SlideBehaviour dragBehaviour, TouchSample touch);
+    internal delegate void SlideAction(SlideBehaviour slideBehaviour, TouchSample touch);
 
     private Vector3 distanceToCenter;
     public Camera cameraReference;

@@ -105,8 +105,8 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
     /// </summary>
     public void Initialize(string numeroCombinazioni, string corretteDiFila, string maxCorretteDiFila, string piuLunga, string maxPiuLunga, int punteggio, List<int> daPremere, ListaSfideFromMMLib sfida, int indiceRound, List<AchievementLogicController.Achies> achi) {
 
-        profiloButton[0].ClickButtonEvent += new System.Action<ButtonBehaviour, TouchSample>(HandleApriProfilo0);
-        profiloButton[1].ClickButtonEvent += new System.Action<ButtonBehaviour, TouchSample>(HandleApriProfilo1);
+        profiloButton[0].ClickButtonEvent += HandleApriProfilo0;
+        profiloButton[1].ClickButtonEvent += HandleApriProfilo1;
 
         // The round index is clamped to 2, so the board and score lookups below read at most
         // Rounds[2]. At index 2 the hints panel is hidden by scaling it to zero.
@@ -170,7 +170,7 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
             }
         }
 
-        goToPaginaDue.ClickButtonEvent += new System.Action<ButtonBehaviour, TouchSample>(HandleClickButtonEvent);
+        goToPaginaDue.ClickButtonEvent += HandleClickButtonEvent;
 
         int punteggioTmp = 0;
         if(iAmP0) {
@@ -271,7 +271,7 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
             ) {
             if(sfida.Status == "Completed") {
                 nextMatch.transform.localScale = Vector3.zero;
-                rivincita.ClickButtonEvent += new System.Action<ButtonBehaviour, TouchSample>(HandleRivincita);
+                rivincita.ClickButtonEvent += HandleRivincita;
                 dataConclusione.renderer.enabled = true;
             } else {
                 rivincita.transform.localScale = Vector3.zero;
@@ -288,15 +288,15 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
             };
         }
 
-        back.ClickButtonEvent += new System.Action<ButtonBehaviour, TouchSample>(HandleClickButtonEvent1);
+        back.ClickButtonEvent += HandleClickButtonEvent1;
         GlobalManager.instance.fmp.enabled = true;
 
         air.Initialize(sfida);
         FullScreenWaitPopupFactory.HideFullScreenWaitPopup();
 
-        goSopra.ClickButtonEvent += new System.Action<ButtonBehaviour, TouchSample>(GoToPaginaSopra);
+        goSopra.ClickButtonEvent += GoToPaginaSopra;
 
-        goSotto.ClickButtonEvent += new System.Action<ButtonBehaviour, TouchSample>(GoToPaginaSotto);
+        goSotto.ClickButtonEvent += GoToPaginaSotto;
     }
 
     /// <summary>
@@ -311,15 +311,14 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
         StartCoroutine(pc.corpo.transform.Bounce());
         pc.text.text = string.Format(StringExtensions.t("DOMANDA_INVITO_SFIDA"), (GlobalManager.instance.username == s.P0 ? s.P1 : s.P0));
         pc.text.Commit();
-        pc.no.ClickButtonEvent += new System.Action<ButtonBehaviour, TouchSample>(  (ButtonBehaviour arg11, TouchSample arg22) => {
+        pc.no.ClickButtonEvent += (ButtonBehaviour arg11, TouchSample arg22) => {
                 pc.no.DeleteClickEvents();
                 SoundEffectManager.instance.Play(Audio.Button);
                 Destroy(popup);
                 GlobalManager.instance.fmp.enabled = true;
-            }
-        );
+            };
 
-        pc.si.ClickButtonEvent += new System.Action<ButtonBehaviour, TouchSample>(  (ButtonBehaviour arg11, TouchSample arg22) => {
+        pc.si.ClickButtonEvent += (ButtonBehaviour arg11, TouchSample arg22) => {
                 pc.si.DeleteClickEvents();
                 SoundEffectManager.instance.Play(Audio.Button);
                 Destroy(popup);
@@ -343,8 +342,7 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
                                    Destroy(this.gameObject);
                                }
                 );
-            }
-        );
+            };
     }
 
     /// <summary>
@@ -405,9 +403,9 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
         // Handlers are detached before the next page shows, so a repeated tap cannot start a
         // second transition. NewAchiEventIterator reattaches to the achievement page's button, so
         // each tap advances one achievement until the list is empty.
-        goToPaginaDue.ClickButtonEvent -= new System.Action<ButtonBehaviour, TouchSample>(HandleClickButtonEvent);
+        goToPaginaDue.ClickButtonEvent -= HandleClickButtonEvent;
         if(pap != null) {
-            pap.button.ClickButtonEvent -= new System.Action<ButtonBehaviour, TouchSample>(HandleClickButtonEvent);
+            pap.button.ClickButtonEvent -= HandleClickButtonEvent;
         }
         // Each unlocked achievement gets its own page before the round summary. The list is
         // consumed from the front.
@@ -454,7 +452,7 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
         achiSbloccati.RemoveAt(0);
         Destroy(currentPage);
         currentPage = paginaAchi;
-        pap.button.ClickButtonEvent += new System.Action<ButtonBehaviour, TouchSample>(HandleClickButtonEvent);
+        pap.button.ClickButtonEvent += HandleClickButtonEvent;
     }
 
     private IEnumerator HandleClickButtonEventIterator() {
@@ -522,7 +520,7 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
             if(totaleBlu > totaleRosa) {
                 StartCoroutine(corona2.transform.LocalScaleTo(Vector3.one, 0.5f, Interpolate.EaseOutBounce, 1f));
             }
-            statisticheBB.ClickButtonEvent += new System.Action<ButtonBehaviour, TouchSample>(VaiAStatistiche);
+            statisticheBB.ClickButtonEvent += VaiAStatistiche;
             abbandonaSfidaBB.transform.localScale = Vector3.zero;
             ms.Initialize(s.ChallengeClosedInformations, iAmP0);
 
@@ -542,7 +540,7 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
 
         } else {
             paprrm[3].SetPunteggiString(totaleRosa + "", totaleBlu + "");
-            abbandonaSfidaBB.ClickButtonEvent += new System.Action<ButtonBehaviour, TouchSample>(AbbandonaSfida);
+            abbandonaSfidaBB.ClickButtonEvent += AbbandonaSfida;
             statisticheBB.transform.localScale = Vector3.zero;
         }
 
@@ -555,7 +553,7 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
         SoundEffectManager.instance.Play(Audio.Button);
         // The handler is detached while the confirmation is open, so only one popup can exist.
         // Choosing "no" reattaches it.
-        abbandonaSfidaBB.ClickButtonEvent -= new System.Action<ButtonBehaviour, TouchSample>(AbbandonaSfida);
+        abbandonaSfidaBB.ClickButtonEvent -= AbbandonaSfida;
         GlobalManager.instance.fmp.enabled = false;
         GameObject popup = Instantiate(Resources.Load("Prefab/PopupConferma")) as GameObject;
         PopupConferma pc = popup.GetComponent<PopupConferma>();
@@ -563,15 +561,14 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
 
         pc.text.text = StringExtensions.t("DOMANDA_ABBANDONA_SFIDA_NO_NAME");
         pc.text.Commit();
-        pc.no.ClickButtonEvent += new System.Action<ButtonBehaviour, TouchSample>(  (ButtonBehaviour arg11, TouchSample arg22) => {
+        pc.no.ClickButtonEvent += (ButtonBehaviour arg11, TouchSample arg22) => {
                 SoundEffectManager.instance.Play(Audio.Button);
                 Destroy(popup);
                 GlobalManager.instance.fmp.enabled = true;
-                abbandonaSfidaBB.ClickButtonEvent += new System.Action<ButtonBehaviour, TouchSample>(AbbandonaSfida);
-            }
-        );
+                abbandonaSfidaBB.ClickButtonEvent += AbbandonaSfida;
+            };
 
-        pc.si.ClickButtonEvent += new System.Action<ButtonBehaviour, TouchSample>(  (ButtonBehaviour arg11, TouchSample arg22) => {
+        pc.si.ClickButtonEvent += (ButtonBehaviour arg11, TouchSample arg22) => {
                 Destroy(popup);
                 GetComponentInChildren<Camera>().enabled = false;
                 MenuPrincipaleManager.instance.RimuoviListaSfide();
@@ -596,8 +593,7 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
                                     Destroy(this.gameObject);
                                 }
                             );
-            }
-        );
+            };
     }
 
     private void VaiAStatistiche(ButtonBehaviour arg1, TouchSample arg2) {
@@ -612,8 +608,8 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
         yield return StartCoroutine(CoroutineUtils.RunParallel(this, enums));
         // While statistics show, back returns to the summary instead of leaving.
         // TornaDaStatisticheIterator swaps the handlers back.
-        back.ClickButtonEvent -= new System.Action<ButtonBehaviour, TouchSample>(HandleClickButtonEvent1);
-        back.ClickButtonEvent += new System.Action<ButtonBehaviour, TouchSample>(TornaDaStatistiche);
+        back.ClickButtonEvent -= HandleClickButtonEvent1;
+        back.ClickButtonEvent += TornaDaStatistiche;
         GlobalManager.instance.fmp.enabled = true;
     }
 
@@ -623,8 +619,8 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
     }
 
     private IEnumerator TornaDaStatisticheIterator() {
-        back.ClickButtonEvent -= new System.Action<ButtonBehaviour, TouchSample>(TornaDaStatistiche);
-        back.ClickButtonEvent += new System.Action<ButtonBehaviour, TouchSample>(HandleClickButtonEvent1);
+        back.ClickButtonEvent -= TornaDaStatistiche;
+        back.ClickButtonEvent += HandleClickButtonEvent1;
         List<IEnumerator> enums = new List<IEnumerator>();
         enums.Add(pagina3.transform.MoveToLocalPosition(pagina3.transform.localPosition + (Vector3.right * 1000f), 0.35f, Interpolate.Linear, 0f));
         enums.Add(pagina2.transform.MoveToLocalPosition(pagina2.transform.localPosition + (Vector3.right * 1000f), 0.35f, Interpolate.Linear, 0f));

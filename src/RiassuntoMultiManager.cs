@@ -574,7 +574,7 @@ public class RiassuntoMultiManager : MonoBehaviour
 
 	void PlayRoundSuccess(JObject json) {
 		
-		partita = (GameObject)Instantiate(Resources.Load("Prefab/Multiplayer")) as GameObject;
+		partita = Instantiate(Resources.Load("Prefab/Multiplayer")) as GameObject;
 		SfidaFromMMLibContainer sfidaComplete = JsonConvert.DeserializeObject<SfidaFromMMLibContainer>(json.ToString());
 		MatrixData matrix = null;
 		var currentRoundIndex = 0;

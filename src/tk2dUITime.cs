@@ -3,7 +3,7 @@ using UnityEngine;
 public static class tk2dUITime
 {
 	private static double lastRealTime = 0;
-	private static float _deltaTime = 0.016666668f;
+	private static float _deltaTime = 1f / 60f;
 	public static float deltaTime { get { return _deltaTime; } }
 
 	public static void Init()
@@ -19,7 +19,7 @@ public static class tk2dUITime
 		// Dividing by a near-zero scale explodes, so use real frame time, capped at 1/15 s.
 		if (Time.timeScale < 0.001f)
 		{
-			_deltaTime = Mathf.Min(0.06666667f, (float)(t - lastRealTime));
+			_deltaTime = Mathf.Min(1f / 15f, (float)(t - lastRealTime));
 		}
 		else
 			_deltaTime = Time.deltaTime / Time.timeScale;

@@ -34,17 +34,17 @@ public class UtentiInClassifica{
 	public string avatar;
 	
 	
-	public UtentiInClassifica(string arg1, float arg2, string arg4){
-		this.username = arg1;
-		this.rating = arg2;
-		this.avatar = arg4;
+	public UtentiInClassifica(string username, float rating, string avatar){
+		this.username = username;
+		this.rating = rating;
+		this.avatar = avatar;
 	}
 	
-	public UtentiInClassifica(string arg1, float arg2, int arg3, string arg4) {
-		this.username = arg1;
-		this.rating = arg2;
-		this.posizione = arg3;
-		this.avatar = arg4;
+	public UtentiInClassifica(string username, float rating, int posizione, string avatar) {
+		this.username = username;
+		this.rating = rating;
+		this.posizione = posizione;
+		this.avatar = avatar;
 	}
 }
 

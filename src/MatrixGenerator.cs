@@ -38,43 +38,43 @@ public class MatrixGenerator : MonoBehaviour
 		}
 		else
 		{
-			TryLogin();
+			RichiediSfide();
 		}
 	}
 
 	public bool isMatrixGenerator = true;
-	void TryLogin()
+	void RichiediSfide()
 	{
 		start = Time.time;
 
 		var challengesRoomID = "162c9692-ac53-4194-932b-06e9732027d6";
 		MMLib.instance.numbersService.GetChallenges(
 			challengesRoomID,
-			FacebookLoginSuccess,
-			FacebookLoginFailed
+			SfideRicevute,
+			SfideFallite
 		);
 	}
 
 	/// <summary>
 	/// Success and failure both record the elapsed time and trigger the next request.
 	/// </summary>
-	void FacebookLoginSuccess(JObject jsonAnswer)
+	void SfideRicevute(JObject jsonAnswer)
 	{
 		Debug.Log("CHALLENGES: " + jsonAnswer.ToString());
 		end = Time.time;
 		tempi.Add(end - start);
-		UpdateThings();
+		AggiornaTempi();
 	}
-	void FacebookLoginFailed(int errorCode, string errorMessage)
+	void SfideFallite(int errorCode, string errorMessage)
 	{
 		fallite++;
 		Debug.LogError("GET CHALLENGES FAILED, " + errorCode + ":  " + errorMessage);
 		end = Time.time;
 		tempi.Add(end - start);
-		UpdateThings();
+		AggiornaTempi();
 	}
 
-	private void UpdateThings()
+	private void AggiornaTempi()
 	{
 		richieste++;
 		massimo = Mathf.Max(massimo, tempi[tempi.Count - 1]);
@@ -88,7 +88,7 @@ public class MatrixGenerator : MonoBehaviour
 		output.text = string.Format("{0} s media\n\n{1} s massimi\n\n{2} s minimi\n\n{3} richieste totali\n\n{4} richieste fallite", media, massimo, minimo, richieste, fallite);
 		output.Commit();
 		// Requests are chained one after another with no end, one in flight at a time.
-		TryLogin();
+		RichiediSfide();
 	}
 	void CreaUtenti()
 	{

@@ -51,18 +51,18 @@ public class PaPRiassuntoRoundManager : MonoBehaviour
             return;
         this.grigio.color = new Color(0.655f, 0.642f, .925f, 1f);
         // Both bars start at half width, and they stay there when the total is zero.
-        Vector2 df = new Vector2(Interpolate.Linear(0, ((float)Screen.width / (float)Screen.height) * 768 / 0.75f, 0.5f), 90);
-        Vector2 dfff = new Vector2(Interpolate.Linear(0, ((float)Screen.width / (float)Screen.height) * 768 / 0.75f, 0.5f), 90);
-        this.rosa.dimensions = df;
-        this.blu.dimensions = dfff;
+        Vector2 metaRosa = new Vector2(Interpolate.Linear(0, ((float)Screen.width / (float)Screen.height) * 768 / 0.75f, 0.5f), 90);
+        Vector2 metaBlu = new Vector2(Interpolate.Linear(0, ((float)Screen.width / (float)Screen.height) * 768 / 0.75f, 0.5f), 90);
+        this.rosa.dimensions = metaRosa;
+        this.blu.dimensions = metaBlu;
 
         // This return also avoids dividing by zero below.
         if (punteggioTot == 0)
             return;
-        Vector2 d = new Vector2(Interpolate.Linear(0, ((float)Screen.width / (float)Screen.height) * 768 / 0.75f, puntiRosa / punteggioTot), 90);
+        Vector2 fineRosa = new Vector2(Interpolate.Linear(0, ((float)Screen.width / (float)Screen.height) * 768 / 0.75f, puntiRosa / punteggioTot), 90);
         // Blue takes the rest of the width, so the two bars always fill the full span.
-        Vector2 ddd = new Vector2((((float)Screen.width / (float)Screen.height) * 768 / 0.75f) - d.x, 90);
-        this.StartCoroutine(this.rosa.LerpDimension(1f , df, d, new Interpolation(Interpolate.Linear), delay));
-        this.StartCoroutine(this.blu.LerpDimension(1f, dfff, ddd, new Interpolation(Interpolate.Linear), delay));
+        Vector2 fineBlu = new Vector2((((float)Screen.width / (float)Screen.height) * 768 / 0.75f) - fineRosa.x, 90);
+        this.StartCoroutine(this.rosa.LerpDimension(1f , metaRosa, fineRosa, new Interpolation(Interpolate.Linear), delay));
+        this.StartCoroutine(this.blu.LerpDimension(1f, metaBlu, fineBlu, new Interpolation(Interpolate.Linear), delay));
     }
 }

@@ -288,7 +288,7 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
             };
         }
 
-        back.ClickButtonEvent += HandleClickButtonEvent1;
+        back.ClickButtonEvent += TornaAlMenu;
         GlobalManager.instance.fmp.enabled = true;
 
         air.Initialize(sfida);
@@ -391,7 +391,7 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
     /// Leaves the summary by restoring the main menu position, reloading challenges and destroying
     /// this screen.
     /// </summary>
-    private void HandleClickButtonEvent1(ButtonBehaviour arg1, TouchSample arg2) {
+    private void TornaAlMenu(ButtonBehaviour arg1, TouchSample arg2) {
         SoundEffectManager.instance.Play(Audio.Button);
         GameObject.FindGameObjectWithTag("MenuPrincipale").transform.localPosition = Vector3.zero;
         MenuPrincipaleManager.instance.CaricaListaSfide(true);
@@ -608,7 +608,7 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
         yield return StartCoroutine(CoroutineUtils.RunParallel(this, enums));
         // While statistics show, back returns to the summary instead of leaving.
         // TornaDaStatisticheIterator swaps the handlers back.
-        back.ClickButtonEvent -= HandleClickButtonEvent1;
+        back.ClickButtonEvent -= TornaAlMenu;
         back.ClickButtonEvent += TornaDaStatistiche;
         GlobalManager.instance.fmp.enabled = true;
     }
@@ -620,7 +620,7 @@ public class RiassuntoMatchMultiManager : MonoBehaviour
 
     private IEnumerator TornaDaStatisticheIterator() {
         back.ClickButtonEvent -= TornaDaStatistiche;
-        back.ClickButtonEvent += HandleClickButtonEvent1;
+        back.ClickButtonEvent += TornaAlMenu;
         List<IEnumerator> enums = new List<IEnumerator>();
         enums.Add(pagina3.transform.MoveToLocalPosition(pagina3.transform.localPosition + (Vector3.right * 1000f), 0.35f, Interpolate.Linear, 0f));
         enums.Add(pagina2.transform.MoveToLocalPosition(pagina2.transform.localPosition + (Vector3.right * 1000f), 0.35f, Interpolate.Linear, 0f));

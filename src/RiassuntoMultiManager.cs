@@ -84,8 +84,8 @@ public class RiassuntoMultiManager : MonoBehaviour
 			dataConclusione.text = string.Format("MESSAGGIO_SFIDA_CONCLUSA_IL".t(), localTime.ToString("dd/MM/yyyy HH:mm"));
 			dataConclusione.Commit();
 			
-			// Started only after sfida is assigned, because InitiIterator reads it throughout.
-			StartCoroutine(InitiIterator());
+			// Started only after sfida is assigned, because InitIterator reads it throughout.
+			StartCoroutine(InitIterator());
 			profiloButton[0].ClickButtonEvent += HandleApriProfilo0;
 			profiloButton[1].ClickButtonEvent += HandleApriProfilo1;
 			
@@ -174,7 +174,7 @@ public class RiassuntoMultiManager : MonoBehaviour
 	/// <summary>
 	/// Waits one frame before filling the layout.
 	/// </summary>
-	IEnumerator InitiIterator()
+	IEnumerator InitIterator()
 	{
 		yield return null;
 
@@ -352,7 +352,7 @@ public class RiassuntoMultiManager : MonoBehaviour
 				
 				// Only in a running challenge does buttons[2] offer to abandon. It is hidden for
 				// Completed and Quitted.
-				buttons[2].ClickButtonEvent += HandleCancellaSfidaEvent1;
+				buttons[2].ClickButtonEvent += AbbandonaSfida;
 				buttons[3].transform.localScale = Vector3.zero;
 			}
 		}
@@ -505,11 +505,11 @@ public class RiassuntoMultiManager : MonoBehaviour
 	/// reattaches on "no", so repeated taps open only one popup. Escape is kept from closing the
 	/// summary meanwhile.
 	/// </summary>
-	void HandleCancellaSfidaEvent1(ButtonBehaviour arg1, TouchSample arg2)
+	void AbbandonaSfida(ButtonBehaviour arg1, TouchSample arg2)
 	{
 		SoundEffectManager.instance.Play(Audio.Button);
 		
-		buttons[2].ClickButtonEvent -= HandleCancellaSfidaEvent1;
+		buttons[2].ClickButtonEvent -= AbbandonaSfida;
 		GlobalManager.instance.fmp.enabled = false;
 		GameObject popup = (GameObject)Instantiate(Resources.Load("Prefab/PopupConferma"));
 		PopupConferma pc = popup.GetComponent<PopupConferma>();
@@ -523,7 +523,7 @@ public class RiassuntoMultiManager : MonoBehaviour
 		pc.no.ClickButtonEvent += (arg1_, arg2_) => {
 			SoundEffectManager.instance.Play(Audio.Button);
 			Destroy(popup);
-			buttons[2].ClickButtonEvent += HandleCancellaSfidaEvent1;
+			buttons[2].ClickButtonEvent += AbbandonaSfida;
 			buttons[0].GetComponent<TouchableBehavior>().isEscapeKey = true;
 		};
 		pc.si.ClickButtonEvent += (arg1_, arg2_) => {
